@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace BalanceType
+{
+    /// <summary>
+    /// Empty component with no behaviour.
+    /// </summary>
+    public class BalanceMultiWightController : MonoBehaviour
+    {
+        // Start is called before the first frame update
+        void Start()
+        {
+
+        }
+
+        // Update is called once per frame
+        void Update()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Carries no behaviour: Start and Update are both empty.
+/// </summary>
+public class DropAnswerObject : MonoBehaviour
+{
+   
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

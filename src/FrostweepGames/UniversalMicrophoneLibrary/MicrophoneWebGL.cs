@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace FrostweepGames.UniversalMicrophoneLibrary
+{
+    public class MicrophoneWebGL
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using Telrilin_App;
+
+using UnityEngine;
+
+using static NewMenuController;
+using static QuestionPageManager;
+using ThunderEvents;
+using ThunderEyeCommon;
+
+/// <summary>
+/// Contract for one state of the question page; SetManager hands the state the QuestionPageManager
+/// it works against.
+/// </summary>
+public interface IState {
+    void Tick();
+    void SetManager(QuestionPageManager qpm);
+    void OnStateEnter();
+    void OnStateExit();
+}

@@ -1,0 +1,5 @@
+public class LevelReadingTestStory 
+{
+    public int StoryId { get; set; }
+    public int NumberOfPages { get; set; }
+}

@@ -1,0 +1,7 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ManagerCorrectAnswer : MonoBehaviour
+{
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PlayerShipShots_Script : MonoBehaviour
+{
+    public float speed;
+
+    void Start()
+    {
+        GetComponent<Rigidbody2D>().velocity = transform.up * speed;
+    }
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class SpaceShipTrigger : MonoBehaviour
+{
+    public SpaceShipGun gun;
+
+    void OnMouseDown()
+    {
+        gun.Shoot();
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+using Telrilin_App;
+using Telrilin_App.HelperProject;
+using SimpleJSON;
+
+using UnityEngine;
+using UnityEngine.UI;
+
+using Random = UnityEngine.Random;
+
+namespace adaptivitySubjects {
+    /// <summary>
+    /// Subject is 0 and the default; Language is 1.
+    /// </summary>
+    public enum CallBy { Subject, Language }
+    
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Class with no members.
+/// </summary>
+public class DropMenu
+{
+
+
+}
