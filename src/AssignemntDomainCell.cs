@@ -1,7 +1,6 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using static Parent_API_References.Constants.Translater;
+using static Translater;
 
 /// <summary>
 /// One assignment row: title, date range, correct and wrong counts, average time, and a rating

@@ -1,11 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using static Parent_API_References.Constants.Translater;
-using static Parent_API_References.Constants.WebService;
+using WebService;
 
 /// <summary>
 /// Third page of the assignments flow: one assignment, one skill or leveled-reading story, and the

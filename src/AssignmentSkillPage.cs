@@ -1,10 +1,9 @@
 using System.Collections;
 using System.Collections.Generic;
-using TMPro;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using static Parent_API_References.Constants.WebService;
+using WebService;
 
 /// <summary>
 /// Second page: lists the skills, or leveled-reading stories, of one assignment under its domain

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 
 /// <summary>
 /// Question view for compare-pictures: one clickable group per answer, with the wrong group's

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 
 /// <summary>
 /// Question view for the compare-size exercise: one clickable picture per answer, sized by its

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 
 /// <summary>
 /// Question view for the shape-pattern exercise: pattern tiles, numbered drop boxes and shuffled

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 /// <summary>
 /// Answer view for compare-pictures: only correct answers are drawn, each as a disabled,
 /// highlighted group of repeated images.

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 /// <summary>
 /// Answer view for the shape-pattern exercise: rebuilds the pattern and fills every drop box with
 /// its correct piece, with dragging and dropping disabled.

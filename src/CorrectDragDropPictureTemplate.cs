@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 
 /// <summary>
 /// Answer view for drag-drop pictures: every answer is drawn with its label and image count, with

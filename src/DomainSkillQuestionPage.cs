@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
+using WebService;
 
 /// <summary>
 /// Shows one skill's answered questions under its domain header, with an answer filter and a

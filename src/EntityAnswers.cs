@@ -17,4 +17,7 @@ public class EntityAnswers
     public int answerMediaId;
     public string correctAnswerText;
     public string answerTextAudio;
+
+    // Same numbers as the global AnswerType, which the other question types compare isCorrect with.
+    public enum AnswerType { CORRECT_ANSWER = (int)global::AnswerType.CORRECT_ANSWER, NOT_CORRECT_ANSWER = (int)global::AnswerType.NOT_CORRECT_ANSWER }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using static WebService;
+using WebService;
 
 /// <summary>
 /// Counts activity triggers, awards story coins and plays a sound, then logs correct answers or

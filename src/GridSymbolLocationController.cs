@@ -156,11 +156,11 @@ public class GridSymbolLocationController : ISolver
 		}
 		if (mCorrectAnswerCount == mCorrectAnswer.Count && mCorrectAnswerCount == mStudentAnswers.Count)
 		{
-			SetCorrectStatus(answer: true);
+			SetCorrectStatus(true, true);
 		}
 		else
 		{
-			SetCorrectStatus(answer: false);
+			SetCorrectStatus(false, true);
 		}
 		print(index);
 	}
@@ -179,11 +179,11 @@ public class GridSymbolLocationController : ISolver
 		}
 		if (mCorrectAnswerCount == mCorrectAnswer.Count && mCorrectAnswerCount == mStudentAnswers.Count)
 		{
-			SetCorrectStatus(answer: true);
+			SetCorrectStatus(true, true);
 		}
 		else
 		{
-			SetCorrectStatus(answer: false);
+			SetCorrectStatus(false, true);
 		}
 		print(index);
 	}

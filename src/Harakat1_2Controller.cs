@@ -167,7 +167,7 @@ public class Harakat1_2Controller : ISolver
 			}
 		}
 		print("Answer is " + answer);
-		SetCorrectStatus(answer);
+		SetCorrectStatus(answer, true);
 	}
 
 	/// <summary>

@@ -1,7 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Doozy.Engine.UI;
-using AltaLin;
 using UnityEngine;
 using UnityEngine.UI;
 

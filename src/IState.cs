@@ -1,11 +1,8 @@
-using Telrilin_App;
 
 using UnityEngine;
 
-using static NewMenuController;
 using static QuestionPageManager;
 using ThunderEvents;
-using ThunderEyeCommon;
 
 /// <summary>
 /// Contract for one state of the question page; SetManager hands the state the QuestionPageManager

@@ -113,4 +113,10 @@ public static class InformationSubscriber
     public static bool isExpired = false;
     public static bool SWITCH_LANGUAGE = true;
     public static bool isInStoreRegion = false;
+
+    // PRACTICE_MODE 1 is an assignment (lesson); SHOW_CORRECT_ANSWERS 1 shows the answers.
+    public enum enumModePractice { LESSON = 1 }
+    public enum enumShowCorrectAnswersLesson { SHOW = 1 }
+    // Question type ids: letters are ordered in a row, numbers in a column shown side by side.
+    public enum enumTypeOrder { OrderNumbers = (int)QuestionType.ORDER_VERTICAL, OrderLetters = (int)QuestionType.ORDER_HORIZONTAL }
 }

@@ -4,7 +4,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using System.Linq;
 using System.Collections.Generic;
-using ItemsInfo;
 
 /// <summary>
 /// Base for loading questions and answers into holders and running one countdown per question.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ItemsInfo;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;

@@ -1,7 +1,5 @@
 using UnityEngine;
-using SimpleJSON;
 using System;
-using Telrilin_App;
 using Object = UnityEngine.Object;
 
 /// <summary>

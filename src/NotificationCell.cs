@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UserEntity.ResultModule;
-using UserEntity.RequestModule;
 
 public class NotificationCell : MonoBehaviour
 {

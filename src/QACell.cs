@@ -78,7 +78,7 @@ public class QACell : MonoBehaviour
         }
         if (solver)
         {
-            solver.SetCorrectStatus(status);
+            solver.SetCorrectStatus(status, true);
         }
     }
 }

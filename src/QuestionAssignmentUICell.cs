@@ -1,8 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Parent_API_References.Constants;
-using static Parent_API_References.Constants.Translater;
-using TMPro;
 
 /// <summary>
 /// One answered-question row, with its level, time spent and buttons to view the question.

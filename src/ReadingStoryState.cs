@@ -1,7 +1,5 @@
-using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using SimpleJSON;
 using UnityEngine.UI;
 
 /// <summary>

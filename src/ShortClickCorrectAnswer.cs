@@ -13,7 +13,7 @@ public class ShortClickCorrectAnswer : MonoBehaviour
 	{
 		// For these repeating and operation types, the wrong-answer tab uses the wrong sprite when
 		// it exists.
-		switch (sceneObject.question.questionTypeId)
+		switch ((QuestionType)sceneObject.question.questionTypeId)
 		{
 			case QuestionType.ADD_REPEATING_CLIC:
 				if (SwitchTabAnswer.instance.WrongButton != null)
@@ -111,7 +111,7 @@ public class ShortClickCorrectAnswer : MonoBehaviour
 		}
 
 		// Sets a wide sliced cell for this type, so long vertical operations fit on one row.
-		if (sceneObject.question.questionTypeId == QuestionType.OPERATION_VERTICAL_CLICK_Repeting)
+		if (sceneObject.question.questionTypeId == (int)QuestionType.OPERATION_VERTICAL_CLICK_Repeting)
 		{
 			answerParent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(1000, 200);
 			gameObject.GetComponent<Image>().type = Image.Type.Sliced;

@@ -1,10 +1,8 @@
-using TMPro;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
-using SimpleJSON;
 using UnityEngine.UI;
 
 public class SubmitStoryReadingState : MonoBehaviour, IState

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -62,11 +61,11 @@ public class UtilityClickClockType : MonoBehaviour
 		CheckOnClick();
 		if (leftAnswers == 0)
 		{
-			solver.SetCorrectStatus(status: true, saveFlag: true);
+			solver.SetCorrectStatus(true, true);
 		}
 		else
 		{
-			solver.SetCorrectStatus(status: false, saveFlag: true);
+			solver.SetCorrectStatus(false, true);
 		}
 	}
 

@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -52,11 +51,11 @@ public class UtilityClickDigitalClockType : MonoBehaviour
 		CheckOnClick();
 		if (leftAnswers == 0)
 		{
-			solver.SetCorrectStatus(status: true, saveFlag: true);
+			solver.SetCorrectStatus(true, true);
 		}
 		else
 		{
-			solver.SetCorrectStatus(status: false, saveFlag: true);
+			solver.SetCorrectStatus(false, true);
 		}
 	}
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using NUCLEUS;
 /// <summary>
 /// Per-answer state for a compare-size picture: tracks its selection and reports right or wrong to
 /// the solver on each click.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening;
 
 public class UtilityOrderType : MonoBehaviour
 {
@@ -41,7 +40,7 @@ public class UtilityOrderType : MonoBehaviour
                             // The solver is handed to each checked answer so all answers report to
                             // this one.
                             transform.GetChild(i).GetComponent<CheckOrderType>().solver = solver;
-                            transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(true);
+                            transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(true, true);
                         }
                     }
                     else
@@ -49,7 +48,7 @@ public class UtilityOrderType : MonoBehaviour
                         if (solver != null)
                         {
                             transform.GetChild(i).GetComponent<CheckOrderType>().solver = solver;
-                            transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(false);
+                            transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(false, true);
                         }
 
                         // Stops at the first misplaced answer, so false is the last status sent.
@@ -104,7 +103,7 @@ public class UtilityOrderType : MonoBehaviour
                     if (solver != null)
                     {
                         transform.GetChild(i).GetComponent<CheckOrderType>().solver = solver;
-                        transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(true);
+                        transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(true, true);
                     }
                 }
                 else
@@ -112,7 +111,7 @@ public class UtilityOrderType : MonoBehaviour
                     if (solver != null)
                     {
                         transform.GetChild(i).GetComponent<CheckOrderType>().solver = solver;
-                        transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(false);
+                        transform.GetChild(i).GetComponent<CheckOrderType>().solver.SetCorrectStatus(false, true);
                     }
 
                     break;

@@ -1,4 +1,3 @@
-using TransitionsPlus;
 using UnityEngine;
 namespace SplitDragDropType
 {

@@ -1,14 +1,7 @@
 using System;
-using Telrilin_App;
 using UnityEngine;
-using Telrilin_App.HelperProject;
-using ES3Types;
 using Newtonsoft.Json;
 using Object = UnityEngine.Object;
-using SimpleJSON;
-using static CarouselManager;
-using static AssetsManager;
-using static QuestActivityHelper;
 
 namespace WebService {
     /// <summary>

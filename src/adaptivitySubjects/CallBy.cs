@@ -1,8 +1,5 @@
 using System;
 
-using Telrilin_App;
-using Telrilin_App.HelperProject;
-using SimpleJSON;
 
 using UnityEngine;
 using UnityEngine.UI;

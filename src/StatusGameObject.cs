@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows or hides the object it sits on (the scratch pad).
+/// </summary>
+public class StatusGameObject : MonoBehaviour
+{
+    public void HideGameObject()
+    {
+        gameObject.SetActive(false);
+    }
+}
