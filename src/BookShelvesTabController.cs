@@ -97,8 +97,8 @@ public class BookShelvesTabController : MonoBehaviour
         SceneManager.LoadScene("Loading");
     }
     /// <summary>
-    /// Fetches every story for one parent level into bookInformations; it builds no book objects
-    /// itself.
+    /// Fetches every story for one parent level into bookInformations, then builds the sub-level
+    /// buttons (FillSubCategories), which lay out the student's sub-level.
     /// </summary>
     IEnumerator GetBooks(int level)
     {
@@ -124,8 +124,9 @@ public class BookShelvesTabController : MonoBehaviour
                     {
                         bookInformations = JsonConvert.DeserializeObject<List<BookInformation>>(data);
                         // Keeps one entry per distinct Level, sorted ascending, e.g. levels
-                        // 3,1,3,2 become 1,2,3. That list is local and is not passed on from here.
+                        // 3,1,3,2 become 1,2,3: one sub-level button each.
                         List<BookInformation> subs = bookInformations.GroupBy(s => s.Level).Select(g => g.First()).OrderBy(s => s.Level).ToList();
+                        FillSubCategories(subs);
                     }
                 }
             }

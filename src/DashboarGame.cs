@@ -165,11 +165,11 @@ public class DashboarGame : MonoBehaviour, JSONInterface
                 DelayStart();
             }
         }
-        else if (jsonObject == "InterActivityGame")
+        else if (flag == "InterActivityGame")
         {
 	        StartLogIn();
         }
-        else if (jsonObject == "UPDATEREWARDS")
+        else if (flag == "UPDATEREWARDS")
         {
             InformationSubscriber.CoinsCount = int.Parse(UIController.instance.coinsCount.text);
             PlayerPrefs.SetInt("Coins", int.Parse(UIController.instance.coinsCount.text));

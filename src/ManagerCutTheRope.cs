@@ -59,8 +59,15 @@ public class ManagerCutTheRope : MonoBehaviour , WebService.JSONInterface
             if (jsonObject != "\r\n[]")
             {
                 questions = JsonConvert.DeserializeObject<List<InteractivityData>>(jsonObject);
-                // The match counter restarts for the new list.
+                // The match counter restarts for the new list. Each question's package is then
+                // fetched and comes back under the "GetQuestion" flag.
                 numberOfQuestions = 0;
+                foreach (InteractivityData item in questions)
+                {
+                    Services getQuestion = new Services(this, AppConstantServices.Get_QuestionV4, "GetQuestion");
+                    getQuestion.addKeyValue("nQuestionId", item.ID);
+                    StartCoroutine(getQuestion.CallSevicePOST());
+                }
             }
 
         }

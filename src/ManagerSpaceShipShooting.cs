@@ -21,6 +21,12 @@ public class ManagerSpaceShipShooting : MonoBehaviour, WebService.JSONInterface
             {
                 questions = JsonConvert.DeserializeObject<List<InteractivityData>>(jsonObject);
                 numberOfQuestions = 0;
+                foreach (var item in questions)
+                {
+                    Services getQuestion = new Services(this, AppConstantServices.Get_QuestionV4, "GetQuestion");
+                    getQuestion.addKeyValue("nQuestionId", item.ID);
+                    StartCoroutine(getQuestion.CallSevicePOST());
+                }
             }
         }
         else if (flag == "GetQuestion")

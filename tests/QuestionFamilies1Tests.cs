@@ -93,7 +93,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     }
 
     [Fact]
-    public void Q02_OrderMediaTiles_StudentOrdersThem_ReportedRightThenWrong_CorrectViewShowsOrder()
+    public void Q02_OrderMediaTiles_StudentOrdersTheSounds_ReportedRightThenWrong_CorrectViewShowsOrder()
     {
         GameObject tile = Prefab("MediaTile", typeof(Image), typeof(CheckOrderType));
         Ui("Picture", tile, typeof(Image));
@@ -117,10 +117,10 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
         GameObject answers = Show("F82").GetComponent<OrderHorizontalMediaController>().answerParent;
         Assert.Equal(3, answers.transform.childCount);
-        // Each tile shows its answer's picture, loaded from the media server.
-        CheckOrderType small = answers.GetComponentsInChildren<CheckOrderType>().Single(t => t.AnswerId == 8201);
-        Assert.NotNull(Qtc.answersImagesAsObjectSound[0]);
-        Assert.Same(Qtc.answersImagesAsObjectSound[0], small.transform.GetChild(0).GetComponent<Image>().sprite);
+        // Each tile carries its answer's sound, loaded from the media server.
+        CheckOrderType first = answers.GetComponentsInChildren<CheckOrderType>().Single(t => t.AnswerId == 8201);
+        Assert.NotNull(Qtc.answersAudioAsObjectSound[0]);
+        Assert.Same(Qtc.answersAudioAsObjectSound[0], first.transform.GetChild(0).GetComponent<AudioSource>().clip);
 
         Assert.True(Answer(() => MoveTiles(answers, t => int.Parse(t.indexCorrect))));
         Assert.False(Answer(() => MoveTiles(answers, t => 2 - int.Parse(t.indexCorrect))));
@@ -128,6 +128,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
         var shown = ShowCorrect().GetComponent<CorrectAnswerHorzontalMediaController>().answerParent
             .GetComponentsInChildren<CheckOrderType>();
         Assert.Equal(new[] { 8201, 8202, 8203 }, shown.Select(t => t.AnswerId));
+        Assert.Same(Qtc.answersAudioAsObjectSound[1], shown[1].transform.GetChild(0).GetComponent<AudioSource>().clip);
         Assert.All(shown, t => Assert.Same(Sprites.SpriteCorrect, t.GetComponent<Image>().sprite));
     }
 
@@ -257,17 +258,20 @@ public class QuestionFamilies1Tests : QuestionPageTest
             qtc.sequenceTypeTemplate.CorrectAnswerTemplate = At(0, correct);
         });
 
-        GameObject shown = Show("F10");
-        var slots = shown.GetComponent<ShowCorrectAnswerSequence>().Answers;
+        var slots = Show("F10").GetComponent<ShowCorrectAnswerSequence>().Answers;
         GameObject Slot(string text) => slots.First(s => TextOf(s.transform) == text);
         Assert.True(Answer(() => { Pointer.Click(Slot("2")); Pointer.Click(Slot("5")); Pointer.Click(Slot("9")); }));
         Assert.Equal("3", Slot("9").GetComponent<UtilityClickSequenceType>().TextSelected.GetComponentInChildren<Text>().text);
-        Assert.False(Answer(() => Pointer.Click(Slot("2")))); // taking the first one back
-
         // The sequence keeps its correct view hidden: each number shows its own place instead.
         Assert.False(CorrectParent.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(new[] { "1", "2", "3" }, new[] { "2", "5", "9" }.Select(t =>
             Slot(t).GetComponent<UtilityClickSequenceType>().ShowCorrectAnswer.GetComponentInChildren<Text>().text));
+
+        // The same question again, tapped out of order.
+        UnityEngine.Object.Destroy(slots[0].transform.parent.gameObject);
+        Loop.Run(1);
+        slots = Show("F10").GetComponent<ShowCorrectAnswerSequence>().Answers;
+        Assert.False(Answer(() => Pointer.Click(Slot("5"))));
     }
 
     // ---------------------------------------------------------------- Q5 drag and drop
@@ -508,7 +512,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
         var clocks = Children(Show("F93").GetComponent<ClickClockController>().ParentObject).Select(t => t.GetComponent<ArrowClock>()).ToList();
         ArrowClock three = clocks.Single(c => c.timeFormate == "3:00"), half = clocks.Single(c => c.timeFormate == "6:30");
-        Assert.Equal(-90f, Mathf.DeltaAngle(0, three.hourTransform.rotation.eulerAngles.z), 1);
+        Assert.Equal(270f, (three.hourTransform.rotation.eulerAngles.z + 360) % 360, 1); // hour hand on the 3
         Assert.True(Answer(() => Pointer.Click(three.gameObject)));
         Assert.False(Answer(() => Pointer.Click(half.gameObject)));
 

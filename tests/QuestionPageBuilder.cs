@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -82,11 +83,17 @@ public abstract class QuestionPageTest : GameTest
         go.SetActive(true);
     }
 
-    /// <summary>The seed question of the server stand-in with this number, as the app reads it.</summary>
+    /// <summary>
+    /// A seed question of the server stand-in, fetched as the app fetches a question package
+    /// (GET api/questions/GetQuestionPackage?questionId=) and read as PracticeEntity.
+    /// </summary>
     protected static PracticeEntity SeedQuestion(string no)
     {
-        var row = Server.Rows("QUESTIONS_FAMILIES").First(r => (string)r["question"]["no"] == no);
-        return JsonConvert.DeserializeObject<PracticeEntity>(row.ToJsonString());
+        using (var http = new HttpClient())
+        {
+            string json = http.GetStringAsync(Server.Url + "/api/questions/GetQuestionPackage?questionId=" + no).Result;
+            return JsonConvert.DeserializeObject<PracticeEntity>(json);
+        }
     }
 
     /// <summary>Shows the seed question through CheckType and runs until its controller has started.</summary>

@@ -188,6 +188,46 @@ namespace ServerStandIn
             return new Answer { ContentType = "audio/wav", Body = Encoding.ASCII.GetString(wav.ToArray()) };
         }
 
+        /// <summary>
+        /// A question or answer picture ("&lt;name&gt;.png"): a 1x1 PNG. Its bytes go out one char each
+        /// (Latin-1); the bytes above 0x7F come through intact only once the listener writes an
+        /// answer's body as bytes rather than UTF-8 text.
+        /// </summary>
+        [Route("api/upload/GetImageForQuestion")]
+        Answer GetImageForQuestion(Request r)
+        {
+            string name = r["imageName"];
+            if (string.IsNullOrEmpty(name) || !name.EndsWith(".png", StringComparison.OrdinalIgnoreCase))
+                return NotFound(name);
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A }, 0, 8);
+            // IHDR: width 1, height 1, 8 bits, RGBA, no interlace.
+            PngChunk(png, "IHDR", new byte[] { 0, 0, 0, 1, 0, 0, 0, 1, 8, 6, 0, 0, 0 });
+            MemoryStream pixels = new MemoryStream();
+            using (System.IO.Compression.ZLibStream z = new System.IO.Compression.ZLibStream(pixels, System.IO.Compression.CompressionLevel.Fastest, true))
+                z.Write(new byte[] { 0, 255, 255, 255, 255 }, 0, 5); // filter 0, one white pixel
+            PngChunk(png, "IDAT", pixels.ToArray());
+            PngChunk(png, "IEND", new byte[0]);
+            return new Answer { ContentType = "image/png", Body = Encoding.Latin1.GetString(png.ToArray()) };
+        }
+
+        static void PngChunk(Stream png, string type, byte[] data)
+        {
+            byte[] head = Encoding.ASCII.GetBytes(type);
+            byte[] length = { (byte)(data.Length >> 24), (byte)(data.Length >> 16), (byte)(data.Length >> 8), (byte)data.Length };
+            png.Write(length, 0, 4);
+            png.Write(head, 0, 4);
+            png.Write(data, 0, data.Length);
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in head.Concat(data))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            crc ^= 0xFFFFFFFF;
+            png.Write(new[] { (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc }, 0, 4);
+        }
+
         /// <summary>The screenshot upload: keeps the posted file's name and size; answers the name.</summary>
         [Route("api/upload/postuserimage")]
         Answer PostUserImage(Request r)

@@ -311,7 +311,7 @@ namespace ServerStandIn
             foreach (string part in UpdateAnd.Split(r["nCondition"] ?? string.Empty))
             {
                 Match m = UpdateCondition.Match(part);
-                if (!m.Success || rows.Count == 0) return Soap("-1");
+                if (!m.Success || rows.Count == 0) return Soap(-1);
                 string wanted = ValueText(m.Groups["value"].Value);
                 if (m.Groups["len"].Success)
                 {
@@ -328,7 +328,7 @@ namespace ServerStandIn
             foreach (string pair in UpdateComma.Split(r["nSetValues"] ?? string.Empty))
             {
                 int eq = pair.IndexOf('=');
-                if (eq <= 0) return Soap("-1");
+                if (eq <= 0) return Soap(-1);
                 List<JsonNode> value = ParseValues(pair.Substring(eq + 1).Trim());
                 sets.Add(new KeyValuePair<string, JsonNode>(pair.Substring(0, eq).Trim(), value.Count > 0 ? value[0] : null));
             }
@@ -339,7 +339,7 @@ namespace ServerStandIn
                     row[set.Key] = set.Value == null ? null : set.Value.DeepClone();
                 changed++;
             }
-            return Soap(changed.ToString());
+            return Soap(changed);
         }
 
         /// <summary>A condition's value as text: quotes removed ('a''b' → a'b).</summary>

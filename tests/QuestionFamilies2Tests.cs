@@ -1,0 +1,407 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Xunit;
+
+/// <summary>
+/// Question families Q15–Q28 (JOBS.md section 3), as in QuestionFamilies1Tests: a seed question goes
+/// through QuestionTypeController.CheckType to its manager, the student answers it, the question
+/// controller reports right, then wrong, and the correct-answer view shows the right answer.
+/// </summary>
+public class QuestionFamilies2Tests : QuestionPageTest
+{
+    static string TextOf(Component c) => c.GetComponentInChildren<Text>().text;
+
+    static GameObject Child(GameObject parent, string text) =>
+        Children(parent).First(t => t.GetComponentInChildren<Text>() != null && TextOf(t) == text).gameObject;
+
+    static GameObject ClickAnswer()
+    {
+        GameObject answer = Prefab("Answer", typeof(Image), typeof(Button), typeof(AudioSource));
+        Label(answer);
+        return answer;
+    }
+
+    // ---------------------------------------------------------------- Q15 tally marks
+
+    [Fact]
+    public void Q15_TallyMarks_StudentClicksTheCountTheMarksShow_ReportedRightThenWrong()
+    {
+        GameObject answer = ClickAnswer();
+        GameObject line = Prefab("TallyLine");
+        var marks = line.AddComponent<TallyMarksLine>();
+        marks.ImageContainer = Ui("Picture", line, typeof(Image)).GetComponent<Image>();
+        for (int g = 0; g < 2; g++)
+        {
+            GameObject group = Ui("Group" + g, line);
+            marks.GroupObject.Add(group);
+            for (int m = 0; m < 5; m++)
+            {
+                GameObject mark = Ui("Mark", group);
+                mark.SetActive(false);
+                marks.Marks.Add(mark);
+            }
+        }
+        GameObject question = Prefab("Tally");
+        var controller = question.AddComponent<TallyMarksController>();
+        controller.question = Label(question);
+        controller.answerFreezeParent = Ui("Marks", question);
+        controller.AnswerContainerPrefab = line;
+        controller.AnswerParent = Ui("Answers", question, typeof(RandomAnswer));
+        controller.AnswerPrefab = answer.GetComponent<Button>();
+        controller.multiAnswerBox = Ui("MultiAnswer", question);
+        controller.spriteButton = Sprites;
+        GameObject correct = Prefab("TallyCorrect");
+        correct.AddComponent<ShortClickCorrectAnswer>().answerParent = Ui("Answers", correct, typeof(GridLayoutGroup));
+        BuildController((qtc, go) =>
+        {
+            qtc.tallyMraksTypeManager = go.AddComponent<TallyMraksTypeManager>();
+            qtc.tallyMraksTypeManager.prefabTemplate = At(0, question);
+            qtc.tallyMraksTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F66").GetComponent<TallyMarksController>();
+        var tally = shown.answerFreezeParent.GetComponentInChildren<TallyMarksLine>();
+        Assert.Equal(7, tally.Marks.Count(m => m.activeSelf));
+        Assert.True(Answer(() => Pointer.Click(Child(shown.AnswerParent, "7"))));
+        Assert.False(Answer(() => Pointer.Click(Child(shown.AnswerParent, "5"))));
+
+        Transform right = Children(ShowCorrect().GetComponent<ShortClickCorrectAnswer>().answerParent).Single();
+        Assert.Equal("7", TextOf(right));
+        Assert.Same(Sprites.SpriteCorrect, right.GetComponent<Image>().sprite);
+    }
+
+    // ---------------------------------------------------------------- Q16 counting and pictures
+
+    [Fact]
+    public void Q16_DragDropPictures_StudentSortsThePicturesIntoTheirZones_RightWhenAllAreIn()
+    {
+        GameObject picture = Prefab("Picture", typeof(Image), typeof(CanvasGroup), typeof(DragRepeatingPictureUI));
+        GameObject zone = Prefab("Zone");
+        Ui("Frame", zone);
+        Label(zone);
+        Ui("Drop", zone, typeof(Image), typeof(DropRepeatingPictureUI));
+        GameObject question = Prefab("DragDropPictures");
+        var controller = question.AddComponent<DragDropPictureTemplate>();
+        controller.question = Label(question);
+        controller.answerDragParent = Ui("Pictures", question, typeof(RandomAnswer));
+        controller.answerDropParent = Ui("Zones", question, typeof(CheckDDPicture));
+        controller.dropContainerPrefab = zone;
+        controller.answerDragPrefab = picture;
+        GameObject cell = Prefab("Container", typeof(CointainerCell));
+        Ui("Frame", cell);
+        Label(cell);
+        Ui("Pictures", cell);
+        GameObject correct = Prefab("DragDropPicturesCorrect");
+        var view = correct.AddComponent<CorrectDragDropPictureTemplate>();
+        view.cointainerPrefab = cell;
+        view.cointainerParent = Ui("Containers", correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.countingTypeManager = go.AddComponent<CountingTypeManager>();
+            qtc.countingTypeManager.prefabTemplate = At(1, question);
+            qtc.countingTypeManager.correctTemplate = At(1, correct);
+        });
+
+        var shown = Show("F24").GetComponent<DragDropPictureTemplate>();
+        Assert.Equal(3, shown.answerDragParent.transform.childCount);
+        GameObject apples = Child(shown.answerDropParent, "apples").transform.GetChild(2).gameObject;
+        GameObject pears = Child(shown.answerDropParent, "pears").transform.GetChild(2).gameObject;
+        Place(apples, 500, 500, 200);
+        Place(pears, 800, 500, 200);
+        GameObject Picture(int answerId) => shown.answerDragParent.GetComponentsInChildren<DragRepeatingPictureUI>().First(p => p.answerId == answerId).gameObject;
+        Assert.False(Answer(() => Pointer.Drag(Picture(2401), new Vector2(500, 500))));
+        Assert.False(Answer(() => Pointer.Drag(Picture(2401), new Vector2(500, 500))));
+        Assert.True(Answer(() => Pointer.Drag(Picture(2402), new Vector2(800, 500))));
+        Assert.False(Answer(() => Pointer.Drag(pears.transform.GetChild(0).gameObject, new Vector2(500, 500))));
+        Assert.Equal(3, apples.transform.childCount);
+
+        var containers = Children(ShowCorrect().GetComponent<CorrectDragDropPictureTemplate>().cointainerParent).ToList();
+        Assert.Equal(new[] { "apples", "pears" }, containers.Select(c => c.GetChild(1).GetComponent<Text>().text));
+        Assert.Equal(new[] { 2, 1 }, containers.Select(c => c.GetChild(2).childCount));
+    }
+
+    [Fact]
+    public void Q16_CompleteShapePattern_EachBoxTakesThePieceOfItsNumber_CorrectViewFillsTheBoxes()
+    {
+        GameObject piece = Prefab("Piece", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragPattern));
+        piece.GetComponent<DragPattern>().DragDropAudio = new AudioClip[2];
+        GameObject box = Prefab("Box", typeof(Image), typeof(DropPattern), typeof(HorizontalLayoutGroup));
+        GameObject shape = Prefab("Shape");
+        Ui("Image", shape, typeof(Image));
+        GameObject question = Prefab("ShapePattern");
+        var controller = question.AddComponent<CompleteShapePatternTemplate>();
+        controller.question = Label(question);
+        controller.answerDragParent = Ui("Pieces", question, typeof(RandomAnswer), typeof(HorizontalLayoutGroup), typeof(ContentSizeFitter));
+        controller.answerDropParent = Ui("Pattern", question, typeof(CheckDropPattern));
+        controller.answerDropParent.GetComponent<CheckDropPattern>().DropObject = new List<GameObject>();
+        controller.answerDropPrefab = box;
+        controller.freezeImagePrefab = shape;
+        controller.answerDragPrefab = piece.GetComponent<Button>();
+        GameObject correct = Prefab("ShapePatternCorrect");
+        var view = correct.AddComponent<CorrectCompleateShapePattern>();
+        view.answerDropParent = Ui("Pattern", correct);
+        view.answerDropPrefab = box;
+        view.freezeImagePrefab = shape;
+        view.answerDragPrefab = piece.GetComponent<Button>();
+        BuildController((qtc, go) =>
+        {
+            qtc.countingTypeManager = go.AddComponent<CountingTypeManager>();
+            qtc.countingTypeManager.prefabTemplate = At(3, question);
+            qtc.countingTypeManager.correctTemplate = At(3, correct);
+        });
+
+        var shown = Show("F42").GetComponent<CompleteShapePatternTemplate>();
+        List<DropPattern> boxes = shown.answerDropParent.GetComponentsInChildren<DropPattern>().ToList();
+        Assert.Equal(4, shown.answerDropParent.transform.childCount - boxes.Count); // the pattern's shapes
+        Assert.Equal(new[] { "1", "2" }, boxes.Select(b => b.correctAnswer));
+        Place(boxes[0].gameObject, 500, 500);
+        Place(boxes[1].gameObject, 700, 500);
+        GameObject Piece(string id) => shown.answerDragParent.transform.Cast<Transform>().Concat(boxes.SelectMany(b => b.transform.Cast<Transform>()))
+            .First(t => t.name == id).gameObject;
+        Assert.False(Answer(() => Pointer.Drag(Piece("4202"), new Vector2(500, 500))));
+        Assert.True(Answer(() => Pointer.Drag(Piece("4203"), new Vector2(700, 500))));
+        Assert.False(Answer(() => Pointer.Drag(Piece("4204"), new Vector2(700, 500))));
+        Assert.Equal("4204", boxes[1].transform.GetChild(0).name);
+        Assert.Equal(shown.answerDragParent.transform, Piece("4203").transform.parent); // sent back
+
+        var filled = ShowCorrect().GetComponent<CorrectCompleateShapePattern>().answerDropParent.GetComponentsInChildren<DropPattern>(true);
+        Assert.Equal(new[] { "4202", "4203" }, filled.Select(b => b.transform.GetChild(0).name));
+        Assert.All(filled, b => Assert.False(b.enabled));
+    }
+
+    // ---------------------------------------------------------------- Q17 compare size
+
+    [Fact]
+    public void Q17_CompareSize_StudentClicksTheBiggest_ReportedRightThenWrong_CorrectViewColoursBoth()
+    {
+        GameObject answer = Prefab("Picture", typeof(Image), typeof(Button), typeof(AudioSource));
+        Ui("Image", answer, typeof(Image));
+        GameObject question = Prefab("CompareSize");
+        var controller = question.AddComponent<CompareSizeController>();
+        controller.question = Label(question);
+        controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
+        controller.answerPrefab = answer;
+        GameObject correct = Prefab("CompareSizeCorrect");
+        var view = correct.AddComponent<CorrectCompareSizeTemplate>();
+        view.answerParent = Ui("Answers", correct);
+        view.answerPrefab = answer.GetComponent<Button>();
+        BuildController((qtc, go) =>
+        {
+            qtc.managerCompareTemplate = go.AddComponent<ManagerCompareTemplate>();
+            qtc.managerCompareTemplate.prefabTemplate = At(0, question);
+            qtc.managerCompareTemplate.correctTemplate = At(0, correct);
+        });
+
+        var pictures = Show("F4").GetComponent<CompareSizeController>().answerParent.GetComponentsInChildren<UtilityCompareSize>();
+        GameObject elephant = pictures.First(p => p.answerObject.id == 401).gameObject;
+        GameObject mouse = pictures.First(p => p.answerObject.id == 402).gameObject;
+        Assert.Equal(new Vector2(500, 500), ((RectTransform)elephant.transform).sizeDelta); // size 1 is the biggest
+        Assert.True(Answer(() => Pointer.Click(elephant)));
+        Assert.False(Answer(() => Pointer.Click(mouse)));
+
+        var shown = Children(ShowCorrect().GetComponent<CorrectCompareSizeTemplate>().answerParent).ToList();
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), shown[0].GetComponent<Image>().color);
+        Assert.Equal(ManagerAnswerButton.WrongColorAnswer(), shown[1].GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q18 colouring words
+
+    [Fact]
+    public void Q18_ColoringWord_QuestionIsShownWithItsWordsAttached()
+    {
+        GameObject question = Prefab("ColoringWord");
+        var controller = question.AddComponent<ColoringWordController>();
+        controller.question = Label(question);
+        controller.answerParent = Ui("Words", question);
+        GameObject audio = Ui("Audio", question, typeof(Image), typeof(AudioContainer));
+        audio.GetComponent<AudioContainer>().title = Label(audio, "Title");
+        controller.ReadQuestion = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController));
+        controller.ReadQuestion.GetComponent<ReadQuestionController>().AudioSprite = new[] { Sprites.SpriteIdel };
+        GameObject correct = Prefab("ColoringWordCorrect", typeof(CorrectColoringWordController));
+        BuildController((qtc, go) =>
+        {
+            qtc.coloringTypeManager = go.AddComponent<ColoringTypeManager>();
+            qtc.coloringTypeManager.prefabTemplate = At(0, question);
+            qtc.coloringTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F6").GetComponent<ColoringWordController>();
+        Assert.Equal("Colour the word that names an animal", shown.question.text);
+        Assert.False(shown.ReadQuestion.activeSelf); // the question has no reading
+        // Its words are handed to UtilityColoring, which (like the correct view) does nothing in src:
+        // this type has no answer path to report.
+        Assert.Equal(new[] { 601, 602 }, shown.answerParent.GetComponents<UtilityColoring>().Select(u => u.AnswerObject.id));
+        Assert.NotNull(ShowCorrect().GetComponent<CorrectColoringWordController>().sceneObject);
+    }
+
+    // ---------------------------------------------------------------- Q20 multimedia
+
+    [Fact]
+    public void Q20_TextClickMedia_QuestionSoundIsLoaded_StudentClicksTheAnswer_ReportedRightThenWrong()
+    {
+        GameObject sound = Prefab("Sound", typeof(Image), typeof(Button), typeof(AudioSource));
+        Ui("Clip", sound, typeof(AudioSource));
+        Ui("Play", sound);
+        Ui("Source", sound, typeof(AudioSource));
+        GameObject text = Prefab("Text", typeof(Image), typeof(Button), typeof(AudioSource), typeof(TextWrapper));
+        Label(text);
+        GameObject question = Prefab("TextMedia");
+        var controller = question.AddComponent<TextMediaController>();
+        controller.question = Label(question);
+        controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
+        controller.ParentMeida = Ui("Media", question);
+        controller.AudioQuestions = sound;
+        controller.TextMedia = text;
+        controller.multiAnswerBox = Ui("MultiAnswer", question);
+        controller.spriteButton = Sprites;
+        GameObject correct = Prefab("TextMediaCorrect");
+        var view = correct.AddComponent<CorrectMultiMediaTemplate>();
+        view.answerParent = Ui("Answers", correct);
+        view.TextMedia = text;
+        view.spriteCorrectAnswer = Sprites.SpriteCorrect;
+        view.spriteButton = Sprites;
+        BuildController((qtc, go) =>
+        {
+            qtc.multiMediaTemplate = go.AddComponent<MultiMediaTemplate>();
+            qtc.multiMediaTemplate.prefabTemplate = At(3, question);
+            qtc.multiMediaTemplate.correctTemplate = At(3, correct);
+        });
+
+        var shown = Show("F203").GetComponent<TextMediaController>();
+        Assert.NotNull(Qtc.questionAudioAsSupportDoc);
+        Assert.Same(Qtc.questionAudioAsSupportDoc, shown.ParentMeida.transform.GetChild(0).GetChild(0).GetComponent<AudioSource>().clip);
+        Assert.True(Answer(() => Pointer.Click(Child(shown.answerParent, "Dog"))));
+        Assert.False(Answer(() => Pointer.Click(Child(shown.answerParent, "Cat"))));
+
+        Transform right = Children(ShowCorrect().GetComponent<CorrectMultiMediaTemplate>().answerParent).Single();
+        Assert.Equal("Dog", TextOf(right));
+        Assert.Same(Sprites.SpriteCorrect, right.GetComponent<Image>().sprite);
+    }
+
+    // ---------------------------------------------------------------- Q22 graphs
+
+    [Fact]
+    public void Q22_GraphClick_BarsFollowTheValues_StudentClicksTheTallest_ReportedRightThenWrong()
+    {
+        GameObject bar = Prefab("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        Ui("Icon", bar, typeof(Image));
+        GameObject item = Prefab("Item", typeof(Image), typeof(Button), typeof(GraphItem));
+        Label(item);
+        GameObject axis = Prefab("Axis");
+        Label(axis);
+        GameObject question = Prefab("GraphClick");
+        var controller = question.AddComponent<GraphClickController>();
+        controller.question = Label(question);
+        controller.graph = Ui("Graph", question);
+        controller.barsParent = Ui("Bars", controller.graph);
+        controller.UILinePrefab = bar;
+        controller.answerPrefab = item;
+        controller.answersParent = Ui("Items", question);
+        controller.xAxisPrefab = axis;
+        GameObject correct = Prefab("GraphClickCorrect");
+        var view = correct.AddComponent<CorrectGraphClickController>();
+        view.answerPrefab = item;
+        view.answersParent = Ui("Items", correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.graphTypeManager = go.AddComponent<GraphTypeManager>();
+            qtc.graphTypeManager.prefabTemplate = At(1, question);
+            qtc.graphTypeManager.CorrectTemplate = At(1, correct);
+        });
+
+        var shown = Show("F1042").GetComponent<GraphClickController>();
+        Loop.Run(3); // one bar a frame
+        var bars = shown.barsParent.GetComponentsInChildren<UnityEngine.UI.Extensions.UILineRenderer>();
+        Assert.Equal(new[] { 292.5f, 97.5f, 195f }, bars.Select(b => b.Points[1].y));
+        Assert.Equal(new[] { "10", "20" }, Children(shown.graph).Where(t => t.GetComponentInChildren<Text>() != null).Select(TextOf));
+        // The items' buttons call GraphItem.OnClick (wired in the scene).
+        foreach (GraphItem g in shown.answersParent.GetComponentsInChildren<GraphItem>())
+            g.GetComponent<Button>().onClick.AddListener(g.OnClick);
+        Assert.True(Answer(() => Pointer.Click(Child(shown.answersParent, "apples"))));
+        Assert.False(Answer(() => Pointer.Click(Child(shown.answersParent, "pears"))));
+
+        Transform right = Children(ShowCorrect().GetComponent<CorrectGraphClickController>().answersParent).Single();
+        Assert.Equal("apples", TextOf(right));
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q26 length
+
+    [Fact]
+    public void Q26_MeasuringUsingObjects_StudentTypesTheLength_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject question = Prefab("Length");
+        var controller = question.AddComponent<LengthController>();
+        controller.question = Label(question);
+        controller.AnswerText = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        controller.ShrtImg = Ui("Object", question, typeof(Image)).GetComponent<Image>();
+        controller.objectRuler = Ui("Ruler", question, typeof(Image)).GetComponent<Image>();
+        GameObject correct = Prefab("LengthCorrect");
+        var view = correct.AddComponent<CorrectLengthController>();
+        view.AnswerText = Label(Ui("Box", correct, typeof(Image)));
+        BuildController((qtc, go) =>
+        {
+            qtc.lengthTypeManager = go.AddComponent<LengthTypeManager>();
+            qtc.lengthTypeManager.prefabTemplate = At(0, question);
+            qtc.lengthTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F1048").GetComponent<LengthController>();
+        Assert.Equal(228f, shown.ShrtImg.rectTransform.sizeDelta.x); // 6 units of the ruler
+        // The field's edits call LengthController.CheckAnswer (wired in the scene).
+        shown.AnswerText.onValueChanged.AddListener(_ => shown.CheckAnswer());
+        Assert.True(Answer(() => shown.AnswerText.text = "6"));
+        Assert.False(Answer(() => shown.AnswerText.text = "7"));
+
+        var built = ShowCorrect().GetComponent<CorrectLengthController>();
+        Assert.Equal("6", built.AnswerText.text);
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), built.AnswerText.transform.parent.GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q23 grids
+
+    [Fact]
+    public void Q23_GridDragDrop_StudentDragsThePictureToItsCell_ReportedRightThenWrong()
+    {
+        GameObject cell = Prefab("Cell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell), typeof(DragDropSlot));
+        GameObject correctCell = Prefab("CorrectCell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell));
+        Ui("Picture", correctCell, typeof(Image));
+        GameObject item = Prefab("Item", typeof(Image), typeof(CanvasGroup), typeof(DragListItem), typeof(DragHandler));
+        Label(item);
+        GameObject question = Prefab("GridDragDrop");
+        var controller = question.AddComponent<GridDragDropController>();
+        controller.question = Label(question);
+        controller.answersParent = Ui("Grid", question, typeof(GridLayoutGroup), typeof(ContentSizeFitter));
+        ((RectTransform)controller.answersParent.transform).sizeDelta = new Vector2(400, 400);
+        controller.answerPrefab = cell;
+        controller.dragListParent = Ui("List", question);
+        controller.dragListItemPrefab = item;
+        GameObject correct = Prefab("GridDragDropCorrect");
+        var view = correct.AddComponent<CorrectGridDragDropController>();
+        view.answerPrefab = correctCell;
+        view.answersParent = Ui("Grid", correct, typeof(GridLayoutGroup), typeof(ContentSizeFitter));
+        BuildController((qtc, go) =>
+        {
+            qtc.gridTypeManager = go.AddComponent<GridTypeManager>();
+            qtc.gridTypeManager.prefabTemplate = At(1, question);
+            qtc.gridTypeManager.CorrectTemplate = At(1, correct);
+        });
+
+        var shown = Show("F1035").GetComponent<GridDragDropController>();
+        List<Transform> cells = Children(shown.answersParent).ToList();
+        Assert.Equal(4, cells.Count);
+        for (int i = 0; i < 4; i++) Place(cells[i].gameObject, 500 + 200 * (i % 2), 500 + 200 * (i / 2));
+        GameObject cat = Child(shown.dragListParent, "cat");
+        Assert.True(Answer(() => Pointer.Drag(cat, new Vector2(700, 500)))); // row 0, column 1
+        Assert.Same(cells[1], cat.transform.parent);
+        Assert.False(Answer(() => Pointer.Drag(cat, new Vector2(500, 700)))); // moved to row 1, column 0
+
+        var built = Children(ShowCorrect().GetComponent<CorrectGridDragDropController>().answersParent).ToList();
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), built[1].GetComponent<Image>().color);
+        Assert.NotEqual(ManagerAnswerButton.CorrectColorAnswer(), built[2].GetComponent<Image>().color);
+    }
+}
