@@ -394,3 +394,68 @@ public class GamesTests : GameTest
         Assert.False(person.drag);
     }
 }
+
+/// <summary>Job 74: the practice page offers a game (the page from QuestionPageBuilder, in practice).</summary>
+public class PracticeGameTests : QuestionPageTest
+{
+    PopUpGame OfferGame()
+    {
+        AppSettings.Data_Settings["CALL_ACTIVITY"] = "5";
+        AppSettings.Data_Settings["IS_ANSWER_CORRECT"] = "1";
+        InformationSubscriber.Language = Language.English;
+        InformationSubscriber.id = 1002;
+        InformationSubscriber.PRACTICE_MODE = 0;
+        InformationSubscriber.AssignmentId = 0;
+        InformationSubscriber.IsB2C = false;
+        GameObject popup = Prefab("PopUpGame", typeof(LanguageChanger), typeof(PopUpGame));
+        LanguageChanger texts = popup.GetComponent<LanguageChanger>();
+        texts.texts = new[] { Label(popup, "Title"), Label(popup, "Solved") };
+        texts.arabicText = new string[2];
+        texts.englishText = new[] { "Well done!", string.Empty };
+        GameObject page = Page.gameObject;
+        CheckPracticeTypeState check = page.AddComponent<CheckPracticeTypeState>();
+        page.AddComponent<ShowGameState>().gameSelectionPrefab = popup;
+        page.AddComponent<GetPracticeQuestionState>();
+        Page.loadingGame = Ui("GameProgress", Canvas, typeof(Image)).GetComponent<Image>();
+        Page.practiceType = QuestionPageManager.PracticeType.Practice;
+        Page.questionTillGame = 5;
+        Page.mActivityTriggers = 5; // the fifth right answer has just been logged
+
+        Page.ChangeState(check);
+        Loop.Run(1);
+        GameObject shown = GameObject.Find("PopUpGame(Clone)");
+        Assert.NotNull(shown);
+        Assert.Equal("You have solved 5 correct questions.", shown.transform.Find("Solved").GetComponent<Text>().text);
+        Assert.Equal(0, Page.mActivityTriggers);
+        Assert.Equal(0f, Page.loadingGame.fillAmount);
+        return shown.GetComponent<PopUpGame>();
+    }
+
+    [Fact]
+    public void Job74_PracticeOffersAGameAfterCallActivityAnswers_AndOpensItsScene()
+    {
+        Screen.width = 1280; Screen.height = 720; Screen.dpi = 320; // a phone
+        GameObject blackHole = UnityStandIn.Prefab.Create("BlackHole");
+        blackHole.AddComponent<Animator>();
+        blackHole.AddComponent<BlackHoleManager>().DontDestoyrOnLoadObject = blackHole;
+        PopUpGame popup = OfferGame();
+
+        // The space shooter's button.
+        popup.NameActivty("SpaceShooting");
+        popup.LoadByAnimation(blackHole);
+        Assert.Equal("SpaceShooting", InformationSubscriber.NAME_SCENE_INTERACTIVITY);
+        BlackHoleManager.instance.GoToInterActivity(); // the animation's event
+        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "SpaceShooting", 5));
+    }
+
+    [Fact]
+    public void Job74_BackButton_ClosesTheOffer_AndThePracticeGoesOn()
+    {
+        PopUpGame popup = OfferGame();
+
+        popup.BackButton();
+        Assert.True(Loop.RunUntil(() => Page.mQuestionData != null && Page.mQuestionData.question != null, 20));
+        Assert.Equal("101", Page.mQuestionData.question.no);
+        Assert.Null(GameObject.Find("PopUpGame(Clone)"));
+    }
+}

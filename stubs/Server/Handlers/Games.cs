@@ -4,7 +4,8 @@
 // InsertData) and its silent re-login (Get_SUBSCRIBERS). The coins go through UpdateDataV3. Also the
 // picture the ImportSprite test scene downloads (job 79).
 //
-// Game questions are the subject practice questions of QUESTIONS with the asked skill; a game is a
+// Game questions are the subject practice questions of QUESTIONS of the asked skill (the question
+// page sets SKILL_ID from the practised question's scopeSequenceId); a game is a
 // QUESTIONS_TYPES row (TYPE_DESC_A its scene). Scores live in INTERACTIVITY_SCORE, in the column
 // order of DashboarGame's insert (ID, name, student, date, coins, diamonds, score, notes, time,
 // distance).
@@ -18,7 +19,7 @@ namespace ServerStandIn
     public partial class GameServer
     {
         /// <summary>
-        /// Up to nQuestionsCount questions of skill nSkillID in subject nSubjectID for the game
+        /// Up to nQuestionsCount questions of skill (scopeSequenceId) nSkillID in subject nSubjectID for the game
         /// nQuestionTypeID (List&lt;InteractivityData&gt;: ID = the question's no, its text, its first two
         /// answers and which of them (1 or 2) is correct, 0 when neither); Soap, "[]" when none.
         /// </summary>
@@ -29,7 +30,7 @@ namespace ServerStandIn
             int count = r.Int("nQuestionsCount", 8);
             JsonArray list = new JsonArray();
             foreach (JsonObject stored in PracticeQuestions(r.Int("nSubjectID"))
-                .Where(q => Str(q["question"] as JsonObject, "skillId") == r["nSkillID"])
+                .Where(q => Str(q["question"] as JsonObject, "scopeSequenceId") == r["nSkillID"])
                 .Take(count))
             {
                 JsonObject question = (JsonObject)stored["question"];
