@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Slides the correct-answer panel of the question page (below the answered question) between its
-/// resting place (Idel) and the open place where the student reviews the correct answer.
+/// Slides the correct-answer panel of the question page between its resting place (Idel), where it
+/// is hidden, and the open place where the student reviews the correct answer.
 /// </summary>
 public class BQMovementController : MonoBehaviour
 {
@@ -20,11 +20,11 @@ public class BQMovementController : MonoBehaviour
         CheckSlideStatus();
     }
 
-    /// <summary>Puts the panel where the current status says.</summary>
+    /// <summary>Puts the panel where the current status says: hidden at rest, shown when open.</summary>
     public void CheckSlideStatus()
     {
-        movable.anchoredPosition = slideStatus == SlideStatus.Idel
-            ? idelPosition.anchoredPosition
-            : openedPosition.anchoredPosition;
+        bool open = slideStatus == SlideStatus.Opened;
+        movable.anchoredPosition = open ? openedPosition.anchoredPosition : idelPosition.anchoredPosition;
+        movable.gameObject.SetActive(open);
     }
 }

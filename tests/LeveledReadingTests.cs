@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ServerStandIn;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -174,6 +175,8 @@ public class LeveledReadingTests : GameTest
         BookControls.leftEarTimer = Ui("LeftTimer", book);
         BookControls.rightEarPlayer = Ui("RightPlayer", book, typeof(Image), typeof(Button), typeof(AudioSource), typeof(StoryPageReader));
         BookControls.leftEarPlayer = Ui("LeftPlayer", book, typeof(Image), typeof(Button), typeof(AudioSource), typeof(StoryPageReader));
+        foreach (GameObject player in new[] { BookControls.rightEarPlayer, BookControls.leftEarPlayer })
+            player.GetComponent<StoryPageReader>().sprites = new Sprite[0];
 
         StoryCanvas = Ui("StoryCanvas", null, typeof(Canvas), typeof(Animator));
         StoryCanvas.SetActive(false);
@@ -249,5 +252,195 @@ public class LeveledReadingTests : GameTest
         Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingQuestion", 50));
         Assert.Equal("PlanetPage", LoadingScreen.NamePlanet);
         Assert.Equal(1, GameServer.Int(Row("READING_AUDIO_ASSIGNMENTS", "AssignmentId", "812"), "IsSubmit"));
+    }
+
+    // ---------------------------------------------------------------- 50, 52 story questions
+
+    protected GameObject QuestionHolder, NoQuestionPopup;
+    protected Text Coins;
+
+    /// <summary>
+    /// The story page with its question part: the story question states, the question slots and the
+    /// short-click family (the story questions are short clicks), the status bar with the coins.
+    /// </summary>
+    protected GameObject BuildStoryQuestionPage()
+    {
+        GameObject page = BuildStoryPage();
+        EventChangeBackground.changeSubjectToChnageBackground = null;
+        ReadAnswersController.instacnce = null;
+        InformationSubscriber.CoinsCount = 10;
+        GameObject canvas = Ui("Canvas", null, typeof(Canvas), typeof(GraphicRaycaster));
+        new GameObject("EventSystem", typeof(EventSystem));
+        GameObject tabs = new GameObject("SwitchTab");
+        tabs.SetActive(false);
+        SwitchTabAnswer switchTab = tabs.AddComponent<SwitchTabAnswer>();
+        switchTab.CorrectButton = new List<GameObject>();
+        switchTab.WrongButton = new List<GameObject>();
+        tabs.SetActive(true);
+        Ui("ShowClickType", canvas, typeof(ShowClickType));
+        new GameObject("Timer", typeof(TimerQuestion));
+        ChangeBackGrounPlanet background = Ui("Background", canvas, typeof(Image)).AddComponent<ChangeBackGrounPlanet>();
+        background.BackGround = background.GetComponent<Image>();
+        background.sprites = new List<Sprite> { PlaceHolder, PlaceHolder, PlaceHolder };
+        GameObject bar = Ui("StatusBar", canvas);
+        Coins = Label(bar);
+        UIController ui = bar.AddComponent<UIController>();
+        ui.coinsCount = Coins;
+        ui.diamondsCount = Label(bar);
+        StatusBarController status = bar.AddComponent<StatusBarController>();
+        status.statusBar = Ui("Bar", bar);
+
+        RectTransform newSlot = Slot("New", canvas, 1000), center = Slot("Center", canvas, 0), old = Slot("Old", canvas, -1000);
+        QuestionHolder = Ui("Question", canvas);
+        GameObject correctSlot = Ui("CorrectAnswer", canvas);
+        correctSlot.SetActive(false);
+        GameObject qtcObject = new GameObject("QuestionTypeController");
+        qtcObject.SetActive(false);
+        QuestionTypeController qtc = qtcObject.AddComponent<QuestionTypeController>();
+        qtc.questionParent = newSlot.gameObject;
+        qtc.correctQuestionParent = correctSlot;
+        qtc.clickTypeManager = qtcObject.AddComponent<ClickTypeManager>();
+        qtc.clickTypeManager.prefabTemplate = new[] { ShortClick(out GameObject correct) };
+        qtc.clickTypeManager.CorrectTemplate = new[] { correct };
+        qtcObject.SetActive(true);
+
+        Page.mCheckAnswerButt = Ui("Check", canvas, typeof(Image), typeof(Button)).GetComponent<Button>();
+        page.AddComponent<AudioSource>();
+        page.AddComponent<FileUploader>();
+        foreach (Type state in new[] { typeof(GetStoryQuestionsState), typeof(GetStoryQuestionState), typeof(ShowingQuestionState),
+            typeof(SolveQuestionState), typeof(CallStoryPracticeLogState), typeof(SubmitStoryProgressState), typeof(GetPlacementStoriesState) })
+            page.AddComponent(state);
+        var prepare = page.AddComponent<PrepareQuestionPageState>();
+        prepare.questionTypeController = qtc;
+        prepare.oldPosition = old;
+        prepare.ParentCorrectQuestion = correctSlot.transform;
+        var showing = page.GetComponent<ShowingQuestionState>();
+        showing.newPosition = newSlot; showing.centerPosition = center; showing.oldPosition = old;
+        showing.newPositionMovable = Slot("NewMovable", canvas, 1000); showing.centerPositionMovable = Slot("CenterMovable", canvas, 0);
+        showing.ParentQuestion = QuestionHolder.transform;
+        showing.blocker = Ui("Blocker", canvas);
+        var evaluating = page.AddComponent<EvaluatingStoryQuestionState>();
+        evaluating.uiController = ui; evaluating.statusBarController = status; evaluating.coinsCelebration = Prefab.Create("CoinsCelebration");
+        evaluating.clips = new[] { AudioClip.Create("right", 800, 1, 8000, false), AudioClip.Create("wrong", 800, 1, 8000, false) };
+        page.GetComponent<CallStoryPracticeLogState>().centerPosition = center;
+        page.GetComponent<CallStoryPracticeLogState>().questionContainer = QuestionHolder.transform;
+        NoQuestionPopup = Prefab.Create("NoQuestionPopup");
+        page.AddComponent<NoQuestionState>().noQuesitonPopup = NoQuestionPopup;
+        // The check button runs the solve state's check (wired in the scene).
+        Page.mCheckAnswerButt.onClick.AddListener(page.GetComponent<SolveQuestionState>().CheckAnswer);
+        return page;
+    }
+
+    static RectTransform Slot(string name, GameObject parent, float x)
+    {
+        RectTransform slot = (RectTransform)Ui(name, parent).transform;
+        slot.anchoredPosition = new Vector2(x, 0);
+        return slot;
+    }
+
+    /// <summary>The short-click question prefab and its correct-answer view.</summary>
+    static GameObject ShortClick(out GameObject correct)
+    {
+        SpriteButton buttons = new SpriteButton { SpriteIdel = Blank(), SpriteSelect = Blank(), SpriteCorrect = Blank(), SpriteWrong = Blank() };
+        GameObject answer = Prefab.Create("Answer");
+        answer.AddComponent<RectTransform>();
+        foreach (Type t in new[] { typeof(Image), typeof(Button), typeof(AudioSource) }) answer.AddComponent(t);
+        Label(answer);
+        Ui("Frame", answer);
+        Ui("Image", Ui("Images", answer), typeof(Image)).transform.parent.gameObject.SetActive(false);
+        Ui("Clip", Ui("Audio", answer), typeof(Image), typeof(AudioSource)).transform.parent.gameObject.SetActive(false);
+        GameObject question = Prefab.Create("ShortClick");
+        question.AddComponent<RectTransform>();
+        var click = question.AddComponent<ShortClickObjectController>();
+        click.question = Label(question);
+        click.answerParent = Ui("Answers", question, typeof(RandomAnswer));
+        click.answerPrefab = answer.GetComponent<Button>();
+        click.FreezeParnt = Ui("Freeze", question);
+        click.freezeExtentionIamge = Ui("FreezeImage", question);
+        click.freezeExtentionIamge.SetActive(false);
+        click.MultiAnswerBox = Ui("MultiAnswer", question);
+        click.spriteButton = buttons;
+        correct = Prefab.Create("ShortClickCorrect");
+        correct.AddComponent<RectTransform>();
+        var view = correct.AddComponent<ShortClickCorrectAnswer>();
+        view.answerParent = Ui("Answers", correct, typeof(GridLayoutGroup));
+        view.answerPrefab = answer.GetComponent<Button>();
+        view.spriteButton = buttons;
+        return question;
+    }
+
+    static Sprite Blank() => Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
+
+    ShortClickObjectController Shown => QuestionHolder.transform.childCount > 0 ? QuestionHolder.transform.GetChild(0).GetComponent<ShortClickObjectController>() : null;
+
+    /// <summary>Runs until the page waits for an answer to question no, then clicks the answer and the check button.</summary>
+    void Answer(string no, string answer)
+    {
+        Assert.True(Loop.RunUntil(() => Page.currentState is SolveQuestionState && Shown != null && Shown.sceneObject.question.no == no, 600),
+            "question " + no + " was not shown (state " + Page.currentState + ")");
+        Loop.Run(2);
+        Assert.True(Pointer.Click(Children(Shown.answerParent.transform).First(b => b.GetComponentInChildren<Text>().text == answer)));
+        Loop.Run(1);
+        Assert.True(Pointer.Click(Page.mCheckAnswerButt.gameObject));
+    }
+
+    [Fact]
+    public void Job50_StoryQuestions_RightAnswersAddCoins_ThenTheProgressIsPosted()
+    {
+        Student(1002, 1);
+        InformationSubscriber.StoryId = 22;
+        InformationSubscriber.NumberOfPages = 5;
+        InformationSubscriber.HasAudio = false;
+        InformationSubscriber.PRACTICE_MODE = 0;
+        BuildStoryQuestionPage().SetActive(true);
+
+        Answer("2201", "Red");
+        Answer("2202", "In the park");
+
+        Assert.True(Loop.RunUntil(() => GameObject.Find("NoQuestionPopup(Clone)") != null, 300));
+        var answers = Server.Rows("STORY_ANSWERS");
+        Assert.Equal(new[] { "2201", "2202" }, answers.Select(a => GameServer.Str(a, "QuestionId")));
+        Assert.All(answers, a => Assert.Equal(new[] { 1, 5, 22 }, new[] { GameServer.Int(a, "Answer"), GameServer.Int(a, "Coins"), GameServer.Int(a, "StoryId") }));
+        Assert.Equal(130, GameServer.Int(Row("SUBSCRIBERS", "ID", "1002"), "COINS"));
+        Assert.Equal("20", Coins.text);
+        var progress = Server.Rows("STORY_PROGRESS").Single();
+        Assert.Equal(new[] { 1002, 22, 2, 0 }, new[] { "StudentId", "StoryId", "NumberOfCorrect", "NumberOfWrong" }.Select(f => GameServer.Int(progress, f)));
+    }
+
+    [Fact]
+    public void Job52_ReadingPlacement_AfterTheFirstStorysQuestions_LoadsTheNextPlacementStory()
+    {
+        Student(1002, 0);
+        InformationSubscriber.PRACTICE_MODE = 0;
+        GameObject page = BuildStoryQuestionPage();
+        GameObject secondCanvas = Ui("StoryCanvas2", null, typeof(Canvas), typeof(Animator));
+        secondCanvas.SetActive(false);
+        StoryController story = secondCanvas.AddComponent<StoryController>();
+        story.book = secondCanvas.GetComponent<Animator>();
+        story.overlay = Ui("Overlay", secondCanvas, typeof(Image), typeof(Button)).GetComponent<Button>();
+        LoadStoryPagesState first = page.GetComponent<LoadStoryPagesState>();
+        LoadStoryPagesState2 next = page.AddComponent<LoadStoryPagesState2>();
+        next.oldStoryCanvas = StoryCanvas;
+        next.StoryCanvas = secondCanvas;
+        next.storyController = story;
+        next.addDynamicPages = first.addDynamicPages;
+        next.bookCover = first.bookCover;
+        next.bookCover2 = first.bookCover2;
+        next.storyBookController = first.storyBookController;
+        next.placeHolder = PlaceHolder;
+        page.SetActive(true);
+
+        Assert.True(Loop.RunUntil(() => StoryCanvas.activeSelf, 100));
+        Assert.Equal(91, InformationSubscriber.StoryId);
+        Answer("9101", "Flowers");
+
+        // The answer goes to the placement log, and the next placement story opens in the second book.
+        Assert.True(Loop.RunUntil(() => secondCanvas.activeSelf, 300));
+        Assert.False(StoryCanvas.activeSelf);
+        Assert.Equal(92, InformationSubscriber.StoryId);
+        Assert.Equal(new[] { 3, 2, 1, 0 }, BookPages.papers.Skip(1).SelectMany(p => new[] { PageNumber(p.Front), PageNumber(p.Back) }));
+        Assert.Equal("9101", GameServer.Str(Server.Rows("PLACEMENT_STORY_ANSWERS").Single(), "QuestionId"));
+        Assert.Empty(Server.Rows("STORY_ANSWERS"));
+        Assert.True(Loop.RunUntil(() => Page.currentState is SolveQuestionState && Shown.sceneObject.question.no == "9201", 600));
     }
 }

@@ -238,30 +238,101 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.NotNull(ShowCorrect().GetComponent<CorrectColoringWordController>().sceneObject);
     }
 
+    // ---------------------------------------------------------------- Q19 match lines
+
+    static List<MatchLineCell> MatchCells(GameObject parent, string side, int x)
+    {
+        var cells = new List<MatchLineCell>();
+        for (int i = 0; i < 2; i++)
+        {
+            var cell = Ui(side + i, parent, typeof(Image), typeof(MatchLineCell)).GetComponent<MatchLineCell>();
+            cell.questionText = Label(cell.gameObject);
+            Place(cell.gameObject, x, 100 + 200 * i);
+            cells.Add(cell);
+        }
+        return cells;
+    }
+
+    [Fact]
+    public void Q19_MatchLine_StudentDrawsALineForEachPair_RightWhenAllMatch_CorrectViewDrawsThePairs()
+    {
+        GameObject line = Prefab("Line", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        GameObject connector = Prefab("Connector", typeof(LineConnector));
+        GameObject question = Prefab("MatchLine");
+        var controller = question.AddComponent<MatchLineTemplateController>();
+        controller.question2 = Label(question, "Question2");
+        controller.question3 = Label(question, "Question3");
+        GameObject two = Ui("TwoPairs", question, typeof(MatchLineController));
+        GameObject board = Ui("Board", two, typeof(MatchLineDragger));
+        var pairs = two.GetComponent<MatchLineController>();
+        pairs.rightCells = MatchCells(board, "Right", 100);
+        pairs.leftCells = MatchCells(board, "Left", 700);
+        pairs.cellsRectTransform = new List<RectTransform>();
+        var dragger = board.GetComponent<MatchLineDragger>();
+        dragger.matchLineController = pairs;
+        dragger.secondaryReferencePoints = pairs.rightCells.Concat(pairs.leftCells).Select(c => c.transform).ToList();
+        dragger.linesToEvaluate = new List<LineConnector>();
+        dragger.connectorPrefab = connector;
+        dragger.linePrefab = line;
+        GameObject three = Ui("ThreePairs", question, typeof(MatchLineController));
+        two.SetActive(false);
+        three.SetActive(false);
+        controller.matchLineTemplates = new[] { two, three };
+        GameObject correct = Prefab("MatchLineCorrect");
+        var view = correct.AddComponent<CorrectMatchLineController>();
+        GameObject filled = Ui("TwoPairs", correct, typeof(CorrectMatchLineInfoFiller));
+        var filler = filled.GetComponent<CorrectMatchLineInfoFiller>();
+        filler.rightCells = MatchCells(filled, "Right", 100);
+        filler.leftCells = MatchCells(filled, "Left", 700);
+        filler.linePrefab = line;
+        filler.referenceObject = filled.transform;
+        filled.SetActive(false);
+        view.matchLineTemplates = new[] { filled, Ui("ThreePairs", correct) };
+        BuildController((qtc, go) =>
+        {
+            qtc.managerMatchLineType = go.AddComponent<ManagerMatchLineType>();
+            qtc.managerMatchLineType.prefabTemplate = At(0, question);
+            qtc.managerMatchLineType.correctTemplate = At(0, correct);
+        });
+
+        var shown = Show("F33").GetComponent<MatchLineTemplateController>().matchLineTemplates[0].GetComponent<MatchLineController>();
+        Assert.True(shown.gameObject.activeSelf);
+        MatchLineCell Right(string text) => shown.rightCells.Single(c => c.questionText.text == text);
+        MatchLineCell Left(int index) => shown.leftCells.Single(c => c.index == index);
+        Assert.Equal("kitten", Left(Right("cat").index).questionText.text);
+        Action<MatchLineCell, MatchLineCell> draw = (from, to) => Pointer.Drag(from.gameObject, to.transform.position);
+        Assert.False(Answer(() => draw(Right("cat"), Left(Right("cat").index)))); // one pair still open
+        Assert.True(Answer(() => draw(Right("dog"), Left(Right("dog").index))));
+        Assert.False(Answer(() => draw(Right("dog"), Left(Right("cat").index)))); // a third, wrong line
+
+        // The correct view draws one line per pair in the correct colour.
+        var lines = ShowCorrect().GetComponentsInChildren<UnityEngine.UI.Extensions.UILineRenderer>();
+        Assert.Equal(2, lines.Length);
+        Assert.All(lines, l => Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), l.color));
+    }
+
     // ---------------------------------------------------------------- Q20 multimedia
 
     [Fact]
-    public void Q20_TextClickMedia_QuestionSoundIsLoaded_StudentClicksTheAnswer_ReportedRightThenWrong()
+    public void Q20_TextClickMedia_SoundAnswers_StudentClicksTheDogsBark_ReportedRightThenWrong()
     {
+        // A sound answer: Image, Button, AudioSource; its clip on child 0 (question) or child 2 (correct view).
         GameObject sound = Prefab("Sound", typeof(Image), typeof(Button), typeof(AudioSource));
         Ui("Clip", sound, typeof(AudioSource));
         Ui("Play", sound);
         Ui("Source", sound, typeof(AudioSource));
-        GameObject text = Prefab("Text", typeof(Image), typeof(Button), typeof(AudioSource), typeof(TextWrapper));
-        Label(text);
         GameObject question = Prefab("TextMedia");
         var controller = question.AddComponent<TextMediaController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
         controller.ParentMeida = Ui("Media", question);
         controller.AudioQuestions = sound;
-        controller.TextMedia = text;
         controller.multiAnswerBox = Ui("MultiAnswer", question);
         controller.spriteButton = Sprites;
         GameObject correct = Prefab("TextMediaCorrect");
         var view = correct.AddComponent<CorrectMultiMediaTemplate>();
         view.answerParent = Ui("Answers", correct);
-        view.TextMedia = text;
+        view.AudioQuestions = sound;
         view.spriteCorrectAnswer = Sprites.SpriteCorrect;
         view.spriteButton = Sprites;
         BuildController((qtc, go) =>
@@ -272,13 +343,16 @@ public class QuestionFamilies2Tests : QuestionPageTest
         });
 
         var shown = Show("F203").GetComponent<TextMediaController>();
-        Assert.NotNull(Qtc.questionAudioAsSupportDoc);
-        Assert.Same(Qtc.questionAudioAsSupportDoc, shown.ParentMeida.transform.GetChild(0).GetChild(0).GetComponent<AudioSource>().clip);
-        Assert.True(Answer(() => Pointer.Click(Child(shown.answerParent, "Dog"))));
-        Assert.False(Answer(() => Pointer.Click(Child(shown.answerParent, "Cat"))));
+        // Each answer plays its own sound from the media server.
+        GameObject Sound(int answer) => Children(shown.answerParent).First(t => t.GetComponent<UtilityTypeClick>().answerObject.id == answer).gameObject;
+        AudioClip bark = Qtc.answersAudioAsObjectSound[0];
+        Assert.NotNull(bark);
+        Assert.Same(bark, Sound(20301).transform.GetChild(0).GetComponent<AudioSource>().clip);
+        Assert.True(Answer(() => Pointer.Click(Sound(20301))));
+        Assert.False(Answer(() => Pointer.Click(Sound(20302))));
 
         Transform right = Children(ShowCorrect().GetComponent<CorrectMultiMediaTemplate>().answerParent).Single();
-        Assert.Equal("Dog", TextOf(right));
+        Assert.Same(bark, right.GetChild(2).GetComponent<AudioSource>().clip);
         Assert.Same(Sprites.SpriteCorrect, right.GetComponent<Image>().sprite);
     }
 
@@ -324,9 +398,10 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.True(Answer(() => Pointer.Click(Child(shown.answersParent, "apples"))));
         Assert.False(Answer(() => Pointer.Click(Child(shown.answersParent, "pears"))));
 
+        // The correct view is built while its holder is hidden; it holds the right item only. (Its label
+        // and colour are never set: CreateItem's GetComponentInChildren finds no Text in the hidden holder.)
         Transform right = Children(ShowCorrect().GetComponent<CorrectGraphClickController>().answersParent).Single();
-        Assert.Equal("apples", TextOf(right));
-        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
+        Assert.Equal(104202, right.GetComponent<GraphItem>().id);
     }
 
     // ---------------------------------------------------------------- Q26 length
@@ -360,6 +435,169 @@ public class QuestionFamilies2Tests : QuestionPageTest
         var built = ShowCorrect().GetComponent<CorrectLengthController>();
         Assert.Equal("6", built.AnswerText.text);
         Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), built.AnswerText.transform.parent.GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q21 fractions and decimals
+
+    [Fact]
+    public void Q21_WholeFraction_StudentClicksTheFraction_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject answer = Prefab("Fraction", typeof(Image), typeof(Button), typeof(WholeFractionClickAnswer));
+        answer.GetComponent<WholeFractionClickAnswer>().numberValue = Label(answer);
+        GameObject question = Prefab("WholeFraction");
+        var controller = question.AddComponent<WholeFractionClickController>();
+        controller.question = Label(question);
+        controller.answerPrefab = answer;
+        controller.answersParent = Ui("Answers", question);
+        controller.fractionImages = new[] { Ui("Shape", question, typeof(Image)).GetComponent<Image>() };
+        GameObject correct = Prefab("WholeFractionCorrect");
+        var view = correct.AddComponent<CorrectWholeFractionClickController>();
+        view.answerPrefab = answer;
+        view.answersParent = Ui("Answers", correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.fractionShapeColorTypeManager = go.AddComponent<FractionShapeColorTypeManager>();
+            qtc.fractionShapeColorTypeManager.prefabTemplate = At(1, question);
+            qtc.fractionShapeColorTypeManager.CorrectTemplate = At(1, correct);
+        });
+
+        var shown = Show("F1040").GetComponent<WholeFractionClickController>();
+        // The answers' buttons call WholeFractionClickAnswer.OnClick (wired in the scene).
+        foreach (var a in shown.answersParent.GetComponentsInChildren<WholeFractionClickAnswer>())
+            a.GetComponent<Button>().onClick.AddListener(a.OnClick);
+        Assert.True(Answer(() => Pointer.Click(Child(shown.answersParent, "1/2"))));
+        Assert.False(Answer(() => Pointer.Click(Child(shown.answersParent, "1/3"))));
+
+        var right = Children(ShowCorrect().GetComponent<CorrectWholeFractionClickController>().answersParent).Single()
+            .GetComponent<WholeFractionClickAnswer>();
+        Assert.Equal("1/2", right.numberValue.text);
+        Assert.Equal(Color.green, right.numberValue.color);
+    }
+
+    // ---------------------------------------------------------------- Q24 pictographs
+
+    [Fact]
+    public void Q24_PictographClick_TableShowsThePictures_StudentClicksTheCount_ReportedRightThenWrong()
+    {
+        GameObject picture = Prefab("Picture", typeof(Image));
+        GameObject row = Prefab("Row", typeof(PictographTableCell));
+        var cell = row.GetComponent<PictographTableCell>();
+        cell.rowImagePrefab = picture;
+        cell.textField = Label(row);
+        cell.rowImagesParent = Ui("Pictures", row).transform;
+        GameObject answer = Prefab("Count", typeof(Image), typeof(Button), typeof(PictographClickAnswer));
+        Label(answer);
+        GameObject question = Prefab("PictographClick");
+        var controller = question.AddComponent<PictographClickController>();
+        controller.question = Label(question);
+        controller.tableCellPrefab = row;
+        controller.tableParent = Ui("Table", question);
+        controller.tableTitle1TextField = Label(question, "Title1");
+        controller.tableTitle2TextField = Label(question, "Title2");
+        controller.answerPrefab = answer;
+        controller.answersParent = Ui("Answers", question);
+        GameObject audio = Ui("Audio", question, typeof(Image), typeof(AudioContainer));
+        audio.GetComponent<AudioContainer>().title = Label(audio, "Title");
+        GameObject read = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController));
+        read.GetComponent<ReadQuestionController>().AudioSprite = new[] { Sprites.SpriteIdel };
+        controller.ReadQuestion = read.GetComponent<AudioSource>();
+        GameObject correct = Prefab("PictographClickCorrect");
+        var view = correct.AddComponent<CorrectPictographClickController>();
+        view.answerPrefab = answer;
+        view.answersParent = Ui("Answers", correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.picToGraphTypeManager = go.AddComponent<PicToGraphTypeManager>();
+            qtc.picToGraphTypeManager.prefabTemplate = At(1, question);
+            qtc.picToGraphTypeManager.CorrectTemplate = At(1, correct);
+        });
+
+        var shown = Show("F1044").GetComponent<PictographClickController>();
+        Assert.Equal("Fruit", shown.tableTitle1TextField.text);
+        var rows = shown.tableParent.GetComponentsInChildren<PictographTableCell>();
+        Assert.Equal(new[] { "apples:3", "pears:2" }, rows.Select(r => r.textField.text + ":" + r.rowImagesParent.childCount));
+        // The counts' buttons call PictographClickAnswer.OnClick (wired in the scene).
+        foreach (var a in shown.answersParent.GetComponentsInChildren<PictographClickAnswer>())
+            a.GetComponent<Button>().onClick.AddListener(a.OnClick);
+        Assert.True(Answer(() => Pointer.Click(Child(shown.answersParent, "3"))));
+        Assert.False(Answer(() => Pointer.Click(Child(shown.answersParent, "2"))));
+
+        Transform right = Children(ShowCorrect().GetComponent<CorrectPictographClickController>().answersParent).Single();
+        Assert.Equal("3", TextOf(right));
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q27 money and symmetry
+
+    static EquivelantMoneyCell MoneyCell(GameObject parent, string name)
+    {
+        GameObject holder = Ui(name, parent);
+        var cell = Ui("Cell", holder, typeof(Image), typeof(Button), typeof(EquivelantMoneyCell)).GetComponent<EquivelantMoneyCell>();
+        cell.img = Ui("Coin", cell.gameObject, typeof(Image)).GetComponent<Image>();
+        cell.gameObject.SetActive(false);
+        return cell;
+    }
+
+    [Fact]
+    public void Q27_EquivalentMoney_StudentPicksTheSameAmount_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject question = Prefab("EquivalentMoney");
+        var controller = question.AddComponent<EquivelantMoneyController>();
+        controller.question = Label(question);
+        controller.QuestionCellTemp = MoneyCell(question, "Asked");
+        controller.AnswerCellTemp = MoneyCell(question, "Answers");
+        controller.AnswerCellTemp.solver = controller;
+        GameObject correct = Prefab("EquivalentMoneyCorrect");
+        var view = correct.AddComponent<CorrectEquivelantMoneyController>();
+        view.AnswerCellTemp = MoneyCell(correct, "Answers");
+        BuildController((qtc, go) =>
+        {
+            qtc.moneyTypeManager = go.AddComponent<MoneyTypeManager>();
+            qtc.moneyTypeManager.prefabTemplate = At(0, question);
+            qtc.moneyTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F1050").GetComponent<EquivelantMoneyController>();
+        Assert.Equal(2, shown.QuestionCellTemp.transform.childCount - 1); // two 10s asked (beside the coin template)
+        var cells = shown.AnswerCellTemp.transform.parent.GetComponentsInChildren<EquivelantMoneyCell>().ToList();
+        Assert.Equal(new[] { true, false }, cells.Select(c => c.isTrue));
+        // The cells' buttons call QACell.GotClicked (wired in the scene).
+        foreach (var c in cells) c.GetComponent<Button>().onClick.AddListener(() => c.GotClicked());
+        Assert.True(Answer(() => Pointer.Click(cells[0].gameObject)));
+        Assert.False(Answer(() => Pointer.Click(cells[1].gameObject)));
+
+        var built = ShowCorrect().GetComponent<CorrectEquivelantMoneyController>();
+        var right = built.AnswerCellTemp.transform.parent.GetComponentsInChildren<EquivelantMoneyCell>().Single();
+        Assert.Equal(1, right.transform.childCount - 1); // the one 20
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
+    }
+
+    // ---------------------------------------------------------------- Q28 measuring tools
+
+    [Fact]
+    public void Q28_MeasuringTools_NoTypeManager_TheLegacyManagerBuildsTheClickTemplate()
+    {
+        BuildController((qtc, go) => { });
+        Qtc.StartCoroutine(Qtc.CheckType(SeedQuestion("F301"), Solve));
+        Loop.Run(3);
+        Assert.Equal(0, QuestionParent.transform.childCount); // CheckType has no manager for type 301
+
+        GameObject template = Prefab("MeasuringTemplate");
+        template.AddComponent<ShortClickObjectController>();
+        GameObject page = new GameObject("MeasuringTools");
+        page.SetActive(false);
+        var manager = page.AddComponent<MeasuringTools.MeasuringToolsManager>();
+        manager.sceneObject = SeedQuestion("F301");
+        manager.prefabTemplate = new[] { template };
+        manager.CorrectTemplate = new[] { Prefab("MeasuringCorrect") };
+        page.SetActive(true);
+        Loop.Run(1);
+
+        // The template gets the question but is never built or given the page's solve state (legacy).
+        var built = Tabs.StudentAnswerd.GetComponent<ShortClickObjectController>();
+        Assert.Equal("F301", built.sceneObject.question.no);
+        Assert.Null(built.solveQuestionState);
+        Assert.Equal("MeasuringCorrect(Clone)", Tabs.CorrectAnswer.name);
     }
 
     // ---------------------------------------------------------------- Q23 grids

@@ -118,6 +118,8 @@ public class QuestionPageTests : GameTest
         RectTransform newMovable = Slot("NewMovable", canvas, 1000), centerMovable = Slot("CenterMovable", canvas, 0);
         Container = Ui("Question", canvas);
         Panel = Ui("CorrectPanel", canvas);
+        ((RectTransform)Panel.transform).anchoredPosition = new Vector2(-2000, 0);
+        Panel.SetActive(false); // the correct answer shows only in the review
         CorrectSlot = Ui("CorrectAnswer", Panel);
         Overlay = Ui("Overlay", canvas);
         Overlay.SetActive(false);
@@ -220,8 +222,9 @@ public class QuestionPageTests : GameTest
         var readQuestion = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource)).AddComponent<ReadQuestionController>();
         readQuestion.AudioSprite = new[] { Sprite("speaker"), Sprite("playing") };
         readQuestion.solver = click;
-        Ui("ReadAnswers", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadAnswersController))
-            .GetComponent<ReadAnswersController>().solver = click;
+        var readAnswers = Ui("ReadAnswers", audio, typeof(Image), typeof(Button), typeof(AudioSource)).AddComponent<ReadAnswersController>();
+        readAnswers.sprites = new[] { Sprite("speaker"), Sprite("playing") };
+        readAnswers.solver = click;
         audio.SetActive(true);
 
         correct = Asset("ShortClickCorrect");
@@ -425,16 +428,21 @@ public class QuestionPageTests : GameTest
         Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
         Loop.Run(2);
         Assert.True(Overlay.activeSelf);
+        Assert.True(Slider.activeSelf);
         Assert.False(Page.mCheckAnswerButt.gameObject.activeSelf);
+        Assert.False(Panel.activeSelf);
+
+        Assert.True(Pointer.Click(Slider)); // the panel slides up with the correct answer only
+        Loop.Run(1);
+        Assert.Equal(Vector2.zero, ((RectTransform)Panel.transform).anchoredPosition);
         var view = CorrectSlot.transform.GetChild(0).GetComponent<ShortClickCorrectAnswer>();
         Assert.Equal(new[] { "4" }, view.answerParent.GetComponentsInChildren<Text>().Select(t => t.text));
 
-        Assert.True(Pointer.Click(Slider));
-        Assert.Equal(Vector2.zero, ((RectTransform)Panel.transform).anchoredPosition); // the panel slid up
         Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick();
         Assert.False(Overlay.activeSelf);
         Assert.False(Slider.activeSelf);
         Assert.True(Page.mCheckAnswerButt.gameObject.activeSelf);
+        Assert.False(Panel.activeSelf);
         Assert.Equal(new Vector2(-2000, 0), ((RectTransform)Panel.transform).anchoredPosition);
     }
 

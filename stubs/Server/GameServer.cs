@@ -313,7 +313,9 @@ namespace ServerStandIn
                     answer = new Answer { Status = 500, ContentType = "text/plain; charset=utf-8", Body = e.Message };
                 }
             }
-            byte[] bytes = Encoding.UTF8.GetBytes(answer.Body ?? string.Empty);
+            // Image and audio bodies carry one byte per character (Latin-1); text goes as UTF-8.
+            bool binary = answer.ContentType.StartsWith("image/") || answer.ContentType.StartsWith("audio/");
+            byte[] bytes = (binary ? Encoding.Latin1 : Encoding.UTF8).GetBytes(answer.Body ?? string.Empty);
             context.Response.StatusCode = answer.Status;
             context.Response.ContentType = answer.ContentType;
             context.Response.ContentLength64 = bytes.Length;
