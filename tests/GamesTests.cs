@@ -272,6 +272,67 @@ public class GamesTests : GameTest
 
     // ---- 79 the small test scenes --------------------------------------------------------------
 
+    static T Cell<T>(string name, GameObject parent) where T : QACell
+    {
+        GameObject go = Obj(name, parent, typeof(RectTransform), typeof(Image));
+        return go.AddComponent<T>();
+    }
+
+    static Text Field(GameObject cell, string name) => Obj(name, Obj(name + "Box", cell), typeof(Text)).GetComponent<Text>();
+
+    [Fact]
+    public void Job79_BillTest_FillsTheBillFromItsInspectorLists()
+    {
+        InformationSubscriber.SUBJECT_ID = 3;
+        GameObject bill = Obj("Bill"), answers = Obj("Answers");
+        BillController controller = Obj("Controller").AddComponent<BillController>();
+        controller.enabled = false; // its Start builds from a served question; the test scene feeds it instead
+        foreach (BillCell cell in new BillCell[] { controller.QuestionCellTemp = Cell<BillQCell>("Row", bill), controller.AnswerCellTemp = Cell<BillACell>("Total", answers) })
+        {
+            cell.img = Obj("Img", Obj("ImgBox", cell.gameObject), typeof(Image)).GetComponent<Image>();
+            cell.desc = Field(cell.gameObject, "Desc");
+            cell.price = Field(cell.gameObject, "Price");
+        }
+        BillTest test = Obj("Test").AddComponent<BillTest>();
+        test.BC = controller;
+        test.QCell = new[] { new BillItemObject { desc = "Pen", price = "2" }, new BillItemObject { desc = "Book", price = "5" } };
+        test.ACells = new[] { new BillItemObject { price = "7", isCorrect = 1 }, new BillItemObject { price = "6" } };
+        Loop.Run(1);
+
+        Assert.Equal(3, bill.transform.childCount); // the template and a row per item
+        Assert.Equal("Book", bill.transform.GetChild(2).GetComponent<BillQCell>().desc.text);
+        Assert.Equal(new[] { true, false }, QACell.Cells.Select(c => c.isTrue));
+        Assert.Equal("7", ((BillCell)QACell.Cells[0]).price.text);
+        Assert.Same(test.ACells, CorrectBillController.Answers);
+    }
+
+    [Fact]
+    public void Job79_EquivelantMoneyTest_ShowsTheCoinsOfEachCell()
+    {
+        EquivelantMoneyController controller = Obj("Controller").AddComponent<EquivelantMoneyController>();
+        controller.enabled = false; // as in the bill test scene
+        GameObject answers = Obj("Answers");
+        foreach (EquivelantMoneyCell cell in new[] { controller.QuestionCellTemp = Cell<EquivelantMoneyCell>("Amount", Obj("Top")), controller.AnswerCellTemp = Cell<EquivelantMoneyCell>("Choice", answers) })
+            cell.img = Obj("Coin", cell.gameObject, typeof(Image)).GetComponent<Image>();
+        Func<int, string[], MonyCoinAnswer> money = (correct, coins) => new MonyCoinAnswer
+        {
+            isCorrect = correct,
+            coins = coins.Select(c => new MonyCoinObject { url = AppConstantServices.LOAD_MEDIA_URL_Image + c + ".png" }).ToArray()
+        };
+        EquivelantMoneyTest test = Obj("Test").AddComponent<EquivelantMoneyTest>();
+        test.EMC = controller;
+        test.QCell = money(0, new[] { "dollar" });
+        test.ACells = new[] { money(1, new[] { "half", "half" }), money(0, new[] { "quarter" }) };
+        Loop.Run(3);
+
+        Assert.Equal(2, controller.QuestionCellTemp.transform.childCount); // the hidden template coin and one coin
+        Assert.Equal(3, answers.transform.childCount);
+        Assert.Equal(3, answers.transform.GetChild(1).childCount);
+        Assert.Equal(new[] { true, false }, QACell.Cells.Select(c => c.isTrue));
+        Assert.NotNull(answers.transform.GetChild(1).GetChild(2).GetComponent<Image>().sprite); // downloaded
+        Assert.Same(test.ACells, CorrectEquivelantMoneyController.Answers);
+    }
+
     [Fact]
     public void Job79_ImportSprite_SlicesTheDownloadedPicture()
     {
@@ -445,6 +506,7 @@ public class PracticeGameTests : QuestionPageTest
         popup.LoadByAnimation(blackHole);
         Assert.Equal("SpaceShooting", InformationSubscriber.NAME_SCENE_INTERACTIVITY);
         BlackHoleManager.instance.GoToInterActivity(); // the animation's event
+        // On a phone only the page scenes get "Mobile" (job 78's return); a game keeps the name its button gives.
         Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "SpaceShooting", 5));
     }
 

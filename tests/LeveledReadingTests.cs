@@ -115,6 +115,11 @@ public class LeveledReadingTests : GameTest
         Assert.True(Loop.RunUntil(() => Children(shelf.container).Count() == 4, 200));
         Assert.Equal(new Color32(151, 215, 234, 255), (Color32)shelf.tabs[2].selectionImage.color);
 
+        // Another level's tab has no sub-level of the student's: its last sub-level is shown.
+        shelf.ChangeTab(1);
+        Assert.True(Loop.RunUntil(() => Children(shelf.container).Count() == 1, 200));
+        Assert.Equal("The cat and the hat", Title(Children(shelf.container).Single()));
+
         // Back on the level tab, tapping the student's book opens it through the loading scene.
         shelf.ChangeTab(2);
         Assert.True(Loop.RunUntil(() => Children(shelf.container).Count() == 2, 200));

@@ -14,7 +14,7 @@ using Xunit;
 /// fields their code uses, signs the parent in as the login leaves it, and checks what the pages
 /// show against the server stand-in's data.
 /// </summary>
-public class ParentAppTests : GameTest
+public class ParentAppTests : GameTest, System.IDisposable
 {
     ControllerPages controller;
     TopInfoController topBar;
@@ -26,6 +26,23 @@ public class ParentAppTests : GameTest
         Translater.changeLanguageClickedDelegate = null;
         InformationSubscriber.Language = 1;
         InfoData.SelectedChild = null;
+    }
+
+    /// <summary>Leaves the statics these pages set as a fresh start has them.</summary>
+    public void Dispose()
+    {
+        Translater.IsArabic = false;
+        Translater.changeLanguageClickedDelegate = null;
+        ParentAppConstant.isB2C = false;
+        ParentAppConstant.currentEndpoint = ParentAppConstant.Endpoint;
+        InformationSubscriber.Parent = new Subscriber();
+        InformationSubscriber.Children = new List<Subscriber>();
+        InformationSubscriber.Language = 0;
+        InformationSubscriber.isGoByNumber = false;
+        InformationSubscriber.NumberQuestionEditor = null;
+        InformationSubscriber.PRACTICE_MODE = 0;
+        InformationSubscriber.SHOW_CORRECT_ANSWERS = 0;
+        InformationSubscriber.IsInStoryQuestions = false;
     }
 
     // ---------------------------------------------------------------- building blocks

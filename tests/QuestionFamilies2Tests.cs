@@ -260,9 +260,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         GameObject connector = Prefab("Connector", typeof(LineConnector));
         GameObject question = Prefab("MatchLine");
         var controller = question.AddComponent<MatchLineTemplateController>();
-        controller.question2 = Label(question, "Question2");
-        controller.question3 = Label(question, "Question3");
-        GameObject two = Ui("TwoPairs", question, typeof(MatchLineController));
+        GameObject two = Ui("TwoPairs", question, typeof(MatchLineController)); // children 0 and 1: the templates
         GameObject board = Ui("Board", two, typeof(MatchLineDragger));
         var pairs = two.GetComponent<MatchLineController>();
         pairs.rightCells = MatchCells(board, "Right", 100);
@@ -275,6 +273,8 @@ public class QuestionFamilies2Tests : QuestionPageTest
         dragger.connectorPrefab = connector;
         dragger.linePrefab = line;
         GameObject three = Ui("ThreePairs", question, typeof(MatchLineController));
+        controller.question2 = Label(question, "Question2");
+        controller.question3 = Label(question, "Question3");
         two.SetActive(false);
         three.SetActive(false);
         controller.matchLineTemplates = new[] { two, three };
@@ -402,6 +402,75 @@ public class QuestionFamilies2Tests : QuestionPageTest
         // and colour are never set: CreateItem's GetComponentInChildren finds no Text in the hidden holder.)
         Transform right = Children(ShowCorrect().GetComponent<CorrectGraphClickController>().answersParent).Single();
         Assert.Equal(104202, right.GetComponent<GraphItem>().id);
+    }
+
+    // ---------------------------------------------------------------- Q25 harakat
+
+    /// <summary>Stands in for the scene's EventTrigger Drop entry on a harakah box.</summary>
+    public class DropTrigger : MonoBehaviour, UnityEngine.EventSystems.IDropHandler
+    {
+        public Action drop;
+        public void OnDrop(UnityEngine.EventSystems.PointerEventData eventData) { drop(); }
+    }
+
+    static HarakahObject Mark(GameObject palette, string name, char chr, int id, bool up)
+    {
+        GameObject slot = Ui(name, palette, typeof(Image));
+        var mark = Ui("Mark", slot, typeof(Image), typeof(CanvasGroup), typeof(HarakahObject), typeof(DragDropHarakat)).GetComponent<HarakahObject>();
+        mark.chr = chr;
+        mark.id = id;
+        mark.UpHarakah = up;
+        return mark;
+    }
+
+    [Fact]
+    public void Q25_Harakat_StudentDragsTheMarksOntoTheLetters_RightWhenEachLetterHasItsMark()
+    {
+        GameObject question = Prefab("Harakat");
+        var controller = question.AddComponent<HarakatController>();
+        controller.answerText = Label(question, "Word");
+        controller.question = Label(question);
+        GameObject palette = Ui("Marks", question);
+        controller.HarakatObjArray = new[] { Mark(palette, "Fatha", '\u064E', 1, true), Mark(palette, "Kasra", '\u0650', 2, false) };
+        GameObject box = Ui("Box", question, typeof(Image), typeof(HarakatBox));
+        var boxes = box.GetComponent<HarakatBox>();
+        boxes.BoxUp = Ui("Up", box, typeof(Image));
+        boxes.BoxCenter = Ui("Center", box, typeof(Image));
+        boxes.BoxDown = Ui("Down", box, typeof(Image));
+        box.SetActive(false);
+        controller.HarakatBox = box.transform;
+        GameObject correct = Prefab("HarakatCorrect");
+        correct.AddComponent<CorrectHarakatController>().QuestionText = Label(correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.harakatTypeManager = go.AddComponent<HarakatTypeManager>();
+            qtc.harakatTypeManager.prefabTemplate = At(0, question);
+            qtc.harakatTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F1045").GetComponent<HarakatController>();
+        Loop.Run(3); // the boxes come after the word is laid out
+        // One box a letter, each expecting a fatha.
+        List<HarakatBox> cells = HarakatController.Cells;
+        Assert.Equal(new[] { 1, 1, 1 }, cells.Select(c => c.CorrectHarakahIndex));
+        for (int i = 0; i < cells.Count; i++)
+        {
+            HarakatBox cell = cells[i];
+            Place(cell.gameObject, 300 + 200 * i, 500);
+            cell.gameObject.AddComponent<DropTrigger>().drop = () => { cell.CheckPostionHaraka(); shown.CheckAnswer(); };
+        }
+        GameObject fatha = shown.HarakatObjArray[0].gameObject, kasra = shown.HarakatObjArray[1].gameObject;
+        Assert.False(Answer(() => Pointer.Drag(fatha, new Vector2(300, 500))));
+        Assert.False(Answer(() => Pointer.Drag(fatha, new Vector2(500, 500))));
+        Assert.True(Answer(() => Pointer.Drag(fatha, new Vector2(700, 500))));
+        Assert.Equal(new[] { 1, 1, 1 }, cells.Select(c => c.SelectedHarakahIndex));
+        cells[1].LetterClicked(); // the student takes the middle mark back (letter click, wired in the scene)
+        Assert.False(Answer(() => Pointer.Drag(kasra, new Vector2(500, 500))));
+        Assert.Equal(2, cells[1].SelectedHarakahIndex);
+
+        var view = ShowCorrect().GetComponent<CorrectHarakatController>();
+        Assert.Equal(SeedQuestion("F1045").answers[0].answerText, CorrectHarakatController.QuestionString);
+        Assert.False(string.IsNullOrEmpty(view.QuestionText.text));
     }
 
     // ---------------------------------------------------------------- Q26 length
