@@ -82,8 +82,8 @@ public class NotificationContoller : MonoBehaviour, JSONInterface
             CheckCount();
             foreach (var i in mNotificationEntity)
             {
-                // Language 0 selects the English prefab; any other value selects the Arabic one.
-                GameObject cellObject = InformationSubscriber.Language == 0 ? Instantiate(notificationEnglishPrefab, notificationParent.transform) : Instantiate(notificationArabPrefab, notificationParent.transform);
+                // Language 0 (Arabic) selects the Arabic prefab; any other value selects the English one.
+                GameObject cellObject = InformationSubscriber.Language == 0 ? Instantiate(notificationArabPrefab, notificationParent.transform) : Instantiate(notificationEnglishPrefab, notificationParent.transform);
                 cellObject.GetComponent<NotificationCell>().OnSetData(i);
                 // Resets scale after parenting, since instantiating under a scaled parent can
                 // leave a different local scale.
