@@ -29,7 +29,7 @@ public class EvaluatePlacementAnswerState : MonoBehaviour, IState
     public void OnStateEnter()
     {
         manager.mCheckAnswerButt.interactable = false;
-        coinsToIncrease = 0;
+        coinsToIncrease = manager.mCoinsToIncrease = 0;
         EvaluateAnswer();
     }
 

@@ -30,7 +30,7 @@ public class EvaluatingAnswerState : MonoBehaviour, IState,JSONInterface
     public void OnStateEnter()
     {
         manager.mCheckAnswerButt.interactable = false;
-        coinsToIncrease = 0;
+        coinsToIncrease = manager.mCoinsToIncrease = 0;
         EvaluateAnswer();
     }
 

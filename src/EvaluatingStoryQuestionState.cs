@@ -31,7 +31,7 @@ public class EvaluatingStoryQuestionState : MonoBehaviour, IState, JSONInterface
     {
         manager.mCheckAnswerButt.interactable = false;
         // Reset each time so a wrong answer never sends coins left over from an earlier one.
-        coinsToIncrease = 0;
+        coinsToIncrease = manager.mCoinsToIncrease = 0;
         EvaluateAnswer();
     }
 
