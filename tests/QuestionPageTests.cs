@@ -420,6 +420,20 @@ public class QuestionPageTests : GameTest
     }
 
     [Fact]
+    public void Job40_WrongAnswerAfterARightOne_PostsNoCoins()
+    {
+        OpenPage();
+        WaitForQuestion("101");
+        AnswerAndCheck("4");
+        WaitForQuestion("102");
+        AnswerAndCheck("2");
+        Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
+        Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick();
+        Assert.True(Loop.RunUntil(() => Log("PRACTICE_LOG_DETAILS").Count == 2, 300));
+        Assert.Equal(0, GameServer.Int(Log("PRACTICE_LOG_DETAILS")[1], "COINS"));
+    }
+
+    [Fact]
     public void Job41_Review_ShowsTheCorrectAnswerBesideTheWrongOne_UntilNext()
     {
         OpenPage();
