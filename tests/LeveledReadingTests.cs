@@ -135,14 +135,14 @@ public class LeveledReadingTests : GameTest
     // ---------------------------------------------------------------- 49 read a story
 
     /// <summary>The story page: the page manager in story mode with its page-loading states, the book and its controls.</summary>
-    protected QuestionPageManager Page;
-    protected BookPro BookPages;
-    protected AddDynamicPages Pages;
-    protected StoryBookController BookControls;
-    protected GameObject StoryCanvas;
-    protected Sprite PlaceHolder;
+    QuestionPageManager Page;
+    BookPro BookPages;
+    AddDynamicPages Pages;
+    StoryBookController BookControls;
+    GameObject StoryCanvas;
+    Sprite PlaceHolder;
 
-    protected GameObject BuildStoryPage()
+    GameObject BuildStoryPage()
     {
         foreach (var setting in Server.Rows("APP_SETTINGS"))
             AppSettings.Data_Settings[GameServer.Str(setting, "APP_KEY")] = GameServer.Str(setting, "KEY_VALUE");
@@ -212,6 +212,12 @@ public class LeveledReadingTests : GameTest
 
     static int PageNumber(GameObject side) => side.GetComponent<StoryPageInfo>().pageNumber;
 
+    static string Size(GameObject side)
+    {
+        Texture2D picture = side.GetComponent<Image>().sprite.texture;
+        return picture.width + "x" + picture.height;
+    }
+
     [Fact]
     public void Job49_ReadStory_LoadsCoverAndPages_TurnsToAPageAndPlaysItsNarration()
     {
@@ -230,7 +236,8 @@ public class LeveledReadingTests : GameTest
         Assert.Equal(4, last.pageNumber);
         Assert.True(Loop.RunUntil(() => last.image.sprite != PlaceHolder, 50));
         Assert.All(BookPages.papers.Skip(1).SelectMany(p => new[] { p.Front, p.Back }).Where(s => PageNumber(s) != 0),
-            side => Assert.NotNull(side.GetComponent<Image>().sprite.texture));
+            side => Assert.Equal("60x80", Size(side)));
+        Assert.Equal("60x80", Size(BookPages.papers[3].Back)); // the cover
 
         // Turning to pages 3 and 4 shows them with their narration buttons.
         BookPages.CurrentPaper = 2;
@@ -261,14 +268,14 @@ public class LeveledReadingTests : GameTest
 
     // ---------------------------------------------------------------- 50, 52 story questions
 
-    protected GameObject QuestionHolder, NoQuestionPopup;
-    protected Text Coins;
+    GameObject QuestionHolder, NoQuestionPopup;
+    Text Coins;
 
     /// <summary>
     /// The story page with its question part: the story question states, the question slots and the
     /// short-click family (the story questions are short clicks), the status bar with the coins.
     /// </summary>
-    protected GameObject BuildStoryQuestionPage()
+    GameObject BuildStoryQuestionPage()
     {
         GameObject page = BuildStoryPage();
         EventChangeBackground.changeSubjectToChnageBackground = null;

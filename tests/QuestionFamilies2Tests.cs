@@ -459,13 +459,14 @@ public class QuestionFamilies2Tests : QuestionPageTest
             Place(cell.gameObject, 300 + 200 * i, 500);
             cell.gameObject.AddComponent<DropTrigger>().drop = () => { cell.CheckPostionHaraka(); shown.CheckAnswer(); };
         }
-        GameObject fatha = shown.HarakatObjArray[0].gameObject, kasra = shown.HarakatObjArray[1].gameObject;
-        Assert.False(Answer(() => Pointer.Drag(fatha, new Vector2(300, 500))));
-        Assert.False(Answer(() => Pointer.Drag(fatha, new Vector2(500, 500))));
-        Assert.True(Answer(() => Pointer.Drag(fatha, new Vector2(700, 500))));
+        // A dragged mark leaves a copy in its slot and is used up on the drop: take the slot's mark each time.
+        GameObject MarkIn(string slot) => shown.transform.Find("Marks/" + slot).GetComponentInChildren<DragDropHarakat>().gameObject;
+        Assert.False(Answer(() => Pointer.Drag(MarkIn("Fatha"), new Vector2(300, 500))));
+        Assert.False(Answer(() => Pointer.Drag(MarkIn("Fatha"), new Vector2(500, 500))));
+        Assert.True(Answer(() => Pointer.Drag(MarkIn("Fatha"), new Vector2(700, 500))));
         Assert.Equal(new[] { 1, 1, 1 }, cells.Select(c => c.SelectedHarakahIndex));
         cells[1].LetterClicked(); // the student takes the middle mark back (letter click, wired in the scene)
-        Assert.False(Answer(() => Pointer.Drag(kasra, new Vector2(500, 500))));
+        Assert.False(Answer(() => Pointer.Drag(MarkIn("Kasra"), new Vector2(500, 500))));
         Assert.Equal(2, cells[1].SelectedHarakahIndex);
 
         var view = ShowCorrect().GetComponent<CorrectHarakatController>();

@@ -430,7 +430,7 @@ public class QuestionPageTests : GameTest
         Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
         Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick();
         Assert.True(Loop.RunUntil(() => Log("PRACTICE_LOG_DETAILS").Count == 2, 300));
-        Assert.Equal(0, GameServer.Int(Log("PRACTICE_LOG_DETAILS")[1], "COINS"));
+        Assert.Equal(0, GameServer.Int(Log("PRACTICE_LOG_DETAILS").Single(d => GameServer.Str(d, "QUESTION_ID") == "102"), "COINS"));
     }
 
     [Fact]

@@ -941,6 +941,7 @@ public class StudentHomeTests : GameTest
         Assert.True(Loop.RunUntil(() => Field("NOTIFICATIONS", "notificationId", 71, "status") == 1));
         Assert.Equal(1, Field("NOTIFICATIONS", "notificationId", 72, "status"));
         Assert.Equal(0, Field("NOTIFICATIONS", "notificationId", 73, "status"));
+        Loop.Run(1); // the app reads the server's reply
 
         seen.gameObject.SetActive(false);
         Assert.True(Loop.RunUntil(() => notifications.notificationParent.transform.childCount == 2
@@ -977,7 +978,9 @@ public class StudentHomeTests : GameTest
         help.UpdateDatabase();
         help.UpdateRegion();
 
-        Assert.True(Loop.RunUntil(() => Field("SUBSCRIBERS", "ID", 2003, "ISFIRSTLOGIN") == 1));
+        // The requests run side by side: wait for the last of them.
+        Assert.True(Loop.RunUntil(() => Field("SUBSCRIBERS", "ID", 2003, "ISFIRSTLOGIN") == 1
+            && GameServer.Int(StoreRow(2003, 1, "R01"), "ITEM_STATUS") == 1 && GameServer.Int(StoreRow(2003, 1, "Rocket1"), "ITEM_STATUS") == 1));
         Assert.Equal(10, Field("SUBSCRIBERS", "ID", 2003, "COINS"));
         Assert.Equal(1, GameServer.Int(StoreRow(2003, 1, "Rocket1"), "ITEM_STATUS"));
         Assert.Equal(1, GameServer.Int(StoreRow(2003, 1, "R01"), "ITEM_STATUS"));

@@ -73,9 +73,8 @@ namespace ServerStandIn
 
         /// <summary>
         /// A page picture ("cover" or 1..NumberOfPages) of a story: a small PNG, 60x80, filled with a
-        /// colour of its own per page. Body holds the PNG's bytes one char each (ISO-8859-1); they
-        /// reach the app intact only where GameServer sends such a body byte for byte (it sends every
-        /// body as UTF-8 text now).
+        /// colour of its own per page. Body holds the PNG's bytes one char each (ISO-8859-1), which
+        /// GameServer sends byte for byte for an image/ content type.
         /// </summary>
         [Route("api/upload/getimageforstory")]
         Answer GetImageForStory(Request r)

@@ -23,7 +23,6 @@ namespace UnityEngine
             return Loop.StartRoutine(this, e, methodName);
         }
         public void StopCoroutine(IEnumerator routine) { Loop.StopRoutines(c => c.owner == this && c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Loop.StopRoutines(c => c == routine); }
         public void StopCoroutine(string methodName) { Loop.StopRoutines(c => c.owner == this && c.method == methodName); }
         public void StopAllCoroutines() { Loop.StopRoutines(c => c.owner == this); }
 
@@ -69,7 +68,6 @@ namespace UnityEngine
     /// WaitUntilDone() (may block on real I/O) and resume it in the same frame's coroutine pass once isDone.</summary>
     public class AsyncOperation : YieldInstruction
     {
-        public float progress;
         public virtual bool isDone => true;
         protected internal virtual void WaitUntilDone() { }
     }

@@ -29,7 +29,7 @@ namespace UnityStandIn
         static readonly List<(UnityEngine.Object obj, double at)> destroyQueue = new List<(UnityEngine.Object, double)>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
         static string pendingScene;
-        internal static Scene activeScene = new Scene("Boot", -1);
+        internal static Scene activeScene = new Scene("Boot");
 
         // ---------------- frame loop ----------------
 
@@ -92,7 +92,7 @@ namespace UnityStandIn
             SceneManager.ResetStandIn();
             builders.Clear();
             pendingScene = null;
-            activeScene = new Scene("Boot", -1);
+            activeScene = new Scene("Boot");
             now = levelStart = 0;
             frameCount = 0;
             Application.ResetStandIn();
@@ -112,8 +112,7 @@ namespace UnityStandIn
             foreach (var r in roots.ToArray())
                 if (!r.m_gameObject.m_dontDestroy) DestroyNow(r.m_gameObject);
             var old = activeScene;
-            int index = Array.IndexOf(BuildScenes ?? new string[0], name);
-            activeScene = new Scene(name, index);
+            activeScene = new Scene(name);
             levelStart = now + DeltaTime; // the new scene's first frame has timeSinceLevelLoad 0
             SceneManager.RaiseActiveSceneChanged(old, activeScene);
             if (builders.TryGetValue(name, out var build) && build != null) build();
@@ -211,8 +210,7 @@ namespace UnityStandIn
                 return go.transform;
             }
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var req in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && go.GetComponent(req) == null) AddComponent(go, req);
+                if (rc.m_Type0 != null && go.GetComponent(rc.m_Type0) == null) AddComponent(go, rc.m_Type0);
             Component c;
             var prev = constructingFor;
             constructingFor = go;

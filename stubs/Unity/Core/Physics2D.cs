@@ -18,7 +18,6 @@ namespace UnityEngine
         /// <summary>Stand-in: every 2D collider is a box of this size around the transform's position.</summary>
         public Vector2 size = Vector2.one;
         public Vector2 offset = Vector2.zero;
-        public bool isTrigger;
         public Rigidbody2D attachedRigidbody => GetComponentInParent<Rigidbody2D>(true);
 
         internal Rect WorldBox
@@ -47,10 +46,7 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public static class Physics2D
@@ -69,7 +65,7 @@ namespace UnityEngine
                 Rect b = c.WorldBox;
                 float tmin = 0, tmax = float.PositiveInfinity;
                 if (!Slab(origin.x, d.x, b.xMin, b.xMax, ref tmin, ref tmax) || !Slab(origin.y, d.y, b.yMin, b.yMax, ref tmin, ref tmax)) continue;
-                if (tmin < bestT) { bestT = tmin; best = new RaycastHit2D { collider = c, point = origin + d * tmin, distance = tmin }; }
+                if (tmin < bestT) { bestT = tmin; best = new RaycastHit2D { collider = c }; }
             }
             return best;
         }

@@ -19,7 +19,6 @@ namespace UnityEngine
         protected Transform() { }
 
         public Transform parent { get => m_parent; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount => m_children.Count;
         public Transform GetChild(int index)
         {
@@ -33,18 +32,14 @@ namespace UnityEngine
             get => m_parent == null ? localPosition : m_parent.position + localPosition;
             set => localPosition = m_parent == null ? value : value - m_parent.position;
         }
-        public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
         public Quaternion rotation
         {
             get => m_parent == null ? m_localRotation : m_parent.rotation * m_localRotation;
             set => m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value;
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
         public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
         public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 right => rotation * Vector3.right;
-        public Vector3 forward => rotation * Vector3.forward;
 
         public void Rotate(Vector3 eulers) { m_localRotation = m_localRotation * Quaternion.Euler(eulers); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
@@ -63,12 +58,21 @@ namespace UnityEngine
             if ((object)p == this) return;
             Vector3 wp = position; Quaternion wr = rotation;
             bool before = m_gameObject.activeInHierarchy;
+            Transform old = m_parent;
             Loop.Reparent(this, p, -1);
             if (worldPositionStays) { position = wp; rotation = wr; }
             Loop.ActiveChanged(m_gameObject, before);
+            ChildrenChanged(old);
+            if ((object)old != p) ChildrenChanged(p);
         }
 
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if ((object)t == p) return true; return false; }
+        /// <summary>Unity's OnTransformChildrenChanged, to the enabled behaviours of an active parent.</summary>
+        static void ChildrenChanged(Transform t)
+        {
+            if (t == null || t.m_gameObject.m_isAsset || !t.m_gameObject.activeInHierarchy) return;
+            foreach (var c in t.m_gameObject.m_components.ToArray())
+                if (c is Behaviour b && b.enabled) Loop.Send(c, "OnTransformChildrenChanged");
+        }
 
         List<Transform> Siblings => m_parent != null ? m_parent.m_children : (m_gameObject.m_isAsset ? null : Loop.roots);
         public int GetSiblingIndex() { var s = Siblings; return s == null ? 0 : s.IndexOf(this); }
@@ -80,6 +84,7 @@ namespace UnityEngine
             if (index < 0) index = 0;
             if (index > s.Count) index = s.Count;
             s.Insert(index, this);
+            ChildrenChanged(m_parent);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }

@@ -1,9 +1,6 @@
 // Stand-in for Unity's asset types src touches: Texture/Texture2D, Sprite, Font (+FontStyle,
 // CharacterInfo) and Material. Nothing is drawn. A texture knows its size (read from PNG/JPEG
-// headers when loaded from bytes) and keeps the pixels that SetPixel writes; unset pixels read as
-// opaque white (a blank placeholder).
-using System.Collections.Generic;
-
+// headers when loaded from bytes); its pixels read as opaque white (a blank placeholder).
 namespace UnityEngine
 {
     public class Texture : Object
@@ -15,29 +12,16 @@ namespace UnityEngine
 
     public class Texture2D : Texture
     {
-        Dictionary<int, Color> pixels;
-
         public Texture2D(int width, int height) { w = width; h = height; }
         Texture2D() : this(4, 4) { }            // Resources.Load's blank placeholder
 
-        public Color GetPixel(int x, int y)
-        {
-            if (w <= 0 || h <= 0) return Color.white;
-            x = Mathf.Clamp(x, 0, w - 1); y = Mathf.Clamp(y, 0, h - 1);   // Unity clamps by default
-            return pixels != null && pixels.TryGetValue(y * w + x, out Color c) ? c : Color.white;
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x < 0 || y < 0 || x >= w || y >= h) return;
-            (pixels ??= new Dictionary<int, Color>())[y * w + x] = color;
-        }
+        public Color GetPixel(int x, int y) => Color.white;
 
         // Takes the size of a PNG or JPEG image (what Unity's LoadImage decodes); false otherwise.
         internal bool Load(byte[] data)
         {
             if (!ImageSize(data, out int iw, out int ih)) return false;
-            w = iw; h = ih; pixels = null;
+            w = iw; h = ih;
             return true;
         }
 
@@ -75,35 +59,25 @@ namespace UnityEngine
     public sealed class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }     // in pixels, as in Unity
-        public float pixelsPerUnit { get; private set; }
         public Vector4 border { get; private set; }
 
-        Sprite() { texture = new Texture2D(4, 4); rect = new Rect(0, 0, 4, 4); pixelsPerUnit = 100f; }   // blank placeholder
+        Sprite() { texture = new Texture2D(4, 4); }   // blank placeholder
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => Create(texture, rect, pivot, 100f, 0, SpriteMeshType.Tight, new Vector4(0, 0, 0, 0));
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType, Vector4 border)
         {
             if (texture == null) throw new System.ArgumentNullException(nameof(texture));
-            return new Sprite { texture = texture, rect = rect, pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height), pixelsPerUnit = pixelsPerUnit, border = border };
+            return new Sprite { texture = texture, border = border };
         }
     }
 
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum FontStyle { Normal = 0, Bold = 1 }
 
-    public struct CharacterInfo
-    {
-        public int index;
-        public int size;
-        public FontStyle style;
-    }
+    public struct CharacterInfo { }
 
     public sealed class Font : Object
     {
         public CharacterInfo[] characterInfo { get; set; } = new CharacterInfo[0];
-        public Font() { }
-        public Font(string name) { this.name = name; }
         // No glyph atlas exists; the request is accepted and nothing changes.
         public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
     }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's scene components src touches that draw or animate: Camera, Renderer,
 // SpriteRenderer, TextMesh, Animator, Animation and ParticleSystem. Nothing is drawn or animated;
-// each keeps the values src sets, and Animator/Animation record the state last played
+// each keeps the values src sets, and Animator records the state last played
 // (StateName, a stand-in member) so a test can see which animation the code asked for.
 using System.Collections.Generic;
 using UnityStandIn;
@@ -57,7 +57,6 @@ namespace UnityEngine
         public string StateName { get; private set; }     // stand-in: the state last played
 
         public void Play(string stateName) { StateName = stateName; }
-        public void Play(string stateName, int layer) { StateName = stateName; }
         public void CrossFade(string stateName, float normalizedTransitionDuration) { StateName = stateName; }
         public bool GetBool(string name) => bools.TryGetValue(name, out bool b) && b;
         public void SetBool(string name, bool value) { bools[name] = value; }
@@ -65,10 +64,9 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour
     {
-        public string StateName { get; private set; }     // stand-in: the clip playing, null once stopped
-        public bool Play() { StateName = "default"; return true; }
-        public bool Play(string animation) { StateName = animation; return true; }
-        public void Stop() { StateName = null; }
+        public bool Play() => true;
+        public bool Play(string animation) => true;
+        public void Stop() { }
     }
 
     // Alive for `duration` seconds of game time after it awakes (Unity's default 5 s), or while a
@@ -78,7 +76,6 @@ namespace UnityEngine
         public float duration = 5f;
         float startTime;
         void Awake() { startTime = Time.time; }
-        public bool IsAlive() => IsAlive(true);
         public bool IsAlive(bool withChildren)
         {
             if (Time.time - startTime < duration) return true;

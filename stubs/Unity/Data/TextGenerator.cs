@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft = 0, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight }
 
     public struct UICharInfo
     {
@@ -17,9 +17,6 @@ namespace UnityEngine
     public struct UILineInfo
     {
         public int startCharIdx;
-        public int height;
-        public float topY;
-        public float leading;
     }
 
     public sealed class TextGenerator
@@ -28,18 +25,15 @@ namespace UnityEngine
         readonly List<UICharInfo> m_chars = new List<UICharInfo>();
 
         public IList<UILineInfo> lines => m_lines;
-        public IList<UICharInfo> characters => m_chars;
         public int lineCount => m_lines.Count;
-        public int characterCount => m_chars.Count;
         public UICharInfo[] GetCharactersArray() => m_chars.ToArray();
-        public UILineInfo[] GetLinesArray() => m_lines.ToArray();
 
         public void StandInLayout(string text, int fontSize)
         {
             m_lines.Clear(); m_chars.Clear();
             text ??= "";
             float w = fontSize * 0.5f, x = 0f, y = 0f;
-            m_lines.Add(new UILineInfo { startCharIdx = 0, height = fontSize, topY = 0f });
+            m_lines.Add(new UILineInfo { startCharIdx = 0 });
             for (int i = 0; i < text.Length; i++)
             {
                 float cw = text[i] == '\n' ? 0f : w;
@@ -48,7 +42,7 @@ namespace UnityEngine
                 if (text[i] == '\n')
                 {
                     x = 0f; y -= fontSize;
-                    m_lines.Add(new UILineInfo { startCharIdx = i + 1, height = fontSize, topY = y });
+                    m_lines.Add(new UILineInfo { startCharIdx = i + 1 });
                 }
             }
         }

@@ -2,8 +2,8 @@
 // DownloadHandler(Buffer) and UploadHandler(Raw), doing real HTTP with one shared HttpClient (WebCall, also used by WWW).
 // The environment variable GAME_SERVER (read at each request, e.g. http://127.0.0.1:5080) sends
 // every http(s) request to that base with the same path and query; unset, the named address is used.
-// A coroutine yielding SendWebRequest() waits on the call (blocking, at most `timeout` seconds or
-// 30 s), so web calls finish within one frame of game time.
+// Each call is made to the end when it is sent (blocking, at most `timeout` seconds or 30 s), so
+// web calls finish within one frame of game time and reach the server in the order they are sent.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -47,7 +47,7 @@ namespace UnityEngine.Networking
     {
         public UnityWebRequest webRequest { get; internal set; }
         public override bool isDone => webRequest.call != null && webRequest.call.Done;
-        protected internal override void WaitUntilDone() { webRequest.call?.Wait(); progress = 1f; }
+        protected internal override void WaitUntilDone() { webRequest.call?.Wait(); }
     }
 
     public class UnityWebRequest : IDisposable
@@ -82,8 +82,6 @@ namespace UnityEngine.Networking
 
         internal void Finish(WebCall c) { if (downloadHandler != null) downloadHandler.m_data = c.body; }
 
-        public bool isDone => call != null && call.Done;
-        public long responseCode => call != null && call.Done ? call.status : 0;
         public bool isNetworkError => call != null && call.Done && call.networkError;
         public bool isHttpError => call != null && call.Done && !call.networkError && call.status >= 400;
         public string error => call == null || !call.Done ? null
@@ -147,6 +145,7 @@ namespace UnityEngine.Networking
                 catch (HttpRequestException) { c.Fail("Cannot connect to destination host"); }
                 catch (Exception e) { c.Fail(e.Message); }
             });
+            c.Wait();
             return c;
         }
 

@@ -29,10 +29,9 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft, UpperRight, LowerLeft, LowerRight }
+        public enum Corner { UpperLeft, UpperRight }
         public Corner startCorner { get; set; } = Corner.UpperLeft;
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-        public Vector2 spacing { get; set; } = Vector2.zero;
         public int constraintCount { get; set; } = 2;
     }
 

@@ -21,13 +21,6 @@ namespace UnityStandIn
             return Send<IPointerClickHandler>(target, data, h => h.OnPointerClick(data), true) != null;
         }
 
-        // Clicks the top-most object RaycastAll hits at a screen point; false when nothing is hit.
-        public static bool Click(Vector2 screenPosition)
-        {
-            var hits = Graphic.HitsAt(screenPosition);
-            return hits.Count > 0 && Click(hits[0].gameObject);
-        }
-
         // Drags item to a screen point: PointerDown, BeginDrag and Drag (to the first object from item up
         // that handles IDragHandler), PointerUp, then Drop to the first IDropHandler from the top-most hit
         // under `to` up its parents, then EndDrag. Returns the object that took the drop, or null.
