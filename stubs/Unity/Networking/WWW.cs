@@ -30,11 +30,9 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             call = WebCall.Start("GET", url, null, null, null, 0, null);
         }
 
-        public string url { get; }
         public override bool keepWaiting { get { call.Wait(); return false; } }
         public bool isDone { get { call.Wait(); return true; } }
         public byte[] bytes { get { call.Wait(); return call.body ?? new byte[0]; } }
