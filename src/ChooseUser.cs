@@ -108,7 +108,7 @@ public class ChooseUser : MonoBehaviour
                                 {
                                     InformationSubscriber.subscriber = selectedSubscriper;
                                     InformationSubscriber.SCREEN_SHOT_NAME = string.Empty;
-                                    InformationSubscriber.UserPassword = mPassword;
+                                    InformationSubscriber.UserPassword = enteredPassword.text;
                                     InformationSubscriber.id = InformationSubscriber.subscriber.ID;
                                     InformationSubscriber.PhotoName = InformationSubscriber.subscriber.AVATAR;
                                     InformationSubscriber.Name = InformationSubscriber.subscriber.FIRST_NAME;

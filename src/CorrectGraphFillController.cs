@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the preset correct answer string when the screen starts.
+/// Shows the correct answer's text (the last answer marked correct) when the screen starts.
 /// </summary>
 public class CorrectGraphFillController : MonoBehaviour {
 
@@ -10,6 +10,7 @@ public class CorrectGraphFillController : MonoBehaviour {
     public string correctAnswer;
     // Use this for initialization
     void Start () {
+        correctAnswer = sceneObject.answers.FindLast(a => a.isCorrect == 1).answerText;
         GetComponent<Text>().text = correctAnswer;
     }
 	

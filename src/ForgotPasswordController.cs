@@ -33,11 +33,11 @@ public class ForgotPasswordController : MonoBehaviour, WebService.JSONInterface
     {
         if (InfoData.SUBJECT_ID != 3)
         {
-            return "عزيزي/عزيزتي \n\nلقد طلبت مؤخرا إعادة تعيين كلمة المرور لحساب ليرن هب الخاص بك\n\nيرجى نقل الرابط الآتي إلى المتصفح للمتابعة\nhttp://login.learnhub.example/views/login/forgot-password.aspx?p=" + InformationSubscriber.Parent.USERNAME + "\n\nإذا لم تكن قد طلبت إعادة تعيين كلمة المرور، فيرجى تجاهل هذه الرسالة الإلكترونية. هذا الرابط صالح لمدة ال 24 ساعة القادمة فقط\n\nتحياتنا الطيبة\nفريق دعم ليرن هب\n\n\n";
+            return "عزيزي/عزيزتي \n\nلقد طلبت مؤخرا إعادة تعيين كلمة المرور لحساب ليرن هب الخاص بك\n\nيرجى نقل الرابط الآتي إلى المتصفح للمتابعة\nhttp://login.learnhub.example/views/login/forgot-password.aspx?p=" + userData.USERNAME + "\n\nإذا لم تكن قد طلبت إعادة تعيين كلمة المرور، فيرجى تجاهل هذه الرسالة الإلكترونية. هذا الرابط صالح لمدة ال 24 ساعة القادمة فقط\n\nتحياتنا الطيبة\nفريق دعم ليرن هب\n\n\n";
         }
         else
         {
-            return "Dear " + InformationSubscriber.Parent.FIRST_NAME + ",\n\nYou have recently requested to reset your password for your LearnHub account.\n\nPlease copy and paste the following link into your browser address bar in order to continue:\nhttp://login.learnhub.example/views/login/forgot-password.aspx?p=" + InformationSubscriber.Parent.USERNAME + "\n\nIf you haven’t requested a password reset, please ignore this email. The link is valid for the next 24 hours only.";
+            return "Dear " + userData.FIRST_NAME + ",\n\nYou have recently requested to reset your password for your LearnHub account.\n\nPlease copy and paste the following link into your browser address bar in order to continue:\nhttp://login.learnhub.example/views/login/forgot-password.aspx?p=" + userData.USERNAME + "\n\nIf you haven’t requested a password reset, please ignore this email. The link is valid for the next 24 hours only.";
         }
     }
     #endregion

@@ -76,6 +76,7 @@ public class GraphFillController : ISolver
                 if (mAnswerObject[i].isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode())
                 {
                     correctAnswers.Add(mAnswerObject[i].id);
+                    correctAnswer = mAnswerObject[i].answerText;
                 }
 
                 ids.Add(mAnswerObject[i].id);

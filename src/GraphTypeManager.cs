@@ -23,8 +23,8 @@ public class GraphTypeManager: GenerateType
 		  temp.GetComponent<GraphFillController>().SetQuestionController(solveQuestionState,qtc,sceneObject);
 
 			GameObject temp1= FetchCorrect(CorrectTemplate[0]);
-			// The fill correct screen only receives the entity here; its own setup has to read it
-			// later.
+			// The fill correct screen only receives the entity here; its Start reads the correct
+			// answer from it.
 			temp1.GetComponent<CorrectGraphFillController>().sceneObject = sceneObject;
 
 		}

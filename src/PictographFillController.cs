@@ -44,6 +44,7 @@ public class PictographFillController : ISolver {
         for (int i = 0; i < mAnswerObject.Count; i++) {
             if (mAnswerObject[i].isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode()) {
                 GenerateAnswer(mAnswerObject[i], i);
+                correctAnswer = mAnswerObject[i].answerText;
             } else if (mAnswerObject[i].isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode()) {
                 GenerateAnswer(mAnswerObject[i], i);
             } else if (mAnswerObject[i].isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode()) {

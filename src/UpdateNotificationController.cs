@@ -53,9 +53,10 @@ public class UpdateNotificationController : MonoBehaviour, JSONInterface
 
     public void ConvertFromJSON(string jsonObject, string flag)
     {
-        // A response is only logged, and only when it contains "Done".
+        // A response containing "Done" is logged and has the list reloaded when the page closes.
         if (flag == "NotificationSean" && jsonObject.Contains("Done"))
         {
+            isDone = true;
             print(" ************* " + jsonObject);
         }
     }

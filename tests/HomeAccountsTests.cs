@@ -79,6 +79,7 @@ public class HomeAccountsTests : GameTest
         Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Loading"));
         Assert.Equal("PlanetPage", LoadingScreen.NamePlanet);
         Assert.Equal(1002, InformationSubscriber.id);
+        Assert.Equal("student123", InformationSubscriber.UserPassword); // the old password job 24 asks for
     }
 
     [Fact]
@@ -443,7 +444,8 @@ public class HomeAccountsTests : GameTest
         Assert.True(Loop.RunUntil(() => forgot.Popupsuccess.activeSelf));
         JsonObject mail = Server.Rows("EMAILS").Last();
         Assert.Equal("sparent@school.example", GameServer.Str(mail, "TO"));
-        Assert.Contains("forgot-password.aspx?p=", GameServer.Str(mail, "BODY"));
+        Assert.StartsWith("Dear Huda,", GameServer.Str(mail, "BODY"));
+        Assert.Contains("forgot-password.aspx?p=sparent", GameServer.Str(mail, "BODY"));
     }
 
     [Fact]

@@ -639,6 +639,14 @@ public class ParentAppTests : GameTest, System.IDisposable
         Assert.Equal("Notifications", topBar.title.text);
         Assert.True(Loop.RunUntil(() => GameServer.Int(Row("NOTIFICATIONS", "notificationId", "81"), "status") == 1));
         Assert.Equal(1, GameServer.Int(Row("NOTIFICATIONS", "notificationId", "82"), "status"));
+
+        // Leaving the page (a moment later) reloads the list, so the next visit shows all three as seen.
+        Loop.Run(3);
+        controller.ShowPage("DashboardPage");
+        Loop.Run(1);
+        controller.ShowPage("NotificationPage");
+        Assert.True(Loop.RunUntil(() => notifications.notificationParent.GetComponentsInChildren<NotificationCell>()
+            .Count(c => c.notificationEntity.status == 1) == 3));
     }
 
     [Fact]

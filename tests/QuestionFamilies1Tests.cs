@@ -266,6 +266,9 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.False(CorrectParent.transform.GetChild(0).gameObject.activeSelf);
         Assert.Equal(new[] { "1", "2", "3" }, new[] { "2", "5", "9" }.Select(t =>
             Slot(t).GetComponent<UtilityClickSequenceType>().ShowCorrectAnswer.GetComponentInChildren<Text>().text));
+        // Tapping a number again takes it back: its badge hides and the answer is no longer right.
+        Assert.False(Answer(() => Pointer.Click(Slot("9"))));
+        Assert.False(Slot("9").GetComponent<UtilityClickSequenceType>().TextSelected.activeSelf);
 
         // The same question again, tapped out of order.
         UnityEngine.Object.Destroy(slots[0].transform.parent.gameObject);

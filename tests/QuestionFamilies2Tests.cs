@@ -247,6 +247,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         {
             var cell = Ui(side + i, parent, typeof(Image), typeof(MatchLineCell)).GetComponent<MatchLineCell>();
             cell.questionText = Label(cell.gameObject);
+            cell.oldIndex = i; // the cell's row, set in the scene
             Place(cell.gameObject, x, 100 + 200 * i);
             cells.Add(cell);
         }
@@ -305,10 +306,13 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.True(Answer(() => draw(Right("dog"), Left(Right("dog").index))));
         Assert.False(Answer(() => draw(Right("dog"), Left(Right("cat").index)))); // a third, wrong line
 
-        // The correct view draws one line per pair in the correct colour.
-        var lines = ShowCorrect().GetComponentsInChildren<UnityEngine.UI.Extensions.UILineRenderer>();
+        // The correct view draws one line per pair in the correct colour, each text in the row the student saw it in.
+        GameObject shownCorrect = ShowCorrect();
+        var lines = shownCorrect.GetComponentsInChildren<UnityEngine.UI.Extensions.UILineRenderer>();
         Assert.Equal(2, lines.Length);
         Assert.All(lines, l => Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), l.color));
+        var rows = shownCorrect.GetComponent<CorrectMatchLineController>().matchLineTemplates[0].GetComponent<CorrectMatchLineInfoFiller>();
+        Assert.Equal(shown.leftCells.OrderBy(c => c.oldIndex).Select(c => c.questionText.text), rows.leftCells.Select(c => c.questionText.text));
     }
 
     // ---------------------------------------------------------------- Q20 multimedia
@@ -402,6 +406,34 @@ public class QuestionFamilies2Tests : QuestionPageTest
         // and colour are never set: CreateItem's GetComponentInChildren finds no Text in the hidden holder.)
         Transform right = Children(ShowCorrect().GetComponent<CorrectGraphClickController>().answersParent).Single();
         Assert.Equal(104202, right.GetComponent<GraphItem>().id);
+    }
+
+    [Fact]
+    public void Q22_GraphFill_StudentWritesTheTallestBar_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject axis = Prefab("Axis");
+        Label(axis);
+        GameObject question = Prefab("GraphFill");
+        var controller = question.AddComponent<GraphFillController>();
+        controller.question = Label(question);
+        controller.graph = Ui("Graph", question);
+        controller.barsParent = Ui("Bars", controller.graph);
+        controller.UILinePrefab = Prefab("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        controller.answerPrefab = Prefab("Item", typeof(GraphFillItem));
+        controller.xAxisPrefab = axis;
+        controller.mainInputField = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        GameObject correct = Prefab("GraphFillCorrect", typeof(Text), typeof(CorrectGraphFillController));
+        BuildController((qtc, go) =>
+        {
+            qtc.graphTypeManager = go.AddComponent<GraphTypeManager>();
+            qtc.graphTypeManager.prefabTemplate = At(0, question);
+            qtc.graphTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        InputField field = Show("F1041").GetComponent<GraphFillController>().mainInputField;
+        Assert.True(Answer(() => field.text = "Apples")); // case is ignored
+        Assert.False(Answer(() => field.text = "pears"));
+        Assert.Equal("apples", ShowCorrect().GetComponent<Text>().text);
     }
 
     // ---------------------------------------------------------------- Q25 harakat
@@ -595,6 +627,38 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Transform right = Children(ShowCorrect().GetComponent<CorrectPictographClickController>().answersParent).Single();
         Assert.Equal("3", TextOf(right));
         Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
+    }
+
+    [Fact]
+    public void Q24_PictographFill_StudentWritesTheFruitOfThree_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject row = Prefab("Row", typeof(PictographTableCell));
+        var cell = row.GetComponent<PictographTableCell>();
+        cell.rowImagePrefab = Prefab("Picture", typeof(Image));
+        cell.textField = Label(row);
+        cell.rowImagesParent = Ui("Pictures", row).transform;
+        GameObject question = Prefab("PictographFill");
+        var controller = question.AddComponent<PictographFillController>();
+        controller.question = Label(question);
+        controller.tableCellPrefab = row;
+        controller.tableParent = Ui("Table", question);
+        controller.tableTitle1TextField = Label(question, "Title1");
+        controller.tableTitle2TextField = Label(question, "Title2");
+        controller.mainInputField = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        GameObject audio = Ui("Audio", question, typeof(Image), typeof(AudioContainer));
+        controller.ReadQuestion = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController)).GetComponent<AudioSource>();
+        GameObject correct = Prefab("PictographFillCorrect", typeof(Text), typeof(CorrectPictographFillController));
+        BuildController((qtc, go) =>
+        {
+            qtc.picToGraphTypeManager = go.AddComponent<PicToGraphTypeManager>();
+            qtc.picToGraphTypeManager.prefabTemplate = At(0, question);
+            qtc.picToGraphTypeManager.CorrectTemplate = At(0, correct);
+        });
+
+        var shown = Show("F1043").GetComponent<PictographFillController>();
+        Assert.True(Answer(() => shown.mainInputField.text = "apples"));
+        Assert.False(Answer(() => shown.mainInputField.text = "3"));
+        Assert.Equal("apples", ShowCorrect().GetComponent<Text>().text);
     }
 
     // ---------------------------------------------------------------- Q27 money and symmetry

@@ -287,6 +287,7 @@ public class QuestionPageTests : GameTest
 
         AnswerAndCheck("4");
         WaitForQuestion("102");
+        Assert.Equal(1, Page.mActivityTriggers); // one of the CALL_ACTIVITY right answers before a game is offered (job 74)
         var detail = Log("PRACTICE_LOG_DETAILS").Single();
         Assert.Equal("101", GameServer.Str(detail, "QUESTION_ID"));
         Assert.Equal(1, GameServer.Int(detail, "ANSWER"));

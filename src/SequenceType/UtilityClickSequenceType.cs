@@ -91,7 +91,7 @@ namespace SequenceType
             {
                 countSelected--;
                 TextSelected.SetActive(false);
-                TextSelected.GetComponentInChildren<Text>().text = countSelected.ToString();
+                TextSelected.GetComponentInChildren<Text>(true).text = countSelected.ToString();
  
                 SwitchTabAnswer.instance.WrongButton.Remove(gameObject);
  
