@@ -1,9 +1,7 @@
 /// <summary>
-/// The complexity levels of AdaptiveQuestion's Easy, Medium and Hard lists (complexityLevel 11-13).
+/// Type of AdaptiveQuestion's private mADAPTIVE_LEVEL field, which nothing reads or sets; no value
+/// is used.
 /// </summary>
 public enum AdaptiveLevel
 {
-    EASY = 11,
-    MEDIUM = 12,
-    HARD = 13
 }

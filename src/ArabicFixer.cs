@@ -77,15 +77,6 @@ public static class ArabicFixer
         right('\u0648', 0xFEED); // waw
         right('\u0649', 0xFEEF); // alef maksura (only ever ends a word)
         dual('\u064A', 0xFEF1);  // yeh
-        // Letters of Persian and Urdu words, from Presentation Forms-A.
-        right('\u0671', 0xFB50); // alef wasla
-        dual('\u067E', 0xFB56);  // peh
-        dual('\u0686', 0xFB7A);  // tcheh
-        right('\u0698', 0xFB8A); // jeh
-        dual('\u06A4', 0xFB6A);  // veh
-        dual('\u06A9', 0xFB8E);  // keheh
-        dual('\u06AF', 0xFB92);  // gaf
-        dual('\u06CC', 0xFBFC);  // farsi yeh
         return letters;
     }
 
@@ -249,7 +240,6 @@ public static class ArabicFixer
     private static Bidi TypeOf(char c)
     {
         if (c >= '0' && c <= '9') return Bidi.EN;
-        if (c >= '\u06F0' && c <= '\u06F9') return Bidi.EN;
         if (c >= '\u0660' && c <= '\u0669') return Bidi.AN;
         if (c == '\u066B') return Bidi.AN;
         if (IsMark(c)) return Bidi.NSM;
@@ -263,7 +253,6 @@ public static class ArabicFixer
         }
         if ((c >= '\u0600' && c <= '\u07BF') || (c >= '\uFB50' && c <= '\uFDFF') || (c >= '\uFE70' && c <= '\uFEFE'))
             return Bidi.AL;
-        if (c >= '\u0590' && c <= '\u05FF') return Bidi.R;
         if (char.IsLetter(c)) return Bidi.L;
         return Bidi.ON;
     }
@@ -282,7 +271,7 @@ public static class ArabicFixer
         for (int i = 0; i < n; i++)
         {
             types[i] = TypeOf(chars[i]);
-            anyRtl |= types[i] == Bidi.AL || types[i] == Bidi.R;
+            anyRtl |= types[i] == Bidi.AL;
         }
         if (!anyRtl)
             return new string(chars.ToArray());
@@ -458,11 +447,6 @@ public static class ArabicFixer
     /// </summary>
     public static void CheckLanguage(Text text, string value, int fontType, bool bRtl = true, bool bModifyNumbers = true, bool bFixTashkel = true, bool onlyText = false, bool alignmentLeft = false, bool alignmentCenter = false)
     {
-        if (text == null)
-            return;
-        if (value == null)
-            value = string.Empty;
-
         if (!onlyText)
             ApplyFont(text, fontType);
 
@@ -551,8 +535,6 @@ public static class ArabicFixer
     /// </summary>
     public static void FixTextForUI(string str, Text text)
     {
-        if (text == null)
-            return;
         if (!string.IsNullOrEmpty(str) && HasUnshapedArabic(str))
             str = Fix(str);
         WrapRightToLeft(str, text);
@@ -603,9 +585,6 @@ public static class ArabicFixer
     /// </summary>
     public static void WrapperText(Text text, int maxCharsPerLine, bool isArabic)
     {
-        if (text == null || string.IsNullOrEmpty(text.text) || maxCharsPerLine <= 0)
-            return;
-
         string str = text.text.Replace("\r", string.Empty);
         if (isArabic && HasUnshapedArabic(str))
             str = Fix(str);
@@ -649,7 +628,7 @@ public static class ArabicFixer
     internal static void RewrapQuestionText(Text text)
     {
         string source;
-        if (text != null && questionTexts.TryGetValue(text, out source))
+        if (questionTexts.TryGetValue(text, out source))
             WrapRightToLeft(source, text);
     }
 

@@ -11,7 +11,7 @@ public class BookIdsAndCovers : MonoBehaviour
     /// <summary>The cover of a story; null when the story has none here.</summary>
     public Sprite GetCover(int storyId)
     {
-        for (int i = 0; i < storyIds.Length && i < covers.Length; i++)
+        for (int i = 0; i < storyIds.Length; i++)
         {
             if (storyIds[i] == storyId)
                 return covers[i];

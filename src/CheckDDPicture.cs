@@ -26,8 +26,7 @@ public class CheckDDPicture : MonoBehaviour
                 }
             }
             // Pictures still waiting in the drag area leave the answer incomplete.
-            if (drop.answerDrag != null &&
-                drop.answerDrag.GetComponentsInChildren<DragRepeatingPictureUI>().Length > 0)
+            if (drop.answerDrag.GetComponentsInChildren<DragRepeatingPictureUI>().Length > 0)
             {
                 isCorrect = false;
             }

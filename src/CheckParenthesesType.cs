@@ -33,8 +33,7 @@ public class CheckParenthesesType : MonoBehaviour
             }
         }
 
-        bool isCorrect = correctAnswer != null &&
-                         Strip(placed.ToString()) == Strip(new string(correctAnswer));
+        bool isCorrect = Strip(placed.ToString()) == Strip(new string(correctAnswer));
 
         foreach (Transform child in parentAnswer.transform)
         {
@@ -50,10 +49,7 @@ public class CheckParenthesesType : MonoBehaviour
             }
         }
 
-        if (solver != null)
-        {
-            solver.SetCorrectStatus(isCorrect, true);
-        }
+        solver.SetCorrectStatus(isCorrect, true);
     }
 
     private static string Strip(string value)

@@ -63,11 +63,8 @@ public class ComparisonCorrectAnswer : MonoBehaviour
         }
 
         // The first side reads towards the slot from the right, the second from the left.
-        if (freezObjcetParent.transform.childCount > 1)
-        {
-            freezObjcetParent.transform.GetChild(0).GetComponentInChildren<Text>().alignment = TextAnchor.MiddleRight;
-            freezObjcetParent.transform.GetChild(1).GetComponentInChildren<Text>().alignment = TextAnchor.MiddleLeft;
-        }
+        freezObjcetParent.transform.GetChild(0).GetComponentInChildren<Text>().alignment = TextAnchor.MiddleRight;
+        freezObjcetParent.transform.GetChild(1).GetComponentInChildren<Text>().alignment = TextAnchor.MiddleLeft;
 
         SwitchTabAnswer.instance.CorrectSprite = spriteButton.SpriteCorrect;
         SwitchTabAnswer.instance.WrongSprite = spriteButton.SpriteWrong;

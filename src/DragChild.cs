@@ -17,7 +17,7 @@ public class DragChild : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
     private void Start()
     {
         // Added at run time with no prefab, so the source is created here.
-        audioSource = GetComponent<AudioSource>() != null ? GetComponent<AudioSource>() : gameObject.AddComponent<AudioSource>();
+        audioSource = gameObject.AddComponent<AudioSource>();
         audioSource.playOnAwake = false;
     }
 
@@ -51,7 +51,7 @@ public class DragChild : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDra
 
     private void PlaySound(int index)
     {
-        if (audioSource != null && DragAndDropSound != null && DragAndDropSound.Length > index)
+        if (DragAndDropSound != null && DragAndDropSound.Length > index)
         {
             audioSource.clip = DragAndDropSound[index];
             audioSource.Play();

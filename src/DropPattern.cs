@@ -14,19 +14,12 @@ public class DropPattern : MonoBehaviour, IDropHandler
     public void OnDrop(PointerEventData eventData)
     {
         GameObject piece = eventData.pointerDrag;
-        if (piece == null || piece.GetComponent<DragPattern>() == null)
-            return;
-
         DragPattern current = GetComponentInChildren<DragPattern>();
-        if (current != null && current.gameObject != piece && answerDrag != null)
+        if (current != null && current.gameObject != piece)
         {
             current.transform.SetParent(answerDrag.transform, false);
         }
         piece.transform.SetParent(transform, false);
-
-        CheckDropPattern check = GetComponentInParent<CheckDropPattern>();
-        if (check == null)
-            check = CheckDropPattern.instance;
-        check.CheckDropUtility();
+        GetComponentInParent<CheckDropPattern>().CheckDropUtility();
     }
 }

@@ -13,10 +13,7 @@ public class DropRepeatingPictureUI : MonoBehaviour, IDropHandler
 
     public void OnDrop(PointerEventData eventData)
     {
-        GameObject picture = eventData.pointerDrag;
-        if (picture == null || picture.GetComponent<DragRepeatingPictureUI>() == null)
-            return;
-        picture.transform.SetParent(transform, false);
+        eventData.pointerDrag.transform.SetParent(transform, false);
         GetComponentInParent<CheckDDPicture>().CheckDropPicture();
     }
 }

@@ -10,6 +10,6 @@ public static class EmailValidator
 
     public static bool EmailIsValid(string email)
     {
-        return !string.IsNullOrEmpty(email) && pattern.IsMatch(email);
+        return pattern.IsMatch(email);
     }
 }

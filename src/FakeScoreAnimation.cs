@@ -12,8 +12,6 @@ public class FakeScoreAnimation : MonoBehaviour
     public RectTransform scoreText;
 
     private const float duration = 1f;
-    private static readonly Color coinsColor = new Color(1f, 0.8f, 0.1f);
-    private static readonly Color diamondsColor = new Color(0.35f, 0.8f, 1f);
 
     private Vector3 startPosition;
     private float elapsed;
@@ -21,29 +19,28 @@ public class FakeScoreAnimation : MonoBehaviour
 
     public void addScore(int score)
     {
-        Play("+" + score, coinsColor);
+        Play("+" + score);
     }
 
     /// <summary>A purchase: the score is the negative amount spent, shown as it is ("-10").</summary>
     public void BuyScore(int score)
     {
-        Play(score.ToString(), coinsColor);
+        Play(score.ToString());
     }
 
     public void addDiamondScore(int score)
     {
-        Play("+" + score, diamondsColor);
+        Play("+" + score);
     }
 
     public void BuyDiamondScore(int score)
     {
-        Play(score.ToString(), diamondsColor);
+        Play(score.ToString());
     }
 
-    private void Play(string text, Color color)
+    private void Play(string text)
     {
         scoreTextFader.text = text;
-        scoreTextFader.color = color;
         startPosition = transform.position;
         elapsed = 0f;
         playing = true;

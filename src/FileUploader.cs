@@ -39,10 +39,7 @@ public class FileUploader : MonoBehaviour
             yield return null;
         }
         savedFiles.Add(path);
-        if (onSaved != null)
-        {
-            onSaved();
-        }
+        onSaved();
     }
 
     /// <summary>Posts each file as multipart form data, named "&lt;id&gt;_&lt;n&gt;.png".</summary>
@@ -50,10 +47,6 @@ public class FileUploader : MonoBehaviour
     {
         for (int i = 0; i < files.Count; i++)
         {
-            if (!File.Exists(files[i]))
-            {
-                continue;
-            }
             string boundary = "----FileUploader" + DateTime.Now.Ticks;
             List<byte> body = new List<byte>();
             body.AddRange(Encoding.UTF8.GetBytes("--" + boundary + "\r\n"

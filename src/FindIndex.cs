@@ -8,17 +8,11 @@ public static class FindIndex
 {
     /// <summary>
     /// Every index at which value starts in str, left to right, as strings: "ab*c*" with "*" gives
-    /// "2" and "4". Occurrences do not overlap. An empty value throws.
+    /// "2" and "4". Occurrences do not overlap.
     /// </summary>
     public static List<string> AllIndexesOf(string str, string value)
     {
-        if (string.IsNullOrEmpty(value))
-            throw new ArgumentException("The text to look for may not be empty.", "value");
-
         List<string> indexes = new List<string>();
-        if (string.IsNullOrEmpty(str))
-            return indexes;
-
         int index = str.IndexOf(value, StringComparison.Ordinal);
         while (index != -1)
         {

@@ -38,19 +38,13 @@ public class InputFieldErrorMessage : MonoBehaviour
     public void ShowDefault()
     {
         GetComponent<Outline>().effectColor = new Color(230f / 255f, 230f / 255f, 230f / 255f, 128f / 255f);
-        if (errorLabel != null)
-        {
-            errorLabel.gameObject.SetActive(false);
-        }
+        errorLabel.gameObject.SetActive(false);
     }
 
     void ShowErrorText(string message)
     {
         GetComponent<Outline>().effectColor = Color.red;
-        if (errorLabel != null)
-        {
-            errorLabel.text = message;
-            errorLabel.gameObject.SetActive(true);
-        }
+        errorLabel.text = message;
+        errorLabel.gameObject.SetActive(true);
     }
 }

@@ -29,17 +29,13 @@ public class LanguageChanger : MonoBehaviour
 
     private void Apply()
     {
-        if (texts == null)
-            return;
         bool arabic = InformationSubscriber.Language == Language.Arabic;
         for (int i = 0; i < texts.Length; i++)
         {
-            if (texts[i] == null)
-                continue;
             if (arabic)
-                ArabicFixer.CheckLanguage(texts[i], arabicText != null && i < arabicText.Length ? arabicText[i] : string.Empty, 5);
+                ArabicFixer.CheckLanguage(texts[i], arabicText[i], 5);
             else
-                ArabicFixer.CheckLanguage(texts[i], englishText != null && i < englishText.Length ? englishText[i] : string.Empty, 4);
+                ArabicFixer.CheckLanguage(texts[i], englishText[i], 4);
         }
     }
 }

@@ -22,9 +22,6 @@ public static class ManagerFractions
     /// </summary>
     public static void FractionContoller(Text text)
     {
-        if (text == null || string.IsNullOrEmpty(text.text))
-            return;
-
         text.text = FractionMarkup.Replace(text.text, match =>
             Map(match.Groups[1].Value.Trim(), Superscripts) + "\u2044" + Map(match.Groups[2].Value.Trim(), Subscripts));
     }

@@ -34,10 +34,7 @@ public class MergeSceneManger : MonoBehaviour
     {
         foreach (GameObject other in pages)
         {
-            if (other != page)
-            {
-                other.SetActive(false);
-            }
+            other.SetActive(false);
         }
         page.SetActive(false);
         page.SetActive(true);

@@ -10,11 +10,8 @@ public class MoonController : MonoBehaviour
     public Image moonImage;
     public Sprite[] moonSprites;
 
-    /// <summary>
-    /// Shows the moon of this status; a status past the last picture shows the last one.
-    /// </summary>
     public void SetMoon(int index)
     {
-        moonImage.sprite = moonSprites[Mathf.Clamp(index, 0, moonSprites.Length - 1)];
+        moonImage.sprite = moonSprites[index];
     }
 }

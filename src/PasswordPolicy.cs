@@ -10,10 +10,6 @@ public static class PasswordPolicy
 
     public static bool IsValid(string password)
     {
-        if (string.IsNullOrEmpty(password) || password.Length < MinimumLength)
-        {
-            return false;
-        }
-        return password.Any(char.IsLetter) && password.Any(char.IsDigit);
+        return password != null && password.Length >= MinimumLength && password.Any(char.IsLetter) && password.Any(char.IsDigit);
     }
 }

@@ -93,14 +93,8 @@ public class QuestionTypeController : MonoBehaviour
     private void Awake()
     {
         instance = this;
-        if (questionParent != null)
-        {
-            InformationSubscriber.QuestionParent = questionParent;
-        }
-        if (correctQuestionParent != null)
-        {
-            InformationSubscriber.CorrectQuestionParent = correctQuestionParent;
-        }
+        InformationSubscriber.QuestionParent = questionParent;
+        InformationSubscriber.CorrectQuestionParent = correctQuestionParent;
     }
 
     /// <summary>
@@ -110,7 +104,7 @@ public class QuestionTypeController : MonoBehaviour
     {
         this.practiceEntity = practiceEntity;
         InformationSubscriber.practiceEntity = practiceEntity;
-        List<EntityAnswers> answers = practiceEntity.answers ?? new List<EntityAnswers>();
+        List<EntityAnswers> answers = practiceEntity.answers;
 
         answersImages = new List<Sprite>();
         answersImagesAsObjectSound = new List<Sprite>();

@@ -27,14 +27,10 @@ public static class SceneLoader
 
     /// <summary>
     /// The screen diagonal in inches, from its size in pixels and its dpi. Unity reports dpi 0 when
-    /// the device doesn't tell it; then the size is unknown and the default (tablet) layout is kept.
+    /// the device doesn't tell it; the diagonal is then infinite and the tablet layout is kept.
     /// </summary>
     public static float DeviceDiagonalSizeInInches()
     {
-        if (Screen.dpi <= 0)
-        {
-            return float.PositiveInfinity;
-        }
         float width = Screen.width / Screen.dpi;
         float height = Screen.height / Screen.dpi;
         return Mathf.Sqrt(width * width + height * height);

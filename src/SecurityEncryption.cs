@@ -10,7 +10,7 @@ public static class SecurityEncryption
 {
     public static string CreateSignatureGet(params string[] values)
     {
-        return Sign(string.Join("|", values ?? new string[0]));
+        return Sign(string.Join("|", values));
     }
 
     /// <summary>

@@ -51,21 +51,12 @@ public class Services
     /// </summary>
     public IEnumerator CallSeviceGET()
     {
-        StringBuilder uri = new StringBuilder(mUrl);
+        string uri = mUrl;
         foreach (KeyValuePair<string, string> pair in mValues)
         {
-            string text = uri.ToString();
-            if (!text.Contains("?"))
-            {
-                uri.Append('?');
-            }
-            else if (!text.EndsWith("?") && !text.EndsWith("&"))
-            {
-                uri.Append('&');
-            }
-            uri.Append(pair.Key).Append('=').Append(UnityWebRequest.EscapeURL(pair.Value ?? string.Empty));
+            uri += (uri.Contains("?") ? "&" : "?") + pair.Key + "=" + UnityWebRequest.EscapeURL(pair.Value ?? string.Empty);
         }
-        using (UnityWebRequest webRequest = UnityWebRequest.Get(uri.ToString()))
+        using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
             Answer(webRequest);
@@ -79,7 +70,7 @@ public class Services
     {
         using (UnityWebRequest webRequest = new UnityWebRequest(mUrl, "POST"))
         {
-            webRequest.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(json ?? string.Empty));
+            webRequest.uploadHandler = new UploadHandlerRaw(Encoding.UTF8.GetBytes(json));
             webRequest.downloadHandler = new DownloadHandlerBuffer();
             webRequest.SetRequestHeader("Content-Type", "application/json");
             yield return webRequest.SendWebRequest();

@@ -11,18 +11,12 @@ public class SetupImagesController : MonoBehaviour
 
     public void ActivateNextStepImage()
     {
-        if (currentStep < stepImages.Length - 1)
-        {
-            ActivateStep(currentStep + 1);
-        }
+        ActivateStep(currentStep + 1);
     }
 
     public void ActivatePreviousStepImage()
     {
-        if (currentStep > 0)
-        {
-            ActivateStep(currentStep - 1);
-        }
+        ActivateStep(currentStep - 1);
     }
 
     public void ActivateStep(int step)

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shows or hides the object it sits on (the scratch pad).
+/// Hides the object it sits on (the scratch pad).
 /// </summary>
 public class StatusGameObject : MonoBehaviour
 {

@@ -49,18 +49,13 @@ public class StoreController : MonoBehaviour, JSONInterface
         StartCoroutine(connection.CallSevicePOST());
     }
 
-    private bool CanPay(Price price)
-    {
-        return InformationSubscriber.CoinsCount >= price.mCoins && InformationSubscriber.GemsCount >= price.mDiamonds;
-    }
-
     /// <summary>
     /// A cell was tapped: the confirmation when the balance covers the price, else the
     /// insufficient-funds popup with the item's picture.
     /// </summary>
     public void CheckBuy(Price price, int itemNo, int itemLevel, Sprite itemImage)
     {
-        if (CanPay(price))
+        if (InformationSubscriber.CoinsCount >= price.mCoins && InformationSubscriber.GemsCount >= price.mDiamonds)
         {
             buyConfirmation.gameObject.SetActive(true);
             buyConfirmation.SetConfirmationMsg(this, price, itemNo, itemLevel, itemImage);
@@ -73,18 +68,10 @@ public class StoreController : MonoBehaviour, JSONInterface
     }
 
     /// <summary>
-    /// The purchase was confirmed: the balance is checked again (it may have changed since the
-    /// popup opened) and the level is marked bought on the server.
+    /// The purchase was confirmed: the level is marked bought on the server.
     /// </summary>
     public void ProceedWithPayment(Price price, int itemNo, int itemLevel)
     {
-        if (!CanPay(price))
-        {
-            buyConfirmation.gameObject.SetActive(false);
-            insufficientFundsPopup.ReplaceItems(buyConfirmation.ItemImage.sprite);
-            insufficientFundsPopup.gameObject.SetActive(true);
-            return;
-        }
         pendingPrice = price;
         Services connection = new Services(this, AppConstantServices.Update_DataV3, "buyItem");
         connection.addKeyValue("nTableName", "student_store_items");
@@ -100,12 +87,12 @@ public class StoreController : MonoBehaviour, JSONInterface
     {
         if (flag == "storeItems")
         {
-            storeItems = JsonConvert.DeserializeObject<List<BravoStoreEntity>>(jsonObject) ?? new List<BravoStoreEntity>();
+            storeItems = JsonConvert.DeserializeObject<List<BravoStoreEntity>>(jsonObject);
             FetchStudentItems();
         }
         else if (flag == "studentItems")
         {
-            FillCells(JsonConvert.DeserializeObject<List<StudentStoreEntity>>(jsonObject) ?? new List<StudentStoreEntity>());
+            FillCells(JsonConvert.DeserializeObject<List<StudentStoreEntity>>(jsonObject));
         }
         else if (flag == "buyItem")
         {

@@ -20,13 +20,10 @@ public class StoryBook : MonoBehaviour
         cover.sprite = controller.GetSprite(storyId);
         bookName.text = ArabicFixer.Fix(name);
         if (bookDescription != null)
-            bookDescription.text = ArabicFixer.Fix(description ?? string.Empty);
-        if (completedMark != null)
-            completedMark.SetActive(isCompleted == 1);
-        if (lockedMark != null)
-            lockedMark.SetActive(!isAssigned);
-        if (comingSoonMark != null)
-            comingSoonMark.SetActive(comingSoon);
+            bookDescription.text = ArabicFixer.Fix(description);
+        completedMark.SetActive(isCompleted == 1);
+        lockedMark.SetActive(!isAssigned);
+        comingSoonMark.SetActive(comingSoon);
 
         GetComponent<Button>().onClick.AddListener(() =>
         {

@@ -26,10 +26,6 @@ public class TopInfoController : MonoBehaviour
     private void OnDestroy()
     {
         Translater.changeLanguageClickedDelegate -= ShowTitle;
-        if (instance == this)
-        {
-            instance = null;
-        }
     }
 
     public void SetData(string pageName, bool showBackButton = false)
@@ -46,13 +42,14 @@ public class TopInfoController : MonoBehaviour
 
     private void ShowTitle()
     {
-        string english, arabic;
+        string english = null, arabic = null;
         switch (mPageName)
         {
             case null:
-                // The dashboard: the selected child's name, as the learner list shows it.
-                english = InfoData.SelectedChild != null ? InfoData.SelectedChild.FIRST_NAME : string.Empty;
-                arabic = InfoData.SelectedChild != null ? InfoData.SelectedChild.ARABIC_FULL_NAME : string.Empty;
+                // The dashboard: the selected child's name, as the learner list shows it. A language
+                // switch on the learner page, before a child is picked, shows nothing.
+                english = InfoData.SelectedChild != null ? InfoData.SelectedChild.FIRST_NAME : null;
+                arabic = InfoData.SelectedChild != null ? InfoData.SelectedChild.ARABIC_FULL_NAME : null;
                 break;
             case "SkillPage":
                 english = "Skills";
@@ -73,9 +70,6 @@ public class TopInfoController : MonoBehaviour
             case "TermPage":
                 english = "Terms and Conditions";
                 arabic = "الشروط والأحكام";
-                break;
-            default:
-                english = arabic = mPageName;
                 break;
         }
 

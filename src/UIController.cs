@@ -46,10 +46,8 @@ public class UIController : MonoBehaviour
 
     private void ShowCounts()
     {
-        if (coinsCount != null)
-        {
-            coinsCount.text = InformationSubscriber.CoinsCount.ToString();
-        }
+        coinsCount.text = InformationSubscriber.CoinsCount.ToString();
+        // The games' bar has no diamonds counter.
         if (diamondsCount != null)
         {
             diamondsCount.text = InformationSubscriber.GemsCount.ToString();

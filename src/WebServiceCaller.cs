@@ -10,8 +10,6 @@ public static class WebServiceCaller
     /// </summary>
     public static void ReplaceString(ref string json)
     {
-        if (json == null)
-            return;
         json = json.Replace("<?xml version=\"1.0\" encoding=\"utf-8\"?>", string.Empty);
         json = json.Replace("<string xmlns=\"http://tempuri.org/\">", string.Empty);
         json = json.Replace("</string>", string.Empty);

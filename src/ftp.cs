@@ -28,7 +28,7 @@ public class ftp
         Task task = Task.Run(() =>
         {
             byte[] bytes = File.ReadAllBytes(localFile);
-            FtpWebRequest request = (FtpWebRequest)WebRequest.Create(host.TrimEnd('/') + "/" + remoteFile);
+            FtpWebRequest request = (FtpWebRequest)WebRequest.Create(host + "/" + remoteFile);
             request.Method = WebRequestMethods.Ftp.UploadFile;
             request.UseBinary = true;
             request.ContentLength = bytes.Length;

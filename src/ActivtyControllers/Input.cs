@@ -28,13 +28,8 @@ namespace ActivtyControllers
                 UnityEngine.Touch touch = UnityEngine.Input.GetTouch(index);
                 return new Touch(touch.phase, touch.position);
             }
-            TouchPhase? phase = MousePhase();
-            if (phase == null || index != 0)
-            {
-                throw new System.ArgumentException("Index out of bounds.");
-            }
             Vector3 mouse = UnityEngine.Input.mousePosition;
-            return new Touch(phase.Value, new Vector2(mouse.x, mouse.y));
+            return new Touch(MousePhase().Value, new Vector2(mouse.x, mouse.y));
         }
 
         static TouchPhase? MousePhase()
