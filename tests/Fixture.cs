@@ -14,7 +14,7 @@ using Xunit;
 /// the app's requests at it) and, before each test, resets the Unity world, PlayerPrefs, the
 /// server's data and the app's static state the tests touch.
 /// </summary>
-public abstract class GameTest
+public abstract partial class GameTest
 {
     static GameServer server;
 
@@ -40,6 +40,10 @@ public abstract class GameTest
         GetAppSettingsController.isCalledGetAppSettings = false;
         QuestionsTypes.isCalledQuestionsTypes = false;
         InformationSubscriber.QuestionTypesAndScenes = new Dictionary<int, string>();
+        // Statics a page sets and the next page's objects would find (the previous test's are gone).
+        ReadAnswersController.instacnce = null;
+        EventChangeBackground.changeSubjectToChnageBackground = null;
+        Translater.changeLanguageClickedDelegate = null;
     }
 
     /// <summary>The first server row of a table whose field equals the value.</summary>

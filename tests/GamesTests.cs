@@ -25,14 +25,6 @@ public class GamesTests : GameTest
         InformationSubscriber.InterActivityTypeId = gameType;
     }
 
-    static GameObject Obj(string name, GameObject parent = null, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
-
     static GameObject At(GameObject go, float x, float y, string tag = null)
     {
         go.transform.position = new Vector3(x, y, 0);
@@ -155,7 +147,7 @@ public class GamesTests : GameTest
             UnityEngine.Object.Destroy(GameObject.Find("Coin(Clone)"));
             if (turn == 0) Assert.True(Loop.RunUntil(() => ItemsDB_CutTheRope.QuastionTurn == 1, 300));
         }
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "ManagerTemplate", 300));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplate", 300));
         Assert.Equal(0, ItemsDB_CutTheRope.QuastionTurn);
     }
 
@@ -177,12 +169,12 @@ public class GamesTests : GameTest
         GameObject dashboard = Prefab.Create("Dashboard");
 
         UIController ui = Obj("Canvas").AddComponent<UIController>();
-        ui.coinsCount = Obj("Coins", ui.gameObject, typeof(Text)).GetComponent<Text>();
+        ui.coinsCount = Label(ui.gameObject, "Coins");
         GameObject values = Obj("Values");
         SharedValues_Script shared = values.AddComponent<SharedValues_Script>();
-        shared.distanceTxt = Obj("Distance", values, typeof(Text)).GetComponent<Text>();
+        shared.distanceTxt = Label(values, "Distance");
         shared.Dashbord = dashboard;
-        values.AddComponent<GameTimeScript>().timeText = Obj("Time", values, typeof(Text)).GetComponent<Text>();
+        values.AddComponent<GameTimeScript>().timeText = Label(values, "Time");
         GameController_Script controller = Obj("GameController", null, typeof(AudioSource)).AddComponent<GameController_Script>();
         controller.spawnValues = new Vector2(0, 0);
         controller.upgradeCoolDown = 100;
@@ -195,7 +187,7 @@ public class GamesTests : GameTest
         player.Explosion = Prefab.Create("Explosion");
         player.HideController = Obj("Stick");
         player.HideFireButton = Obj("Fire");
-        player.livesImages = Enumerable.Range(0, 3).Select(i => Obj("Life" + i, ui.gameObject, typeof(Image)).GetComponent<Image>()).ToArray();
+        player.livesImages = Enumerable.Range(0, 3).Select(i => Img(ui.gameObject, "Life" + i)).ToArray();
 
         Assert.True(Loop.RunUntil(() => Exists("Star(Clone)"), 50));
         Input.PressKey(KeyCode.UpArrow); // fly up to the star
@@ -226,7 +218,7 @@ public class GamesTests : GameTest
         SharedValues_Script.Gemz = 0;
         SharedValues_Script.destince = 50;
         SharedValues_Script.time = "30";
-        Screen.width = 1280; Screen.height = 720; Screen.dpi = 320; // a phone
+        Phone();
         GameObject logoutPrefab = Prefab.Create("LogoutAnimation");
         logoutPrefab.AddComponent<Animator>();
         logoutPrefab.AddComponent<BlackHoleManager>().DontDestoyrOnLoadObject = logoutPrefab;
@@ -236,17 +228,17 @@ public class GamesTests : GameTest
         Loop.RegisterScene("SpaaceRunnerGame", () =>
         {
             UIController ui = Obj("Canvas").AddComponent<UIController>();
-            ui.coinsCount = Obj("Coins", ui.gameObject, typeof(Text)).GetComponent<Text>();
+            ui.coinsCount = Label(ui.gameObject, "Coins");
             GameObject panel = Obj("Panel", Obj("Dashboard"));
             panel.SetActive(false);
             result = panel.AddComponent<DashboarGame>();
             result.nameGame = "SpaaceRunnerGame";
-            result.Coins = Obj("Coins", panel, typeof(Text)).GetComponent<Text>();
-            result.Gemz = Obj("Gems", panel, typeof(Text)).GetComponent<Text>();
-            result.Destince = Obj("Distance", panel, typeof(Text)).GetComponent<Text>();
-            result.Score = Obj("Score", panel, typeof(Text)).GetComponent<Text>();
-            result.HighScore = Obj("HighScore", panel, typeof(Text)).GetComponent<Text>();
-            result.timer = Obj("Timer", panel, typeof(Text)).GetComponent<Text>();
+            result.Coins = Label(panel, "Coins");
+            result.Gemz = Label(panel, "Gems");
+            result.Destince = Label(panel, "Distance");
+            result.Score = Label(panel, "Score");
+            result.HighScore = Label(panel, "HighScore");
+            result.timer = Label(panel, "Timer");
             panel.SetActive(true);
         });
         SceneManager.LoadScene("SpaaceRunnerGame");
@@ -259,7 +251,7 @@ public class GamesTests : GameTest
         Assert.Equal(180, GameServer.Int(saved, "HIGHEST_SCORE")); // 50 distance * 3 + 3 coins * 10
         Assert.Equal("00:00:30", GameServer.Str(saved, "TIMER"));
         Assert.Equal("Highest Score 180", result.HighScore.text);   // above the best so far, 150
-        Assert.Equal(123, GameServer.Int(Row("SUBSCRIBERS", "ID", "1002"), "COINS"));
+        Assert.Equal(123, Field("SUBSCRIBERS", "ID", 1002, "COINS"));
         Assert.True(Loop.RunUntil(() => PlayerPrefs.GetInt("Diamonds") == 4, 20)); // the silent re-login
 
         result.logoutGameAnimation(logoutPrefab);
@@ -267,7 +259,7 @@ public class GamesTests : GameTest
         Assert.False(Exists("Dashboard"));
         Assert.Equal("OutSpaceLogoAnim", GameObject.Find("LogoutAnimation(Clone)").GetComponent<Animator>().StateName);
         BlackHoleManager.instance.GoToInterActivity(); // the animation's event
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "ManagerTemplateMobile", 5));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplateMobile", 5));
     }
 
     // ---- 79 the small test scenes --------------------------------------------------------------
@@ -278,7 +270,7 @@ public class GamesTests : GameTest
         return go.AddComponent<T>();
     }
 
-    static Text Field(GameObject cell, string name) => Obj(name, Obj(name + "Box", cell), typeof(Text)).GetComponent<Text>();
+    static Text CellText(GameObject cell, string name) => Obj(name, Obj(name + "Box", cell), typeof(Text)).GetComponent<Text>();
 
     [Fact]
     public void Job79_BillTest_FillsTheBillFromItsInspectorLists()
@@ -290,8 +282,8 @@ public class GamesTests : GameTest
         foreach (BillCell cell in new BillCell[] { controller.QuestionCellTemp = Cell<BillQCell>("Row", bill), controller.AnswerCellTemp = Cell<BillACell>("Total", answers) })
         {
             cell.img = Obj("Img", Obj("ImgBox", cell.gameObject), typeof(Image)).GetComponent<Image>();
-            cell.desc = Field(cell.gameObject, "Desc");
-            cell.price = Field(cell.gameObject, "Price");
+            cell.desc = CellText(cell.gameObject, "Desc");
+            cell.price = CellText(cell.gameObject, "Price");
         }
         BillTest test = Obj("Test").AddComponent<BillTest>();
         test.BC = controller;
@@ -313,7 +305,7 @@ public class GamesTests : GameTest
         controller.enabled = false; // as in the bill test scene
         GameObject answers = Obj("Answers");
         foreach (EquivelantMoneyCell cell in new[] { controller.QuestionCellTemp = Cell<EquivelantMoneyCell>("Amount", Obj("Top")), controller.AnswerCellTemp = Cell<EquivelantMoneyCell>("Choice", answers) })
-            cell.img = Obj("Coin", cell.gameObject, typeof(Image)).GetComponent<Image>();
+            cell.img = Img(cell.gameObject, "Coin");
         Func<int, string[], MonyCoinAnswer> money = (correct, coins) => new MonyCoinAnswer
         {
             isCorrect = correct,
@@ -337,7 +329,7 @@ public class GamesTests : GameTest
     public void Job79_ImportSprite_SlicesTheDownloadedPicture()
     {
         ImportSprite import = Obj("Importer").AddComponent<ImportSprite>();
-        import.img = Obj("Picture", null, typeof(Image)).GetComponent<Image>();
+        import.img = Img(null, "Picture");
 
         Assert.True(Loop.RunUntil(() => import.img.sprite != null, 20));
         Texture2D texture = import.img.sprite.texture;
@@ -468,7 +460,7 @@ public class PracticeGameTests : QuestionPageTest
         InformationSubscriber.PRACTICE_MODE = 0;
         InformationSubscriber.AssignmentId = 0;
         InformationSubscriber.IsB2C = false;
-        GameObject popup = Prefab("PopUpGame", typeof(LanguageChanger), typeof(PopUpGame));
+        GameObject popup = Asset("PopUpGame", typeof(LanguageChanger), typeof(PopUpGame));
         LanguageChanger texts = popup.GetComponent<LanguageChanger>();
         texts.texts = new[] { Label(popup, "Title"), Label(popup, "Solved") };
         texts.arabicText = new string[2];
@@ -477,7 +469,7 @@ public class PracticeGameTests : QuestionPageTest
         CheckPracticeTypeState check = page.AddComponent<CheckPracticeTypeState>();
         page.AddComponent<ShowGameState>().gameSelectionPrefab = popup;
         page.AddComponent<GetPracticeQuestionState>();
-        Page.loadingGame = Ui("GameProgress", Canvas, typeof(Image)).GetComponent<Image>();
+        Page.loadingGame = Add<Image>(Canvas, "GameProgress");
         Page.practiceType = QuestionPageManager.PracticeType.Practice;
         Page.questionTillGame = 5;
         Page.mActivityTriggers = 5; // the fifth right answer has just been logged
@@ -495,7 +487,7 @@ public class PracticeGameTests : QuestionPageTest
     [Fact]
     public void Job74_PracticeOffersAGameAfterCallActivityAnswers_AndOpensItsScene()
     {
-        Screen.width = 1280; Screen.height = 720; Screen.dpi = 320; // a phone
+        Phone();
         GameObject blackHole = UnityStandIn.Prefab.Create("BlackHole");
         blackHole.AddComponent<Animator>();
         blackHole.AddComponent<BlackHoleManager>().DontDestoyrOnLoadObject = blackHole;
@@ -507,7 +499,7 @@ public class PracticeGameTests : QuestionPageTest
         Assert.Equal("SpaceShooting", InformationSubscriber.NAME_SCENE_INTERACTIVITY);
         BlackHoleManager.instance.GoToInterActivity(); // the animation's event
         // On a phone only the page scenes get "Mobile" (job 78's return); a game keeps the name its button gives.
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "SpaceShooting", 5));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "SpaceShooting", 5));
     }
 
     [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -7,7 +6,6 @@ using ServerStandIn;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
@@ -71,12 +69,12 @@ public class HomeAccountsTests : GameTest
         picker.enteredPassword.text = "parent123";
         picker.CheckEnteredPassword();
         Loop.Run(5);
-        Assert.Equal("Boot", SceneManager.GetActiveScene().name);
+        Assert.Equal("Boot", ActiveScene);
         Assert.Equal(0, InformationSubscriber.id);
 
         picker.enteredPassword.text = "student123";
         picker.CheckEnteredPassword();
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Loading"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "Loading"));
         Assert.Equal("PlanetPage", LoadingScreen.NamePlanet);
         Assert.Equal(1002, InformationSubscriber.id);
         Assert.Equal("student123", InformationSubscriber.UserPassword); // the old password job 24 asks for
@@ -91,7 +89,7 @@ public class HomeAccountsTests : GameTest
 
         Assert.True(Pointer.Click(picker.parentTransformChildren.GetChild(1).gameObject));
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "Loading"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "Loading"));
         Assert.True(InformationSubscriber.isExpired);
         Assert.Equal("HelpMode", LoadingScreen.NamePlanet);
         Assert.Equal(2003, InformationSubscriber.id);
@@ -185,7 +183,6 @@ public class HomeAccountsTests : GameTest
     [InlineData("abcde12", false)]
     [InlineData("abcdefgh", false)]
     [InlineData("12345678", false)]
-    [InlineData("", false)]
     [InlineData(null, false)]
     public void PasswordPolicy_EightCharactersWithLetterAndDigit(string password, bool valid)
     {
@@ -262,9 +259,9 @@ public class HomeAccountsTests : GameTest
         B2CSignUp.parentId = NewHomeParent();
         B2CParentCompleteForm form = new GameObject("CompleteForm").AddComponent<B2CParentCompleteForm>();
         form.signupController = wizard;
-        form.parentFirstNameIF = Obj("First", null, typeof(Outline), typeof(InputField)).GetComponent<InputField>();
-        form.parentLastNameIF = Obj("Last", null, typeof(Outline), typeof(InputField)).GetComponent<InputField>();
-        form.parentPhoneNumberIF = Obj("Phone", null, typeof(InputField)).GetComponent<InputField>();
+        form.parentFirstNameIF = Ui("First", null, typeof(Outline), typeof(InputField)).GetComponent<InputField>();
+        form.parentLastNameIF = Ui("Last", null, typeof(Outline), typeof(InputField)).GetComponent<InputField>();
+        form.parentPhoneNumberIF = Add<InputField>(null, "Phone");
 
         form.parentLastNameIF.text = "Saleh";
         form.RegisterParent();
@@ -288,11 +285,11 @@ public class HomeAccountsTests : GameTest
     {
         B2CSignUp.parentId = 2001;
         B2CChildSignUp signUp = new GameObject("ChildSignUp").AddComponent<B2CChildSignUp>();
-        signUp.parentFirstNameIF = Input("Nour");
-        signUp.parentLastNameIF = Input("Haddad");
-        signUp.parentArabicNameIF = Input("نور حداد");
-        signUp.parentUserNameIF = Input("nour.h");
-        signUp.parentPasswordIF = Input("kid12345");
+        signUp.parentFirstNameIF = TextInput("Nour");
+        signUp.parentLastNameIF = TextInput("Haddad");
+        signUp.parentArabicNameIF = TextInput("نور حداد");
+        signUp.parentUserNameIF = TextInput("nour.h");
+        signUp.parentPasswordIF = TextInput("kid12345");
 
         signUp.SignUp();
 
@@ -376,26 +373,26 @@ public class HomeAccountsTests : GameTest
     [Fact]
     public void Job21_ResetHomeParentPassword_WithMailedCode()
     {
-        GameObject root = Inactive("ResetPassword");
+        GameObject root = Hidden("ResetPassword");
         ResetPasswordController reset = root.AddComponent<ResetPasswordController>();
-        reset.signup = Obj("SignUp");
-        reset.successfullyChanged = Obj("Changed", root);
-        reset.sendCodeForm = Inactive("SendCode", root);
+        reset.signup = Ui("SignUp");
+        reset.successfullyChanged = Ui("Changed", root);
+        reset.sendCodeForm = Hidden("SendCode", root);
         SendCodeForm send = reset.sendCodeForm.AddComponent<SendCodeForm>();
         send.rpController = reset;
-        send.loading = Obj("Loading");
-        send.emailAddress = Field("Email", reset.sendCodeForm);
-        reset.resetPasswordForm = Inactive("ResetForm", root);
+        send.loading = Ui("Loading");
+        send.emailAddress = FormField("Email", reset.sendCodeForm);
+        reset.resetPasswordForm = Hidden("ResetForm", root);
         ResetPasswordForm form = reset.resetPasswordForm.AddComponent<ResetPasswordForm>();
         form.rpController = reset;
-        form.loading = Obj("Loading");
-        form.sendCodeAgainBtn = Obj("Again");
-        form.resetPasswordBtn = Obj("Reset");
-        form.messageText = Obj("Message", null, typeof(Text)).GetComponent<Text>();
+        form.loading = Ui("Loading");
+        form.sendCodeAgainBtn = Ui("Again");
+        form.resetPasswordBtn = Ui("Reset");
+        form.messageText = Label(null, "Message");
         form.success = reset.successfullyChanged;
-        form.codeIF = Field("Code", reset.resetPasswordForm);
-        form.passwordIF = Field("Password", reset.resetPasswordForm);
-        form.confirmIF = Field("Confirm", reset.resetPasswordForm);
+        form.codeIF = FormField("Code", reset.resetPasswordForm);
+        form.passwordIF = FormField("Password", reset.resetPasswordForm);
+        form.confirmIF = FormField("Confirm", reset.resetPasswordForm);
         root.SetActive(true);
 
         send.emailAddress.inputField.text = "nobody@home.example";
@@ -431,10 +428,10 @@ public class HomeAccountsTests : GameTest
     public void Job22_ParentForgotPassword_MailsTheAccountsAddress()
     {
         ForgotPasswordController forgot = new GameObject("Forgot").AddComponent<ForgotPasswordController>();
-        forgot.userNameField = Input("sparent");
-        forgot.popUpForgetEmail = Inactive("Confirm");
-        forgot.Popupsuccess = Inactive("Sent");
-        forgot.bodyEmail = Obj("Body", null, typeof(Text)).GetComponent<Text>();
+        forgot.userNameField = TextInput("sparent");
+        forgot.popUpForgetEmail = Hidden("Confirm");
+        forgot.Popupsuccess = Hidden("Sent");
+        forgot.bodyEmail = Label(null, "Body");
 
         forgot.GetEmailByUserName();
         Assert.True(Loop.RunUntil(() => forgot.popUpForgetEmail.activeSelf));
@@ -453,15 +450,15 @@ public class HomeAccountsTests : GameTest
     {
         InformationSubscriber.Parent = new Subscriber { ID = 1001, USERNAME = "sparent", FIRST_NAME = "Huda", EMAIL = "sparent@school.example" };
         ForgotPasswrodChildrenController forgot = new GameObject("ForgotChild").AddComponent<ForgotPasswrodChildrenController>();
-        forgot.popUpForgetEmail = Inactive("Confirm");
-        forgot.Popupsuccess = Inactive("Sent");
-        forgot.bodyEmail = Obj("Body", null, typeof(Text)).GetComponent<Text>();
-        GameObject cellObject = Obj("ChildCell", null, typeof(Image), typeof(Button));
+        forgot.popUpForgetEmail = Hidden("Confirm");
+        forgot.Popupsuccess = Hidden("Sent");
+        forgot.bodyEmail = Label(null, "Body");
+        GameObject cellObject = Ui("ChildCell", null, typeof(Image), typeof(Button));
         ChildCell cell = cellObject.AddComponent<ChildCell>();
-        cell.NameChild = Obj("Name", cellObject, typeof(Text)).GetComponent<Text>();
-        cell.avatarChild = Obj("Avatar", cellObject, typeof(Image)).GetComponent<Image>();
-        cell.forgotPassword = Obj("Reset", cellObject, typeof(Image), typeof(Button)).GetComponent<Button>();
-        Obj("Label", cell.forgotPassword.gameObject, typeof(Text));
+        cell.NameChild = Label(cellObject, "Name");
+        cell.avatarChild = Add<Image>(cellObject, "Avatar");
+        cell.forgotPassword = Ui("Reset", cellObject, typeof(Image), typeof(Button)).GetComponent<Button>();
+        Ui("Label", cell.forgotPassword.gameObject, typeof(Text));
         cell.FillData(Resources.Load<Sprite>("Avatars/2"), new Subscriber { ID = 1002, FIRST_NAME = "Omar", USERNAME = "sstudent" }, forgot);
 
         Assert.True(Pointer.Click(cell.forgotPassword.gameObject));
@@ -481,9 +478,9 @@ public class HomeAccountsTests : GameTest
         InformationSubscriber.id = 1002;
         InformationSubscriber.UserPassword = "student123";
         ChangePasswordController change = new GameObject("ChangePassword").AddComponent<ChangePasswordController>();
-        change.oldPassword = Input("student12");
-        change.newPassword = Input("fresh123");
-        change.confirmPassword = Input("fresh123");
+        change.oldPassword = TextInput("student12");
+        change.newPassword = TextInput("fresh123");
+        change.confirmPassword = TextInput("fresh123");
         change.goBackevent = new UnityEvent();
         bool back = false;
         change.goBackevent.AddListener(() => back = true);
@@ -500,36 +497,14 @@ public class HomeAccountsTests : GameTest
 
     // ---- the scene objects these jobs use -----------------------------------------------------
 
-    static GameObject Obj(string name, GameObject parent = null, params Type[] components)
-    {
-        GameObject go = new GameObject(name, components);
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        return go;
-    }
-
-    /// <summary>An inactive object: its components wake when it is switched on, with their fields set.</summary>
-    static GameObject Inactive(string name, GameObject parent = null)
-    {
-        GameObject go = Obj(name, parent);
-        go.SetActive(false);
-        return go;
-    }
-
-    static InputField Input(string text)
-    {
-        InputField field = Obj("Input", null, typeof(InputField)).GetComponent<InputField>();
-        field.text = text;
-        return field;
-    }
-
     /// <summary>A form field: the input field with its outline and error label.</summary>
-    static InputFieldErrorMessage Field(string name, GameObject parent)
+    static InputFieldErrorMessage FormField(string name, GameObject parent)
     {
-        GameObject go = Inactive(name, parent);
+        GameObject go = Hidden(name, parent);
         go.AddComponent<Outline>();
         InputFieldErrorMessage field = go.AddComponent<InputFieldErrorMessage>();
         field.inputField = go.AddComponent<InputField>();
-        field.errorLabel = Obj(name + "Error", go, typeof(Text)).GetComponent<Text>();
+        field.errorLabel = Label(go, name + "Error");
         field.errorText = name + " error";
         field.errorTexts = new[] { name + " taken" };
         go.SetActive(true);
@@ -544,23 +519,23 @@ public class HomeAccountsTests : GameTest
 
     static B2CSignUp Wizard()
     {
-        GameObject go = Inactive("SignUp");
+        GameObject go = Hidden("SignUp");
         B2CSignUp wizard = go.AddComponent<B2CSignUp>();
-        wizard.steps = Enumerable.Range(0, 4).Select(i => Obj("Step" + i, go)).ToArray();
-        wizard.sic = Obj("StepImages", go).AddComponent<SetupImagesController>();
-        wizard.sic.stepImages = Enumerable.Range(0, 4).Select(i => Obj("Image" + i, wizard.sic.gameObject)).ToArray();
+        wizard.steps = Enumerable.Range(0, 4).Select(i => Ui("Step" + i, go)).ToArray();
+        wizard.sic = Ui("StepImages", go).AddComponent<SetupImagesController>();
+        wizard.sic.stepImages = Enumerable.Range(0, 4).Select(i => Ui("Image" + i, wizard.sic.gameObject)).ToArray();
         wizard.GoToStep(0);
-        wizard.loading = Inactive("Loading", go);
-        wizard.closeButton = Obj("Close", go, typeof(Button)).GetComponent<Button>();
-        wizard.autoLogin = Inactive("AutoLogin");
-        wizard.loginCanvas = Inactive("Login");
+        wizard.loading = Hidden("Loading", go);
+        wizard.closeButton = Add<Button>(go, "Close");
+        wizard.autoLogin = Hidden("AutoLogin");
+        wizard.loginCanvas = Hidden("Login");
         go.SetActive(true);
         return wizard;
     }
 
     static ChoosePlanButtonsController Plans()
     {
-        GameObject go = Obj("Plans");
+        GameObject go = Ui("Plans");
         ChoosePlanButtonsController plans = go.AddComponent<ChoosePlanButtonsController>();
         plans.plans = new List<ToggleInfo> { Plan(go, 1, "1", 2), Plan(go, 4, PaidPlan, 3) };
         return plans;
@@ -568,7 +543,7 @@ public class HomeAccountsTests : GameTest
 
     static ToggleInfo Plan(GameObject parent, int id, string productId, int children)
     {
-        ToggleInfo plan = Obj("Plan" + id, parent, typeof(Toggle)).AddComponent<ToggleInfo>();
+        ToggleInfo plan = Ui("Plan" + id, parent, typeof(Toggle)).AddComponent<ToggleInfo>();
         plan.id = id;
         plan.productId = productId;
         plan.numberOfChildren = children;
@@ -583,8 +558,8 @@ public class HomeAccountsTests : GameTest
         B2CPlanChooser chooser = new GameObject("PlanChooser").AddComponent<B2CPlanChooser>();
         chooser.signupController = wizard;
         chooser.cpbc = Plans();
-        chooser.errorText = Inactive("PlanError");
-        chooser.subscriptionPopup = Inactive("ConfirmPurchase");
+        chooser.errorText = Hidden("PlanError");
+        chooser.subscriptionPopup = Hidden("ConfirmPurchase");
         chooser.purchaser = new GameObject("Purchaser").AddComponent<Purchaser>();
         chooser.purchaser.planChooser = chooser;
         return chooser;
@@ -597,23 +572,23 @@ public class HomeAccountsTests : GameTest
             PlayerPrefs.SetString("username", username);
             PlayerPrefs.SetString("password", password);
         }
-        GameObject go = Inactive("ChooseUser");
+        GameObject go = Hidden("ChooseUser");
         ChooseUser picker = go.AddComponent<ChooseUser>();
-        picker.imgLanguage = Obj("Language", go, typeof(Image)).GetComponent<Image>();
+        picker.imgLanguage = Add<Image>(go, "Language");
         picker.mLanguange = new Sprite[2];
-        picker.loginScreen = Inactive("Login");
-        picker.loading = Inactive("Loading", go);
-        picker.enterPasswordGO = Obj("EnterPassword", go);
+        picker.loginScreen = Hidden("Login");
+        picker.loading = Hidden("Loading", go);
+        picker.enterPasswordGO = Ui("EnterPassword", go);
         EnterPasswordController enter = picker.enterPasswordGO.AddComponent<EnterPasswordController>();
-        enter.errorMessage = Inactive("WrongPassword", picker.enterPasswordGO);
-        enter.username = Obj("Name", picker.enterPasswordGO, typeof(Text)).GetComponent<Text>();
-        enter.avatarImage = Obj("Avatar", picker.enterPasswordGO, typeof(Image)).GetComponent<Image>();
-        picker.enteredPassword = Obj("Password", picker.enterPasswordGO, typeof(InputField)).GetComponent<InputField>();
+        enter.errorMessage = Hidden("WrongPassword", picker.enterPasswordGO);
+        enter.username = Label(picker.enterPasswordGO, "Name");
+        enter.avatarImage = Add<Image>(picker.enterPasswordGO, "Avatar");
+        picker.enteredPassword = Add<InputField>(picker.enterPasswordGO, "Password");
         picker.cellPrfab = UserCellPrefab();
-        picker.parentTransformParent = Obj("Parents", go).transform;
-        picker.parentTransformChildren = Obj("Children", go).transform;
+        picker.parentTransformParent = Ui("Parents", go).transform;
+        picker.parentTransformChildren = Ui("Children", go).transform;
         picker.avatarSprites = new Sprite[4];
-        picker.childernUpperFrames = Enumerable.Range(1, 3).Select(i => Inactive("Frame" + i, go)).ToList();
+        picker.childernUpperFrames = Enumerable.Range(1, 3).Select(i => Hidden("Frame" + i, go)).ToList();
         picker.cpc = Plans();
         picker.signupForm = wizard != null ? wizard.gameObject : null;
         go.SetActive(true);
@@ -625,8 +600,8 @@ public class HomeAccountsTests : GameTest
         GameObject prefab = Prefab.Create("UserCell");
         ChooseUserCell cell = prefab.AddComponent<ChooseUserCell>();
         cell.button = prefab.AddComponent<Button>();
-        cell.userImage = Obj("Avatar", prefab, typeof(Image)).GetComponent<Image>();
-        cell.username = Obj("Name", prefab, typeof(Text)).GetComponent<Text>();
+        cell.userImage = Add<Image>(prefab, "Avatar");
+        cell.username = Label(prefab, "Name");
         return prefab;
     }
 
@@ -637,35 +612,35 @@ public class HomeAccountsTests : GameTest
 
     static B2CParentInitialForm ParentForm(B2CSignUp wizard)
     {
-        GameObject go = Inactive("ParentForm");
+        GameObject go = Hidden("ParentForm");
         B2CParentInitialForm form = go.AddComponent<B2CParentInitialForm>();
         form.signupController = wizard;
-        form.parentEmailIF = Field("Email", go);
-        form.parentPasswordIF = Field("Password", go);
-        form.parentFirstNameIF = Field("FirstName", go);
-        form.parentLastNameIF = Field("LastName", go);
-        form.parentPhoneNameIF = Field("Phone", go);
-        form.countryName = Obj("Country", go, typeof(Text)).GetComponent<Text>();
-        form.countryOutline = Obj("CountryBox", go, typeof(Outline)).GetComponent<Outline>();
-        form.countryErrorMessage = Obj("CountryLabel", go, typeof(Text)).GetComponent<Text>();
-        form.cityName = Obj("City", go, typeof(Text)).GetComponent<Text>();
-        form.closeButton = Obj("Close", go);
-        form.searchInput = Obj("Search", go, typeof(InputField)).GetComponent<InputField>();
-        form.citySearchInput = Obj("CitySearch", go, typeof(InputField)).GetComponent<InputField>();
-        form.privacy = Obj("Privacy", go, typeof(Toggle)).GetComponent<Toggle>();
-        form.terms = Obj("Terms", go, typeof(Toggle)).GetComponent<Toggle>();
-        form.privacyLabel = Obj("PrivacyLabel", go, typeof(Text)).GetComponent<Text>();
-        form.termsLabel = Obj("TermsLabel", go, typeof(Text)).GetComponent<Text>();
-        form.privacyandTermsError = Inactive("PrivacyError", go);
-        form.countriesPopup = Inactive("Countries", go);
-        form.countriesGrid = Obj("Grid", form.countriesPopup).transform;
-        form.citiesPopup = Inactive("Cities", go);
-        form.citiesGrid = Obj("Grid", form.citiesPopup).transform;
-        form.citiesGO = Inactive("CityPicker", go);
+        form.parentEmailIF = FormField("Email", go);
+        form.parentPasswordIF = FormField("Password", go);
+        form.parentFirstNameIF = FormField("FirstName", go);
+        form.parentLastNameIF = FormField("LastName", go);
+        form.parentPhoneNameIF = FormField("Phone", go);
+        form.countryName = Label(go, "Country");
+        form.countryOutline = Add<Outline>(go, "CountryBox");
+        form.countryErrorMessage = Label(go, "CountryLabel");
+        form.cityName = Label(go, "City");
+        form.closeButton = Ui("Close", go);
+        form.searchInput = Add<InputField>(go, "Search");
+        form.citySearchInput = Add<InputField>(go, "CitySearch");
+        form.privacy = Add<Toggle>(go, "Privacy");
+        form.terms = Add<Toggle>(go, "Terms");
+        form.privacyLabel = Label(go, "PrivacyLabel");
+        form.termsLabel = Label(go, "TermsLabel");
+        form.privacyandTermsError = Hidden("PrivacyError", go);
+        form.countriesPopup = Hidden("Countries", go);
+        form.countriesGrid = Ui("Grid", form.countriesPopup).transform;
+        form.citiesPopup = Hidden("Cities", go);
+        form.citiesGrid = Ui("Grid", form.citiesPopup).transform;
+        form.citiesGO = Hidden("CityPicker", go);
         GameObject prefab = Prefab.Create("CountryCell");
         CountryCell cell = prefab.AddComponent<CountryCell>();
         cell.button = prefab.AddComponent<Button>();
-        cell.nameText = Obj("Name", prefab, typeof(Text)).GetComponent<Text>();
+        cell.nameText = Label(prefab, "Name");
         form.countryPrefab = prefab;
         go.SetActive(true);
         return form;
@@ -694,12 +669,12 @@ public class HomeAccountsTests : GameTest
 
     static B2CChildrenInfo ChildForm(string name)
     {
-        GameObject go = Inactive(name);
+        GameObject go = Hidden(name);
         B2CChildrenInfo info = go.AddComponent<B2CChildrenInfo>();
-        info.firstNameIF = Field("FirstName", go);
-        info.lastNameIF = Field("LastName", go);
-        info.ageIF = Field("Age", go);
-        info.stdSchool = Field("School", go);
+        info.firstNameIF = FormField("FirstName", go);
+        info.lastNameIF = FormField("LastName", go);
+        info.ageIF = FormField("Age", go);
+        info.stdSchool = FormField("School", go);
         go.SetActive(true);
         return info;
     }

@@ -3,7 +3,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using ServerStandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
@@ -23,7 +22,6 @@ public class ParentAppTests : GameTest, System.IDisposable
     public ParentAppTests()
     {
         Translater.IsArabic = false;
-        Translater.changeLanguageClickedDelegate = null;
         InformationSubscriber.Language = 1;
         InfoData.SelectedChild = null;
     }
@@ -32,7 +30,6 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Dispose()
     {
         Translater.IsArabic = false;
-        Translater.changeLanguageClickedDelegate = null;
         ParentAppConstant.isB2C = false;
         ParentAppConstant.currentEndpoint = ParentAppConstant.Endpoint;
         InformationSubscriber.Parent = new Subscriber();
@@ -46,40 +43,6 @@ public class ParentAppTests : GameTest, System.IDisposable
     }
 
     // ---------------------------------------------------------------- building blocks
-
-    static GameObject Ui(string name, GameObject parent = null, bool active = true)
-    {
-        GameObject go = new GameObject(name);
-        go.AddComponent<RectTransform>();
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(GameObject parent, string name = null) where T : Component
-    {
-        return Ui(name ?? typeof(T).Name, parent).AddComponent<T>();
-    }
-
-    static Text Txt(GameObject parent, string name = "Text") { return Add<Text>(parent, name); }
-
-    static Image Img(GameObject parent, string name = "Image") { return Add<Image>(parent, name); }
-
-    static GameObject Asset(string name)
-    {
-        GameObject prefab = Prefab.Create(name);
-        prefab.AddComponent<RectTransform>();
-        return prefab;
-    }
-
-    static Sprite Spr(string name)
-    {
-        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        sprite.name = name;
-        return sprite;
-    }
-
-    static GameObject Page(string name) { return Ui(name, null, false); }
 
     static Transform[] Rows(GameObject parent, string name)
     {
@@ -110,20 +73,20 @@ public class ParentAppTests : GameTest, System.IDisposable
     /// <summary>The scene's frame: top bar, bottom menu, slider and ControllerPages over the pages.</summary>
     void Scene(params GameObject[] pages)
     {
-        GameObject bar = Ui("TopBar", null, false);
+        GameObject bar = Hidden("TopBar");
         topBar = bar.AddComponent<TopInfoController>();
-        topBar.title = Txt(bar, "Title");
+        topBar.title = Label(bar, "Title");
         topBar.backButton = Add<Button>(bar, "Back");
         bar.SetActive(true);
 
-        GameObject root = Ui("ParentApp", null, false);
+        GameObject root = Hidden("ParentApp");
         menu = root.AddComponent<BottomMenuController>();
         menu.menuButton = new List<MenuButton>();
         foreach (string name in new[] { "DashboardPage", "TermPage" })
         {
             Button button = Add<Button>(root, name);
             button.gameObject.AddComponent<Image>();
-            menu.menuButton.Add(new MenuButton { menuButton = button, EmptySprite = Spr("empty"), FullSprite = Spr("full"), nameButton = Txt(button.gameObject) });
+            menu.menuButton.Add(new MenuButton { menuButton = button, EmptySprite = Spr("empty"), FullSprite = Spr("full"), nameButton = Label(button.gameObject) });
         }
         SliderController slider = Add<SliderController>(root, "Slider");
         slider.newPositionMovable = Add<RectTransform>(root, "NewMovable");
@@ -147,14 +110,14 @@ public class ParentAppTests : GameTest, System.IDisposable
         GameObject prefab = Asset(name);
         SkillUICell cell = prefab.AddComponent<SkillUICell>();
         GameObject header = Ui("Header", prefab);
-        cell.skillName = Txt(header, "Name");
+        cell.skillName = Label(header, "Name");
         cell.GoButton = Add<Button>(header, "Go");
         Ui("Arrow", cell.GoButton.gameObject);
-        cell.skillShow = Ui("Show", prefab, false);
-        cell.timeSpent = Txt(prefab, "Time");
-        cell.diffcultyLevel = Txt(prefab, "Level");
-        cell.correctCount = Txt(prefab, "Correct");
-        cell.wrongCount = Txt(prefab, "Wrong");
+        cell.skillShow = Hidden("Show", prefab);
+        cell.timeSpent = Label(prefab, "Time");
+        cell.diffcultyLevel = Label(prefab, "Level");
+        cell.correctCount = Label(prefab, "Correct");
+        cell.wrongCount = Label(prefab, "Wrong");
         cell.FilterSkill = Ui("Filter", prefab);
         Add<Dropdown>(cell.FilterSkill);
         cell.flagsState = Img(prefab, "Flag");
@@ -167,15 +130,15 @@ public class ParentAppTests : GameTest, System.IDisposable
     {
         SkillTrackerCell cell = go.AddComponent<SkillTrackerCell>();
         Ui("FirstInfo", go);
-        cell.skillName = Txt(go, "Name");
-        cell.timeSpent = Txt(go, "Time");
-        cell.questionSolved = Txt(go, "Solved");
-        cell.LevelGameOject = Ui("Levels", go, false);
-        cell.LevelPractice = Txt(cell.LevelGameOject, "Practice");
-        cell.LevelEasy = Txt(cell.LevelGameOject, "Easy");
-        cell.LevelMedium = Txt(cell.LevelGameOject, "Medium");
-        cell.LevelHard = Txt(cell.LevelGameOject, "Hard");
-        cell.LevelMastered = Txt(cell.LevelGameOject, "Mastered");
+        cell.skillName = Label(go, "Name");
+        cell.timeSpent = Label(go, "Time");
+        cell.questionSolved = Label(go, "Solved");
+        cell.LevelGameOject = Hidden("Levels", go);
+        cell.LevelPractice = Label(cell.LevelGameOject, "Practice");
+        cell.LevelEasy = Label(cell.LevelGameOject, "Easy");
+        cell.LevelMedium = Label(cell.LevelGameOject, "Medium");
+        cell.LevelHard = Label(cell.LevelGameOject, "Hard");
+        cell.LevelMastered = Label(cell.LevelGameOject, "Mastered");
         cell.GoSkills = Add<Button>(go, "Go");
         Ui("Arrow", cell.GoSkills.gameObject);
         return cell;
@@ -185,14 +148,14 @@ public class ParentAppTests : GameTest, System.IDisposable
     {
         GameObject prefab = Asset(name);
         Component cell = prefab.AddComponent<T>();
-        GameObject wrong = Ui("Wrong", prefab, false);
+        GameObject wrong = Hidden("Wrong", prefab);
         Add<Button>(wrong, "ChildAnswer");
         Add<Button>(wrong, "RightAnswer");
-        GameObject correct = Ui("Correct", prefab, false);
+        GameObject correct = Hidden("Correct", prefab);
         Add<Button>(correct, "Open");
         var fields = new Dictionary<string, object>
         {
-            ["compliexty"] = Txt(prefab, "Level"), ["question"] = Txt(prefab, "Question"), ["timeSpent"] = Txt(prefab, "Time"),
+            ["compliexty"] = Label(prefab, "Level"), ["question"] = Label(prefab, "Question"), ["timeSpent"] = Label(prefab, "Time"),
             ["wrongAnswer"] = wrong, ["correctAnswer"] = correct,
         };
         foreach (var f in fields) typeof(T).GetField(f.Key).SetValue(cell, f.Value);
@@ -210,10 +173,10 @@ public class ParentAppTests : GameTest, System.IDisposable
         GameObject prefab = Asset("ChildCell");
         prefab.AddComponent<Button>();
         ChildCell cell = prefab.AddComponent<ChildCell>();
-        cell.NameChild = Txt(prefab, "Name");
+        cell.NameChild = Label(prefab, "Name");
         cell.avatarChild = Img(prefab, "Avatar");
         cell.forgotPassword = Add<Button>(prefab, "ResetPassword");
-        Txt(cell.forgotPassword.gameObject, "Label");
+        Label(cell.forgotPassword.gameObject, "Label");
         learners.childPrefab = prefab;
         return learners;
     }
@@ -228,9 +191,9 @@ public class ParentAppTests : GameTest, System.IDisposable
         progress.ActiveSkillProgress = Add<Slider>(progress.gameObject, "Activated");
         progress.MasterdSkillProgress = Add<Slider>(progress.gameObject, "Mastered");
         progress.ActiveSkillProgress.maxValue = progress.MasterdSkillProgress.maxValue = 100;
-        progress.ActiveSkillName = Txt(progress.gameObject, "ActivatedName");
-        progress.MasterdSkillName = Txt(progress.gameObject, "MasteredName");
-        progress.totalSkills = Txt(progress.gameObject, "Total");
+        progress.ActiveSkillName = Label(progress.gameObject, "ActivatedName");
+        progress.MasterdSkillName = Label(progress.gameObject, "MasteredName");
+        progress.totalSkills = Label(progress.gameObject, "Total");
 
         RecentActivitesController recent = dashboard.recentActivity = Add<RecentActivitesController>(page, "Recent");
         recent.ContentRecentActivity = Ui("Content", recent.gameObject);
@@ -238,35 +201,29 @@ public class ParentAppTests : GameTest, System.IDisposable
         recent.LoadMoreObject = Add<Button>(recent.ContentRecentActivity, "LoadMore").gameObject;
         recent.scrollRect = Add<ScrollRect>(recent.gameObject);
         recent.RecentActivityPrefab = Asset("Activity");
-        Txt(recent.RecentActivityPrefab, "Details");
-        Txt(recent.RecentActivityPrefab, "Age");
+        Label(recent.RecentActivityPrefab, "Details");
+        Label(recent.RecentActivityPrefab, "Age");
 
         CollectedAchievementController stars = dashboard.collectedAchievement = Add<CollectedAchievementController>(page, "Stars");
         stars.ContentCollectedAchievemnt = Ui("Content", stars.gameObject);
         stars.sprites = new List<AchievementSprite> { new AchievementSprite { achievementIconName = "Star_Practice", achievementSprite = Spr("practice") } };
-        GameObject star = stars.CollectedAchievementPrefab = Asset("Star");
-        AchievmentCell cell = star.AddComponent<AchievmentCell>();
-        cell.icon = Img(star, "Icon");
-        cell.starName = Txt(star, "Name");
-        cell.starDescription = Txt(star, "Description");
-        cell.progressBar = Img(star, "Progress");
-        cell.stars = new[] { Img(star), Img(star), Img(star) };
+        stars.CollectedAchievementPrefab = StarCell();
 
         AssignmentOverviewPage assignments = dashboard.assignmentOverview = Add<AssignmentOverviewPage>(page, "Assignments");
         GameObject grid = assignments.gameObject;
         assignments.content = grid.AddComponent<GridLayoutGroup>();
-        assignments.MissedAssignment = Txt(grid, "Missed");
-        assignments.PoorAssignment = Txt(grid, "Poor");
-        assignments.GoodAssignment = Txt(grid, "Good");
-        assignments.VGoodAssignment = Txt(grid, "VeryGood");
-        assignments.ExellentAssignment = Txt(grid, "Excellent");
-        assignments.AvgScore = Txt(grid, "Average");
+        assignments.MissedAssignment = Label(grid, "Missed");
+        assignments.PoorAssignment = Label(grid, "Poor");
+        assignments.GoodAssignment = Label(grid, "Good");
+        assignments.VGoodAssignment = Label(grid, "VeryGood");
+        assignments.ExellentAssignment = Label(grid, "Excellent");
+        assignments.AvgScore = Label(grid, "Average");
 
         PracticeOverviewController practice = dashboard.practiceOverview = Add<PracticeOverviewController>(page, "Practice");
         PracticeOverviewCell Level(string name)
         {
             PracticeOverviewCell level = Add<PracticeOverviewCell>(practice.gameObject, name);
-            level.TotalPractice = Txt(level.gameObject);
+            level.TotalPractice = Label(level.gameObject);
             level.FillImage = Img(level.gameObject);
             return level;
         }
@@ -282,16 +239,16 @@ public class ParentAppTests : GameTest, System.IDisposable
         leaders.noDataTop = Ui("NoTop", leaders.gameObject);
         leaders.noDataLower = Ui("NoLower", leaders.gameObject);
         leaders.SkillPrefab = Asset("SkillLeader");
-        Txt(leaders.SkillPrefab);
+        Label(leaders.SkillPrefab);
         return dashboard;
     }
 
     /// <summary>DomainPage (one domain cell, as the domain list would fill it), DomainSkillPage and DomainSkillQuestionPage.</summary>
     (SkillTrackerCell domain, DomainSkillPage skills, DomainSkillQuestionPage questions) SkillPages()
     {
-        GameObject domainPage = Page("DomainPage");
-        GameObject skillPage = Page("DomainSkillPage");
-        GameObject questionPage = Page("DomainSkillQuestionPage");
+        GameObject domainPage = Hidden("DomainPage");
+        GameObject skillPage = Hidden("DomainSkillPage");
+        GameObject questionPage = Hidden("DomainSkillQuestionPage");
         DomainSkillPage skills = skillPage.AddComponent<DomainSkillPage>();
         DomainSkillQuestionPage questions = questionPage.AddComponent<DomainSkillQuestionPage>();
         questionPage.AddComponent<CallQuestion>();
@@ -306,29 +263,29 @@ public class ParentAppTests : GameTest, System.IDisposable
         skills.domainSkillQuestionPage = questionPage;
         GameObject book = skills.readBooksPanel = Asset("ReadBooksPanel");
         ReadBookPanel panel = book.AddComponent<ReadBookPanel>();
-        panel.bookDescription = Txt(book, "Title");
+        panel.bookDescription = Label(book, "Title");
         panel.Go = Add<Button>(book, "Go");
-        panel.complexityLevel = Txt(book, "Level");
-        panel.correctQuestions = Txt(book, "Correct");
-        panel.wrongQuestions = Txt(book, "Wrong");
-        panel.timeSpent = Txt(book, "Time");
-        panel.questionsTable = Ui("Questions", book, false);
+        panel.complexityLevel = Label(book, "Level");
+        panel.correctQuestions = Label(book, "Correct");
+        panel.wrongQuestions = Label(book, "Wrong");
+        panel.timeSpent = Label(book, "Time");
+        panel.questionsTable = Hidden("Questions", book);
         GameObject answered = panel.questionInfo = Asset("QuestionInfo");
         LR_QuestionData data = answered.AddComponent<LR_QuestionData>();
-        data.questionText = Txt(answered, "Question");
-        data.studentAnswer = Txt(Img(answered, "StudentAnswer").gameObject);
-        data.correctAnswer = Txt(Img(answered, "CorrectAnswer").gameObject);
+        data.questionText = Label(answered, "Question");
+        data.studentAnswer = Label(Img(answered, "StudentAnswer").gameObject);
+        data.correctAnswer = Label(Img(answered, "CorrectAnswer").gameObject);
         data.studentAnswer.gameObject.AddComponent<Button>();
         data.correctAnswer.gameObject.AddComponent<Button>();
-        data.timeSpent = Txt(answered, "Time");
-        data.questionSolvedDate = Txt(answered, "Date");
+        data.timeSpent = Label(answered, "Time");
+        data.questionSolvedDate = Label(answered, "Date");
 
         questions.ContentSkill = Ui("Content", questionPage);
         questions.DomainPrefab = skills.DomainPrefab;
         questions.SkillPrefab = skills.SkillPrefab;
         questions.QuestionPrefab = AnsweredRow<QuestionUICell>("Question");
         questions.LoadMore = Asset("LoadMore").AddComponent<Button>();
-        questions.NoData = Ui("NoData", questionPage, false);
+        questions.NoData = Hidden("NoData", questionPage);
         questions.domainSkillPage = skills;
 
         Scene(domainPage, skillPage, questionPage);
@@ -339,17 +296,17 @@ public class ParentAppTests : GameTest, System.IDisposable
     /// <summary>AssignmentPage, AssignmentDomainSkillPage and DomainSkillQuestionAssignmentPage.</summary>
     (AssingmentPage list, AssignmentSkillPage skills, AssignmentDomainSkillQuestionPage questions) AssignmentPages()
     {
-        GameObject listPage = Page("AssignmentPage");
-        GameObject skillPage = Page("AssignmentDomainSkillPage");
-        GameObject questionPage = Page("DomainSkillQuestionAssignmentPage");
+        GameObject listPage = Hidden("AssignmentPage");
+        GameObject skillPage = Hidden("AssignmentDomainSkillPage");
+        GameObject questionPage = Hidden("DomainSkillQuestionAssignmentPage");
         GameObject cell = Asset("AssignmentInfo");
         AssignemntDomainCell domain = cell.AddComponent<AssignemntDomainCell>();
-        domain.titleSkill = Txt(cell, "Title");
-        domain.dateSkill = Txt(cell, "Dates");
-        domain.Status = Txt(Img(cell, "Badge").gameObject, "Status");
-        domain.correct = Txt(cell, "Correct");
-        domain.wrong = Txt(cell, "Wrong");
-        domain.timeSpent = Txt(cell, "Time");
+        domain.titleSkill = Label(cell, "Title");
+        domain.dateSkill = Label(cell, "Dates");
+        domain.Status = Label(Img(cell, "Badge").gameObject, "Status");
+        domain.correct = Label(cell, "Correct");
+        domain.wrong = Label(cell, "Wrong");
+        domain.timeSpent = Label(cell, "Time");
         domain.GoSkills = Add<Button>(cell, "Go");
         Ui("Arrow", domain.GoSkills.gameObject);
         GameObject skill = SkillRow("SkillInfo");
@@ -358,7 +315,7 @@ public class ParentAppTests : GameTest, System.IDisposable
         list.DomainAssignmentPrefab = cell;
         list.ParentDomainAssignemnt = Ui("Content", listPage);
         list.DomainSkillAssignmentPageOject = skillPage;
-        list.NoData = Ui("NoData", listPage, false);
+        list.NoData = Hidden("NoData", listPage);
 
         AssignmentSkillPage skills = skillPage.AddComponent<AssignmentSkillPage>();
         skills.DomainAssignmentPrefab = cell;
@@ -373,7 +330,7 @@ public class ParentAppTests : GameTest, System.IDisposable
         questions.QuestionAssignmentPrefab = AnsweredRow<QuestionAssignmentUICell>("Question");
         questions.ContentSkill = Ui("Content", questionPage);
         questions.assignmentPage = list;
-        questions.noData = Ui("NoData", questionPage, false);
+        questions.noData = Hidden("NoData", questionPage);
 
         Scene(listPage, skillPage, questionPage);
         controller.ShowPage("AssignmentPage");
@@ -394,7 +351,7 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Job65_LearnerList_HomeParent_OpensThePickedChild()
     {
         SignIn(2001);
-        GameObject learnerPage = Page("LearnerPage"), dashboard = Page("DashboardPage");
+        GameObject learnerPage = Hidden("LearnerPage"), dashboard = Hidden("DashboardPage");
         LearnerPage learners = Learners(learnerPage);
         Scene(learnerPage, dashboard);
 
@@ -419,7 +376,7 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Job66_ChildDashboard_OneChildOpensStraightAway_SixPanelsFilled()
     {
         SignIn(1001);
-        GameObject learnerPage = Page("LearnerPage"), page = Page("DashboardPage");
+        GameObject learnerPage = Hidden("LearnerPage"), page = Hidden("DashboardPage");
         LearnerPage learners = Learners(learnerPage);
         Scene();
         DashboradPage dashboard = Dashboard(page);
@@ -460,8 +417,8 @@ public class ParentAppTests : GameTest, System.IDisposable
     {
         Child(1002);
         Scene();
-        DashboradPage dashboard = Dashboard(Page("DashboardPage"));
-        controller.Pages = new[] { dashboard.gameObject, Page("TermPage") };
+        DashboradPage dashboard = Dashboard(Hidden("DashboardPage"));
+        controller.Pages = new[] { dashboard.gameObject, Hidden("TermPage") };
         controller.ShowPage("DashboardPage");
         Transform top = dashboard.skillLeaderboard.ContentTopSkill.transform;
         Assert.True(Loop.RunUntil(() => top.childCount == 3));
@@ -519,7 +476,7 @@ public class ParentAppTests : GameTest, System.IDisposable
 
         // The child's answer opens the question on the question page, by its number.
         Assert.True(Pointer.Click(wrong.wrongAnswer.transform.GetChild(0).gameObject));
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "LoadingQuestion"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "LoadingQuestion"));
         Assert.Equal("ManagerTemplateApproval", LoadingScreen.NamePlanet);
         Assert.True(InformationSubscriber.isGoByNumber);
         Assert.Equal("1103", InformationSubscriber.NumberQuestionEditor);
@@ -611,23 +568,18 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Job69_ParentNotifications_CountedThenMarkedSeenOnOpen()
     {
         SignIn(1001);
-        GameObject page = Page("NotificationPage"), dashboard = Page("DashboardPage");
+        GameObject page = Hidden("NotificationPage"), dashboard = Hidden("DashboardPage");
         NotificationPage notifications = page.AddComponent<NotificationPage>();
         notifications.notificationParent = Ui("List", page);
         notifications.noData = Ui("NoData", page);
-        GameObject prefab = Asset("NotificationCell");
-        prefab.AddComponent<Image>();
-        NotificationCell cell = prefab.AddComponent<NotificationCell>();
-        cell.dateTxt = Txt(prefab, "Date");
-        cell.nameNotification = Txt(prefab, "Message");
-        notifications.notificationEnglishPrefab = notifications.notificationArabPrefab = prefab;
+        notifications.notificationEnglishPrefab = notifications.notificationArabPrefab = NotificationCell();
         UpdateNotificationController seen = page.AddComponent<UpdateNotificationController>();
         Scene(page, dashboard);
-        GameObject bell = Ui("Bell", null, false);
+        GameObject bell = Hidden("Bell");
         ParentAppNotificationController fetch = seen.notificationContoller = bell.AddComponent<ParentAppNotificationController>();
         fetch.notificationPage = notifications;
         fetch.countObject = Ui("Count", bell);
-        Txt(fetch.countObject);
+        Label(fetch.countObject);
         bell.SetActive(true);
 
         Assert.True(Loop.RunUntil(() => notifications.notificationParent.transform.childCount == 3));
@@ -653,15 +605,15 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Job70_FeedbackPage_StarsRateAndBackToDashboard()
     {
         Child(1002);
-        GameObject page = Page("FeedbackPage"), dashboard = Page("DashboardPage");
+        GameObject page = Hidden("FeedbackPage"), dashboard = Hidden("DashboardPage");
         FeedBackPage feedback = page.AddComponent<FeedBackPage>();
         feedback.stars = Enumerable.Range(0, 5).Select(i => Img(page, "Star" + i)).ToArray();
         feedback.fill = Spr("fill");
         feedback.empty = Spr("empty");
-        feedback.message = Txt(page, "Message");
-        feedback.OrginalMessage = Txt(page, "Original");
-        feedback.placeHolder = Txt(page, "PlaceHolder");
-        feedback.ShowSuccessMessage = Ui("Sent", page, false);
+        feedback.message = Label(page, "Message");
+        feedback.OrginalMessage = Label(page, "Original");
+        feedback.placeHolder = Label(page, "PlaceHolder");
+        feedback.ShowSuccessMessage = Hidden("Sent", page);
         Button fourth = feedback.stars[3].gameObject.AddComponent<Button>();
         fourth.onClick.AddListener(() => feedback.StarsFill(3));
         Scene(page, dashboard);
@@ -685,12 +637,12 @@ public class ParentAppTests : GameTest, System.IDisposable
     public void Job71_TermsPage_MenuAndTopBar_LanguageSwitchesTexts()
     {
         Child(1002);
-        GameObject page = Page("TermPage"), dashboard = Page("DashboardPage");
+        GameObject page = Hidden("TermPage"), dashboard = Hidden("DashboardPage");
         page.AddComponent<TermConditionsPage>();
         ParentAppLanguageChanger texts = page.AddComponent<ParentAppLanguageChanger>();
         texts.fontChanger = new[]
         {
-            new FontChanger { nameText = Txt(page, "Heading"), selectTypeFont = SelectTypeFont.Setting, EnglishText = "Terms of use", ArabicText = "شروط الاستخدام", isRTL = true },
+            new FontChanger { nameText = Label(page, "Heading"), selectTypeFont = SelectTypeFont.Setting, EnglishText = "Terms of use", ArabicText = "شروط الاستخدام", isRTL = true },
         };
         Button language = Add<Button>(page, "Language");
         Translater translater = language.gameObject.AddComponent<Translater>();

@@ -19,32 +19,6 @@ using Xunit;
 /// </summary>
 public class QuestionFamilies1Tests : QuestionPageTest
 {
-    static string TextOf(Component c) => c.GetComponentInChildren<Text>().text;
-
-    static GameObject Child(GameObject parent, string text) =>
-        Children(parent).First(t => t.GetComponentInChildren<Text>() != null && TextOf(t) == text).gameObject;
-
-    /// <summary>A click answer: Image, Button, AudioSource; text, frame, picture and sound holders.</summary>
-    static GameObject ClickAnswer()
-    {
-        GameObject answer = Prefab("Answer", typeof(Image), typeof(Button), typeof(AudioSource));
-        Label(answer);
-        Ui("Frame", answer);
-        Ui("Image", Ui("Images", answer), typeof(Image)).transform.parent.gameObject.SetActive(false);
-        Ui("Clip", Ui("Audio", answer), typeof(Image), typeof(AudioSource)).transform.parent.gameObject.SetActive(false);
-        return answer;
-    }
-
-    GameObject ClickCorrect(GameObject answer)
-    {
-        GameObject correct = Prefab("ClickCorrect", typeof(GraphicRaycaster));
-        var view = correct.AddComponent<ShortClickCorrectAnswer>();
-        view.answerParent = Ui("Answers", correct, typeof(GridLayoutGroup));
-        view.answerPrefab = answer.GetComponent<Button>();
-        view.spriteButton = Sprites;
-        return correct;
-    }
-
     /// <summary>The correct view of a click type holds only the right answer, marked correct.</summary>
     void AssertClickCorrectView(string right)
     {
@@ -60,20 +34,11 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q01_ShortClick_StudentClicksTheRightAnswer_ReportedRightThenWrong()
     {
         GameObject answer = ClickAnswer();
-        GameObject question = Prefab("ShortClick");
-        var controller = question.AddComponent<ShortClickObjectController>();
-        controller.question = Label(question);
-        controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
-        controller.answerPrefab = answer.GetComponent<Button>();
-        controller.FreezeParnt = Ui("Freeze", question);
-        controller.MultiAnswerBox = Ui("MultiAnswer", question);
-        controller.spriteButton = Sprites;
-        GameObject correct = ClickCorrect(answer);
         BuildController((qtc, go) =>
         {
             qtc.clickTypeManager = go.AddComponent<ClickTypeManager>();
-            qtc.clickTypeManager.prefabTemplate = At(0, question);
-            qtc.clickTypeManager.CorrectTemplate = At(0, correct);
+            qtc.clickTypeManager.prefabTemplate = At(0, ShortClick(answer, Sprites));
+            qtc.clickTypeManager.CorrectTemplate = At(0, ClickCorrect(answer, Sprites));
         });
 
         GameObject answers = Show("F5").GetComponent<ShortClickObjectController>().answerParent;
@@ -95,15 +60,15 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q02_OrderMediaTiles_StudentOrdersTheSounds_ReportedRightThenWrong_CorrectViewShowsOrder()
     {
-        GameObject tile = Prefab("MediaTile", typeof(Image), typeof(CheckOrderType));
+        GameObject tile = Asset("MediaTile", typeof(Image), typeof(CheckOrderType));
         Ui("Picture", tile, typeof(Image));
-        GameObject question = Prefab("OrderMedia");
+        GameObject question = Asset("OrderMedia");
         var controller = question.AddComponent<OrderHorizontalMediaController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(UtilityOrderType), typeof(RandomAnswer));
         controller.answerMediaPrefab = tile;
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("OrderMediaCorrect");
+        GameObject correct = Asset("OrderMediaCorrect");
         var view = correct.AddComponent<CorrectAnswerHorzontalMediaController>();
         view.answerParent = Ui("Answers", correct);
         view.answerMediaPrefab = tile;
@@ -135,15 +100,15 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q02_OrderExtraLine_IndexIsBeforeTheComma_CorrectLineShowsLabelsAndStudentRow()
     {
-        GameObject tile = Prefab("Tile", typeof(Image), typeof(CheckOrderType));
+        GameObject tile = Asset("Tile", typeof(Image), typeof(CheckOrderType));
         Label(tile);
-        GameObject question = Prefab("OrderExtraLine");
+        GameObject question = Asset("OrderExtraLine");
         var controller = question.AddComponent<OrderHorizontalExtraLineContoller>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(UtilityOrderType), typeof(RandomAnswer));
         controller.answerPrefab = tile;
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("OrderExtraLineCorrect");
+        GameObject correct = Asset("OrderExtraLineCorrect");
         var view = correct.AddComponent<CorrectOrderHorizontalExtraLineTemplate>();
         view.answerParent = Ui("Correct", correct);
         view.answerSutdentParent = Ui("Student", correct);
@@ -173,7 +138,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
     static GameObject FillInput()
     {
-        GameObject input = Prefab("Input", typeof(Image), typeof(InputField), typeof(CheckInputFieldText));
+        GameObject input = Asset("Input", typeof(Image), typeof(InputField), typeof(CheckInputFieldText));
         var check = input.GetComponent<CheckInputFieldText>();
         check.English = Label(input, "Text");
         check.Arabic = Label(input, "Arabic");
@@ -184,7 +149,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
     static GameObject FillCorrect(GameObject input)
     {
-        GameObject correct = Prefab("FillCorrect");
+        GameObject correct = Asset("FillCorrect");
         var view = correct.AddComponent<CorrectFillInputTemplate>();
         view.AnswerParent = Ui("Answers", correct);
         view.AnswerPrefab = input.GetComponent<InputField>();
@@ -202,7 +167,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q03_OneFill_StudentTypesTheSum_ReportedRightThenWrong_CorrectViewShowsIt()
     {
         GameObject input = FillInput();
-        GameObject question = Prefab("OneFill");
+        GameObject question = Asset("OneFill");
         var controller = question.AddComponent<OneFillController>();
         controller.Question = Label(question);
         controller.AnswerParent = Ui("Answers", question);
@@ -230,7 +195,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q04_Sequence_StudentTapsTheNumbersInOrder_ReportedRightThenWrong_EachShowsItsPlace()
     {
-        GameObject question = Prefab("Sequence", typeof(ShowCorrectAnswerSequence));
+        GameObject question = Asset("Sequence", typeof(ShowCorrectAnswerSequence));
         var controller = question.AddComponent<SequenceController>();
         controller.question = Label(question);
         controller.answerParent = new List<GameObject>();
@@ -250,7 +215,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
             controller.answerParent.Add(slot);
         }
         question.GetComponent<ShowCorrectAnswerSequence>().Answers = new List<GameObject>();
-        GameObject correct = Prefab("SequenceCorrect");
+        GameObject correct = Asset("SequenceCorrect");
         BuildController((qtc, go) =>
         {
             qtc.sequenceTypeTemplate = go.AddComponent<SequenceTypeTemplate>();
@@ -282,7 +247,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     /// <summary>A draggable tile: Image, Button, CanvasGroup, DragComparsion (with its two clips), text.</summary>
     static GameObject DragTile()
     {
-        GameObject tile = Prefab("Tile", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragComparsion));
+        GameObject tile = Asset("Tile", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragComparsion));
         tile.GetComponent<DragComparsion>().DragDropAudio = new AudioClip[2];
         Label(tile);
         return tile;
@@ -292,8 +257,8 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q05_DragDropComparison_StudentDropsTheSign_ReportedRightThenWrong_CorrectViewShowsIt()
     {
         GameObject tile = DragTile();
-        GameObject slot = Prefab("DropComparison", typeof(Image), typeof(GridLayoutGroup));
-        GameObject question = Prefab("Comparison");
+        GameObject slot = Asset("DropComparison", typeof(Image), typeof(GridLayoutGroup));
+        GameObject question = Asset("Comparison");
         var controller = question.AddComponent<DragDropComparisonController>();
         controller.question = Label(question);
         controller.answerDragParent = Ui("AnswerDrag", question, typeof(GridLayoutGroup), typeof(RandomAnswer));
@@ -302,7 +267,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
         controller.answerPrefab = tile.GetComponent<Button>();
         controller.dropContainerPrefab = slot;
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("ComparisonCorrect");
+        GameObject correct = Asset("ComparisonCorrect");
         var view = correct.AddComponent<ComparisonCorrectAnswer>();
         view.freezObjcetParent = Ui("Freeze", correct);
         view.answerDropParent = Ui("AnswerDrop", correct);
@@ -335,11 +300,11 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q05_DragDropFreezeEnd_EverySlotMustHoldItsTile_CorrectViewFillsEachSlot()
     {
         GameObject tile = DragTile();
-        GameObject slot = Prefab("Slot", typeof(FillDataDropEndTemplate));
+        GameObject slot = Asset("Slot", typeof(FillDataDropEndTemplate));
         var fill = slot.GetComponent<FillDataDropEndTemplate>();
         fill.FreezText = Label(slot);
         fill.dropContainer = Ui("Image", slot, typeof(Image), typeof(GridLayoutGroup), typeof(DropComparisonContainer)).GetComponent<Image>();
-        GameObject question = Prefab("FreezeEnd");
+        GameObject question = Asset("FreezeEnd");
         var controller = question.AddComponent<DragDropFreezEndController>();
         controller.question = Label(question);
         controller.answerDragParent = Ui("AnswerDrag", question, typeof(GridLayoutGroup), typeof(RandomAnswer));
@@ -348,7 +313,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
         controller.dropContainerPrefab = slot;
         controller.dropContainerPrefabAraibc = slot;
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("FreezeEndCorrect");
+        GameObject correct = Asset("FreezeEndCorrect");
         var view = correct.AddComponent<DDEndCorrectAnswer>();
         view.answerDropParent = Ui("AnswerDrop", correct);
         view.answerPrefab = tile.GetComponent<Button>();
@@ -385,12 +350,12 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q06_SplitChar_StudentPicksTheLetter_ReportedRightThenWrong_CorrectViewColoursLetters()
     {
-        GameObject question = Prefab("SplitChar");
+        GameObject question = Asset("SplitChar");
         var controller = question.AddComponent<SplitCharController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question);
         controller.ObjectImageParent = Ui("Images", question);
-        GameObject correct = Prefab("SplitCorrect");
+        GameObject correct = Asset("SplitCorrect");
         correct.AddComponent<CorrectAnswerSplitTemplate>().answerParent = Ui("Answers", correct);
         BuildController((qtc, go) =>
         {
@@ -414,14 +379,14 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q07_SplitCharDragDrop_StudentDropsTheLetter_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject question = Prefab("SplitDrag", typeof(Canvas));
+        GameObject question = Asset("SplitDrag", typeof(Canvas));
         var controller = question.AddComponent<SplitCharDragDropController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question);
         controller.freezObject = Ui("Box", question, typeof(Image));
         controller.ObjectImageParent = Ui("Images", question);
         controller.DragAndDropSound = new AudioClip[2];
-        GameObject correct = Prefab("SplitDragCorrect");
+        GameObject correct = Asset("SplitDragCorrect");
         var view = correct.AddComponent<CorrectSplitCharDragDropTemplate>();
         view.freezObject = Ui("Box", correct, typeof(Image));
         Label(view.freezObject);
@@ -449,7 +414,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q08_Repeating_StudentDragsPicturesToTheBox_RightAtTheAskedCount_CorrectViewSplitsThem()
     {
-        GameObject question = Prefab("Repeating");
+        GameObject question = Asset("Repeating");
         var controller = question.AddComponent<RepeatingTypeController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Repeating", question);
@@ -457,7 +422,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
         manager.Container = Ui("Container", controller.answerParent, typeof(GridLayoutGroup), typeof(ContainerManger), typeof(DropChild));
         manager.DropBox = Ui("DropBox", controller.answerParent, typeof(Image), typeof(GridLayoutGroup), typeof(DropChild));
         manager.DropBox.GetComponent<DropChild>().solver = controller; // set in the scene: only the container's is set by code
-        GameObject correct = Prefab("RepeatingCorrect");
+        GameObject correct = Asset("RepeatingCorrect");
         var view = correct.AddComponent<CorrectRepeateing>();
         view.DropParent = Ui("Left", correct);
         view.DragParent = Ui("Taken", correct);
@@ -489,18 +454,18 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q09_ClickClock_StudentClicksTheClockShowingTheTime_ReportedRightThenWrong()
     {
-        GameObject clock = Prefab("Clock", typeof(Image), typeof(Button), typeof(AudioSource), typeof(UtilityClickClockType), typeof(ArrowClock));
-        clock.GetComponent<UtilityClickClockType>().ClockSprite = new[] { NewSprite("chosen"), NewSprite("chosenArabic") };
+        GameObject clock = Asset("Clock", typeof(Image), typeof(Button), typeof(AudioSource), typeof(UtilityClickClockType), typeof(ArrowClock));
+        clock.GetComponent<UtilityClickClockType>().ClockSprite = new[] { Spr("chosen"), Spr("chosenArabic") };
         var arrows = clock.GetComponent<ArrowClock>();
         arrows.ImageClock = new Sprite[0];
         arrows.hourTransform = (RectTransform)Ui("Hour", clock).transform;
         arrows.minuteTransform = (RectTransform)Ui("Minute", clock).transform;
-        GameObject question = Prefab("ClickClock");
+        GameObject question = Asset("ClickClock");
         var controller = question.AddComponent<ClickClockController>();
         controller.question = Label(question);
         controller.ParentObject = Ui("Clocks", question);
         controller.ClockPrefab = clock;
-        GameObject correct = Prefab("ClickClockCorrect");
+        GameObject correct = Asset("ClickClockCorrect");
         var view = correct.AddComponent<CorrectClickClockController>();
         view.ParentObject = Ui("Clocks", correct);
         view.ClockPrefab = clock;
@@ -531,12 +496,12 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q10_Balance_StudentLoadsTheRightPan_RightWhenBothWeighTheSame_CorrectViewShowsWeights()
     {
-        GameObject weight = Prefab("Weight", typeof(Image), typeof(CanvasGroup));
+        GameObject weight = Asset("Weight", typeof(Image), typeof(CanvasGroup));
         Label(weight);
-        GameObject question = Prefab("Balance", typeof(ShowCorrectAnswerBalance));
+        GameObject question = Asset("Balance", typeof(ShowCorrectAnswerBalance));
         var controller = question.AddComponent<BalanceOneWeightController>();
         controller.question = Label(question);
-        controller.ReadQuestion = Ui("Read", question, typeof(AudioSource)).GetComponent<AudioSource>();
+        controller.ReadQuestion = Add<AudioSource>(question, "Read");
         controller.wieghtParent = Ui("Weights", question, typeof(GridLayoutGroup));
         controller.leftHandParent = Ui("Left", question);
         controller.wieghtPrefab = weight;
@@ -546,9 +511,9 @@ public class QuestionFamilies1Tests : QuestionPageTest
         right.GetComponent<CheckAnswerBalance>().RightHandBalance = right;
         var scales = question.GetComponent<ShowCorrectAnswerBalance>();
         scales.RotationBalance = Ui("Beam", question);
-        scales.GameAnswer = new[] { Ui("LeftPan", question, typeof(Image)).GetComponent<Image>(), Ui("RightPan", question, typeof(Image)).GetComponent<Image>() };
+        scales.GameAnswer = new[] { Add<Image>(question, "LeftPan"), Add<Image>(question, "RightPan") };
         // The correct view is a second copy whose controller the scene keeps off; BalanceCorrectAnswer draws it.
-        GameObject correct = Prefab("BalanceCorrect");
+        GameObject correct = Asset("BalanceCorrect");
         correct.AddComponent<BalanceOneWeightController>().enabled = false;
         var view = correct.AddComponent<BalanceCorrectAnswer>();
         view.question = Label(correct);
@@ -581,12 +546,12 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q11_Parentheses_StudentPlacesBothBrackets_CheckedAgainstTheCorrectExpression()
     {
-        GameObject tile = Prefab("Char", typeof(Image));
+        GameObject tile = Asset("Char", typeof(Image));
         tile.tag = "Parentheses";
         Label(tile);
-        GameObject spacer = Prefab("Space", typeof(Image));
+        GameObject spacer = Asset("Space", typeof(Image));
         spacer.tag = "Parentheses";
-        GameObject question = Prefab("Parentheses", typeof(CheckParenthesesType));
+        GameObject question = Asset("Parentheses", typeof(CheckParenthesesType));
         var controller = question.AddComponent<ParenthesesDragController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Expression", question);
@@ -599,7 +564,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
             bracket.GetComponent<DragBrackets>().solver = controller;
             Label(bracket).text = b;
         }
-        GameObject correct = Prefab("ParenthesesCorrect");
+        GameObject correct = Asset("ParenthesesCorrect");
         var view = correct.AddComponent<CorrectParenthesesDragTemplate>();
         view.answerParent = Ui("Expression", correct);
         view.answerPrefab = tile;
@@ -638,7 +603,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q12_FillNumberLine_StudentFillsTheMissingMark_ReportedRightThenWrong()
     {
         GameObject input = FillInput();
-        GameObject question = Prefab("FillNumberLine");
+        GameObject question = Asset("FillNumberLine");
         var controller = question.AddComponent<FillNumberLineTemplate>();
         GameObject line = Ui("Line", question, typeof(FillNumberLineController));
         line.SetActive(false);
@@ -679,7 +644,7 @@ public class QuestionFamilies1Tests : QuestionPageTest
     public void Q13_Blocks_StudentClicksTheNumberTheBlocksShow_ReportedRightThenWrong()
     {
         GameObject answer = ClickAnswer();
-        GameObject question = Prefab("Blocks");
+        GameObject question = Asset("Blocks");
         var controller = question.AddComponent<BlockTypeController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
@@ -687,14 +652,14 @@ public class QuestionFamilies1Tests : QuestionPageTest
         controller.spriteButton = Sprites;
         controller.blockUtility = Ui("Blocks", question).AddComponent<BlockTypeUtility>();
         var blocks = controller.blockUtility;
-        blocks.hundredsPrefab = Prefab("Hundred");
-        blocks.tensPrefab = Prefab("Ten");
-        blocks.onesPrefab = Prefab("One");
+        blocks.hundredsPrefab = Asset("Hundred");
+        blocks.tensPrefab = Asset("Ten");
+        blocks.onesPrefab = Asset("One");
         blocks.hundredsParent = Ui("Hundreds", blocks.gameObject).transform;
         blocks.tensParent = Ui("Tens", blocks.gameObject).transform;
         blocks.onesParent = Ui("Ones", blocks.gameObject).transform;
         blocks.gameObject.SetActive(false);
-        GameObject correct = ClickCorrect(answer);
+        GameObject correct = ClickCorrect(answer, Sprites);
         BuildController((qtc, go) =>
         {
             qtc.managerBlockType = go.AddComponent<ManagerBlockType>();
@@ -730,13 +695,13 @@ public class QuestionFamilies1Tests : QuestionPageTest
     [Fact]
     public void Q14_ClickOnCalendar_StudentClicksTheDay_ReportedRightThenWrong_CorrectViewMarksIt()
     {
-        GameObject question = Prefab("ClickOnCalendar");
+        GameObject question = Asset("ClickOnCalendar");
         var controller = question.AddComponent<ClickOnCalendarController>();
         controller.question = Label(question);
         controller.Calender = Ui("Calendar", question).AddComponent<GenerateCalender>();
         controller.Calender.MonthName = Label(controller.Calender.gameObject, "Month");
         controller.Calender.BoxsDays = DayBoxes(controller.Calender.gameObject, true);
-        GameObject correct = Prefab("ClickOnCalendarCorrect");
+        GameObject correct = Asset("ClickOnCalendarCorrect");
         var view = correct.AddComponent<CorrectClickOnCalendar>();
         view.Calendar = Ui("Calendar", correct).AddComponent<GenerateCorrectCalender>();
         view.Calendar.MonthName = Label(view.Calendar.gameObject, "Month");

@@ -13,27 +13,15 @@ using Xunit;
 /// </summary>
 public class QuestionFamilies2Tests : QuestionPageTest
 {
-    static string TextOf(Component c) => c.GetComponentInChildren<Text>().text;
-
-    static GameObject Child(GameObject parent, string text) =>
-        Children(parent).First(t => t.GetComponentInChildren<Text>() != null && TextOf(t) == text).gameObject;
-
-    static GameObject ClickAnswer()
-    {
-        GameObject answer = Prefab("Answer", typeof(Image), typeof(Button), typeof(AudioSource));
-        Label(answer);
-        return answer;
-    }
-
     // ---------------------------------------------------------------- Q15 tally marks
 
     [Fact]
     public void Q15_TallyMarks_StudentClicksTheCountTheMarksShow_ReportedRightThenWrong()
     {
         GameObject answer = ClickAnswer();
-        GameObject line = Prefab("TallyLine");
+        GameObject line = Asset("TallyLine");
         var marks = line.AddComponent<TallyMarksLine>();
-        marks.ImageContainer = Ui("Picture", line, typeof(Image)).GetComponent<Image>();
+        marks.ImageContainer = Add<Image>(line, "Picture");
         for (int g = 0; g < 2; g++)
         {
             GameObject group = Ui("Group" + g, line);
@@ -45,7 +33,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
                 marks.Marks.Add(mark);
             }
         }
-        GameObject question = Prefab("Tally");
+        GameObject question = Asset("Tally");
         var controller = question.AddComponent<TallyMarksController>();
         controller.question = Label(question);
         controller.answerFreezeParent = Ui("Marks", question);
@@ -54,7 +42,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.AnswerPrefab = answer.GetComponent<Button>();
         controller.multiAnswerBox = Ui("MultiAnswer", question);
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("TallyCorrect");
+        GameObject correct = Asset("TallyCorrect");
         correct.AddComponent<ShortClickCorrectAnswer>().answerParent = Ui("Answers", correct, typeof(GridLayoutGroup));
         BuildController((qtc, go) =>
         {
@@ -79,23 +67,23 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q16_DragDropPictures_StudentSortsThePicturesIntoTheirZones_RightWhenAllAreIn()
     {
-        GameObject picture = Prefab("Picture", typeof(Image), typeof(CanvasGroup), typeof(DragRepeatingPictureUI));
-        GameObject zone = Prefab("Zone");
+        GameObject picture = Asset("Picture", typeof(Image), typeof(CanvasGroup), typeof(DragRepeatingPictureUI));
+        GameObject zone = Asset("Zone");
         Ui("Frame", zone);
         Label(zone);
         Ui("Drop", zone, typeof(Image), typeof(DropRepeatingPictureUI));
-        GameObject question = Prefab("DragDropPictures");
+        GameObject question = Asset("DragDropPictures");
         var controller = question.AddComponent<DragDropPictureTemplate>();
         controller.question = Label(question);
         controller.answerDragParent = Ui("Pictures", question, typeof(RandomAnswer));
         controller.answerDropParent = Ui("Zones", question, typeof(CheckDDPicture));
         controller.dropContainerPrefab = zone;
         controller.answerDragPrefab = picture;
-        GameObject cell = Prefab("Container", typeof(CointainerCell));
+        GameObject cell = Asset("Container", typeof(CointainerCell));
         Ui("Frame", cell);
         Label(cell);
         Ui("Pictures", cell);
-        GameObject correct = Prefab("DragDropPicturesCorrect");
+        GameObject correct = Asset("DragDropPicturesCorrect");
         var view = correct.AddComponent<CorrectDragDropPictureTemplate>();
         view.cointainerPrefab = cell;
         view.cointainerParent = Ui("Containers", correct);
@@ -127,12 +115,12 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q16_CompleteShapePattern_EachBoxTakesThePieceOfItsNumber_CorrectViewFillsTheBoxes()
     {
-        GameObject piece = Prefab("Piece", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragPattern));
+        GameObject piece = Asset("Piece", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragPattern));
         piece.GetComponent<DragPattern>().DragDropAudio = new AudioClip[2];
-        GameObject box = Prefab("Box", typeof(Image), typeof(DropPattern), typeof(HorizontalLayoutGroup));
-        GameObject shape = Prefab("Shape");
+        GameObject box = Asset("Box", typeof(Image), typeof(DropPattern), typeof(HorizontalLayoutGroup));
+        GameObject shape = Asset("Shape");
         Ui("Image", shape, typeof(Image));
-        GameObject question = Prefab("ShapePattern");
+        GameObject question = Asset("ShapePattern");
         var controller = question.AddComponent<CompleteShapePatternTemplate>();
         controller.question = Label(question);
         controller.answerDragParent = Ui("Pieces", question, typeof(RandomAnswer), typeof(HorizontalLayoutGroup), typeof(ContentSizeFitter));
@@ -141,7 +129,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.answerDropPrefab = box;
         controller.freezeImagePrefab = shape;
         controller.answerDragPrefab = piece.GetComponent<Button>();
-        GameObject correct = Prefab("ShapePatternCorrect");
+        GameObject correct = Asset("ShapePatternCorrect");
         var view = correct.AddComponent<CorrectCompleateShapePattern>();
         view.answerDropParent = Ui("Pattern", correct);
         view.answerDropPrefab = box;
@@ -178,14 +166,14 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q17_CompareSize_StudentClicksTheBiggest_ReportedRightThenWrong_CorrectViewColoursBoth()
     {
-        GameObject answer = Prefab("Picture", typeof(Image), typeof(Button), typeof(AudioSource));
+        GameObject answer = Asset("Picture", typeof(Image), typeof(Button), typeof(AudioSource));
         Ui("Image", answer, typeof(Image));
-        GameObject question = Prefab("CompareSize");
+        GameObject question = Asset("CompareSize");
         var controller = question.AddComponent<CompareSizeController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
         controller.answerPrefab = answer;
-        GameObject correct = Prefab("CompareSizeCorrect");
+        GameObject correct = Asset("CompareSizeCorrect");
         var view = correct.AddComponent<CorrectCompareSizeTemplate>();
         view.answerParent = Ui("Answers", correct);
         view.answerPrefab = answer.GetComponent<Button>();
@@ -213,7 +201,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q18_ColoringWord_QuestionIsShownWithItsWordsAttached()
     {
-        GameObject question = Prefab("ColoringWord");
+        GameObject question = Asset("ColoringWord");
         var controller = question.AddComponent<ColoringWordController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Words", question);
@@ -221,7 +209,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         audio.GetComponent<AudioContainer>().title = Label(audio, "Title");
         controller.ReadQuestion = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController));
         controller.ReadQuestion.GetComponent<ReadQuestionController>().AudioSprite = new[] { Sprites.SpriteIdel };
-        GameObject correct = Prefab("ColoringWordCorrect", typeof(CorrectColoringWordController));
+        GameObject correct = Asset("ColoringWordCorrect", typeof(CorrectColoringWordController));
         BuildController((qtc, go) =>
         {
             qtc.coloringTypeManager = go.AddComponent<ColoringTypeManager>();
@@ -257,9 +245,9 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q19_MatchLine_StudentDrawsALineForEachPair_RightWhenAllMatch_CorrectViewDrawsThePairs()
     {
-        GameObject line = Prefab("Line", typeof(UnityEngine.UI.Extensions.UILineRenderer));
-        GameObject connector = Prefab("Connector", typeof(LineConnector));
-        GameObject question = Prefab("MatchLine");
+        GameObject line = Asset("Line", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        GameObject connector = Asset("Connector", typeof(LineConnector));
+        GameObject question = Asset("MatchLine");
         var controller = question.AddComponent<MatchLineTemplateController>();
         GameObject two = Ui("TwoPairs", question, typeof(MatchLineController)); // children 0 and 1: the templates
         GameObject board = Ui("Board", two, typeof(MatchLineDragger));
@@ -279,7 +267,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         two.SetActive(false);
         three.SetActive(false);
         controller.matchLineTemplates = new[] { two, three };
-        GameObject correct = Prefab("MatchLineCorrect");
+        GameObject correct = Asset("MatchLineCorrect");
         var view = correct.AddComponent<CorrectMatchLineController>();
         GameObject filled = Ui("TwoPairs", correct, typeof(CorrectMatchLineInfoFiller));
         var filler = filled.GetComponent<CorrectMatchLineInfoFiller>();
@@ -321,11 +309,11 @@ public class QuestionFamilies2Tests : QuestionPageTest
     public void Q20_TextClickMedia_SoundAnswers_StudentClicksTheDogsBark_ReportedRightThenWrong()
     {
         // A sound answer: Image, Button, AudioSource; its clip on child 0 (question) or child 2 (correct view).
-        GameObject sound = Prefab("Sound", typeof(Image), typeof(Button), typeof(AudioSource));
+        GameObject sound = Asset("Sound", typeof(Image), typeof(Button), typeof(AudioSource));
         Ui("Clip", sound, typeof(AudioSource));
         Ui("Play", sound);
         Ui("Source", sound, typeof(AudioSource));
-        GameObject question = Prefab("TextMedia");
+        GameObject question = Asset("TextMedia");
         var controller = question.AddComponent<TextMediaController>();
         controller.question = Label(question);
         controller.answerParent = Ui("Answers", question, typeof(RandomAnswer));
@@ -333,7 +321,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.AudioQuestions = sound;
         controller.multiAnswerBox = Ui("MultiAnswer", question);
         controller.spriteButton = Sprites;
-        GameObject correct = Prefab("TextMediaCorrect");
+        GameObject correct = Asset("TextMediaCorrect");
         var view = correct.AddComponent<CorrectMultiMediaTemplate>();
         view.answerParent = Ui("Answers", correct);
         view.AudioQuestions = sound;
@@ -365,13 +353,13 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q22_GraphClick_BarsFollowTheValues_StudentClicksTheTallest_ReportedRightThenWrong()
     {
-        GameObject bar = Prefab("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        GameObject bar = Asset("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
         Ui("Icon", bar, typeof(Image));
-        GameObject item = Prefab("Item", typeof(Image), typeof(Button), typeof(GraphItem));
+        GameObject item = Asset("Item", typeof(Image), typeof(Button), typeof(GraphItem));
         Label(item);
-        GameObject axis = Prefab("Axis");
+        GameObject axis = Asset("Axis");
         Label(axis);
-        GameObject question = Prefab("GraphClick");
+        GameObject question = Asset("GraphClick");
         var controller = question.AddComponent<GraphClickController>();
         controller.question = Label(question);
         controller.graph = Ui("Graph", question);
@@ -380,7 +368,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.answerPrefab = item;
         controller.answersParent = Ui("Items", question);
         controller.xAxisPrefab = axis;
-        GameObject correct = Prefab("GraphClickCorrect");
+        GameObject correct = Asset("GraphClickCorrect");
         var view = correct.AddComponent<CorrectGraphClickController>();
         view.answerPrefab = item;
         view.answersParent = Ui("Items", correct);
@@ -411,18 +399,18 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q22_GraphFill_StudentWritesTheTallestBar_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject axis = Prefab("Axis");
+        GameObject axis = Asset("Axis");
         Label(axis);
-        GameObject question = Prefab("GraphFill");
+        GameObject question = Asset("GraphFill");
         var controller = question.AddComponent<GraphFillController>();
         controller.question = Label(question);
         controller.graph = Ui("Graph", question);
         controller.barsParent = Ui("Bars", controller.graph);
-        controller.UILinePrefab = Prefab("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
-        controller.answerPrefab = Prefab("Item", typeof(GraphFillItem));
+        controller.UILinePrefab = Asset("Bar", typeof(UnityEngine.UI.Extensions.UILineRenderer));
+        controller.answerPrefab = Asset("Item", typeof(GraphFillItem));
         controller.xAxisPrefab = axis;
         controller.mainInputField = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
-        GameObject correct = Prefab("GraphFillCorrect", typeof(Text), typeof(CorrectGraphFillController));
+        GameObject correct = Asset("GraphFillCorrect", typeof(Text), typeof(CorrectGraphFillController));
         BuildController((qtc, go) =>
         {
             qtc.graphTypeManager = go.AddComponent<GraphTypeManager>();
@@ -458,7 +446,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q25_Harakat_StudentDragsTheMarksOntoTheLetters_RightWhenEachLetterHasItsMark()
     {
-        GameObject question = Prefab("Harakat");
+        GameObject question = Asset("Harakat");
         var controller = question.AddComponent<HarakatController>();
         controller.answerText = Label(question, "Word");
         controller.question = Label(question);
@@ -471,7 +459,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         boxes.BoxDown = Ui("Down", box, typeof(Image));
         box.SetActive(false);
         controller.HarakatBox = box.transform;
-        GameObject correct = Prefab("HarakatCorrect");
+        GameObject correct = Asset("HarakatCorrect");
         correct.AddComponent<CorrectHarakatController>().QuestionText = Label(correct);
         BuildController((qtc, go) =>
         {
@@ -511,13 +499,13 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q26_MeasuringUsingObjects_StudentTypesTheLength_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject question = Prefab("Length");
+        GameObject question = Asset("Length");
         var controller = question.AddComponent<LengthController>();
         controller.question = Label(question);
         controller.AnswerText = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
-        controller.ShrtImg = Ui("Object", question, typeof(Image)).GetComponent<Image>();
-        controller.objectRuler = Ui("Ruler", question, typeof(Image)).GetComponent<Image>();
-        GameObject correct = Prefab("LengthCorrect");
+        controller.ShrtImg = Add<Image>(question, "Object");
+        controller.objectRuler = Add<Image>(question, "Ruler");
+        GameObject correct = Asset("LengthCorrect");
         var view = correct.AddComponent<CorrectLengthController>();
         view.AnswerText = Label(Ui("Box", correct, typeof(Image)));
         BuildController((qtc, go) =>
@@ -544,15 +532,15 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q21_WholeFraction_StudentClicksTheFraction_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject answer = Prefab("Fraction", typeof(Image), typeof(Button), typeof(WholeFractionClickAnswer));
+        GameObject answer = Asset("Fraction", typeof(Image), typeof(Button), typeof(WholeFractionClickAnswer));
         answer.GetComponent<WholeFractionClickAnswer>().numberValue = Label(answer);
-        GameObject question = Prefab("WholeFraction");
+        GameObject question = Asset("WholeFraction");
         var controller = question.AddComponent<WholeFractionClickController>();
         controller.question = Label(question);
         controller.answerPrefab = answer;
         controller.answersParent = Ui("Answers", question);
-        controller.fractionImages = new[] { Ui("Shape", question, typeof(Image)).GetComponent<Image>() };
-        GameObject correct = Prefab("WholeFractionCorrect");
+        controller.fractionImages = new[] { Add<Image>(question, "Shape") };
+        GameObject correct = Asset("WholeFractionCorrect");
         var view = correct.AddComponent<CorrectWholeFractionClickController>();
         view.answerPrefab = answer;
         view.answersParent = Ui("Answers", correct);
@@ -581,15 +569,15 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q24_PictographClick_TableShowsThePictures_StudentClicksTheCount_ReportedRightThenWrong()
     {
-        GameObject picture = Prefab("Picture", typeof(Image));
-        GameObject row = Prefab("Row", typeof(PictographTableCell));
+        GameObject picture = Asset("Picture", typeof(Image));
+        GameObject row = Asset("Row", typeof(PictographTableCell));
         var cell = row.GetComponent<PictographTableCell>();
         cell.rowImagePrefab = picture;
         cell.textField = Label(row);
         cell.rowImagesParent = Ui("Pictures", row).transform;
-        GameObject answer = Prefab("Count", typeof(Image), typeof(Button), typeof(PictographClickAnswer));
+        GameObject answer = Asset("Count", typeof(Image), typeof(Button), typeof(PictographClickAnswer));
         Label(answer);
-        GameObject question = Prefab("PictographClick");
+        GameObject question = Asset("PictographClick");
         var controller = question.AddComponent<PictographClickController>();
         controller.question = Label(question);
         controller.tableCellPrefab = row;
@@ -603,7 +591,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         GameObject read = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController));
         read.GetComponent<ReadQuestionController>().AudioSprite = new[] { Sprites.SpriteIdel };
         controller.ReadQuestion = read.GetComponent<AudioSource>();
-        GameObject correct = Prefab("PictographClickCorrect");
+        GameObject correct = Asset("PictographClickCorrect");
         var view = correct.AddComponent<CorrectPictographClickController>();
         view.answerPrefab = answer;
         view.answersParent = Ui("Answers", correct);
@@ -632,12 +620,12 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q24_PictographFill_StudentWritesTheFruitOfThree_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject row = Prefab("Row", typeof(PictographTableCell));
+        GameObject row = Asset("Row", typeof(PictographTableCell));
         var cell = row.GetComponent<PictographTableCell>();
-        cell.rowImagePrefab = Prefab("Picture", typeof(Image));
+        cell.rowImagePrefab = Asset("Picture", typeof(Image));
         cell.textField = Label(row);
         cell.rowImagesParent = Ui("Pictures", row).transform;
-        GameObject question = Prefab("PictographFill");
+        GameObject question = Asset("PictographFill");
         var controller = question.AddComponent<PictographFillController>();
         controller.question = Label(question);
         controller.tableCellPrefab = row;
@@ -647,7 +635,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.mainInputField = Ui("Input", question, typeof(Image), typeof(InputField)).GetComponent<InputField>();
         GameObject audio = Ui("Audio", question, typeof(Image), typeof(AudioContainer));
         controller.ReadQuestion = Ui("ReadQuestion", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController)).GetComponent<AudioSource>();
-        GameObject correct = Prefab("PictographFillCorrect", typeof(Text), typeof(CorrectPictographFillController));
+        GameObject correct = Asset("PictographFillCorrect", typeof(Text), typeof(CorrectPictographFillController));
         BuildController((qtc, go) =>
         {
             qtc.picToGraphTypeManager = go.AddComponent<PicToGraphTypeManager>();
@@ -667,7 +655,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
     {
         GameObject holder = Ui(name, parent);
         var cell = Ui("Cell", holder, typeof(Image), typeof(Button), typeof(EquivelantMoneyCell)).GetComponent<EquivelantMoneyCell>();
-        cell.img = Ui("Coin", cell.gameObject, typeof(Image)).GetComponent<Image>();
+        cell.img = Add<Image>(cell.gameObject, "Coin");
         cell.gameObject.SetActive(false);
         return cell;
     }
@@ -675,13 +663,13 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q27_EquivalentMoney_StudentPicksTheSameAmount_ReportedRightThenWrong_CorrectViewShowsIt()
     {
-        GameObject question = Prefab("EquivalentMoney");
+        GameObject question = Asset("EquivalentMoney");
         var controller = question.AddComponent<EquivelantMoneyController>();
         controller.question = Label(question);
         controller.QuestionCellTemp = MoneyCell(question, "Asked");
         controller.AnswerCellTemp = MoneyCell(question, "Answers");
         controller.AnswerCellTemp.solver = controller;
-        GameObject correct = Prefab("EquivalentMoneyCorrect");
+        GameObject correct = Asset("EquivalentMoneyCorrect");
         var view = correct.AddComponent<CorrectEquivelantMoneyController>();
         view.AnswerCellTemp = MoneyCell(correct, "Answers");
         BuildController((qtc, go) =>
@@ -716,14 +704,14 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Loop.Run(3);
         Assert.Equal(0, QuestionParent.transform.childCount); // CheckType has no manager for type 301
 
-        GameObject template = Prefab("MeasuringTemplate");
+        GameObject template = Asset("MeasuringTemplate");
         template.AddComponent<ShortClickObjectController>();
         GameObject page = new GameObject("MeasuringTools");
         page.SetActive(false);
         var manager = page.AddComponent<MeasuringTools.MeasuringToolsManager>();
         manager.sceneObject = SeedQuestion("F301");
         manager.prefabTemplate = new[] { template };
-        manager.CorrectTemplate = new[] { Prefab("MeasuringCorrect") };
+        manager.CorrectTemplate = new[] { Asset("MeasuringCorrect") };
         page.SetActive(true);
         Loop.Run(1);
 
@@ -739,12 +727,12 @@ public class QuestionFamilies2Tests : QuestionPageTest
     [Fact]
     public void Q23_GridDragDrop_StudentDragsThePictureToItsCell_ReportedRightThenWrong()
     {
-        GameObject cell = Prefab("Cell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell), typeof(DragDropSlot));
-        GameObject correctCell = Prefab("CorrectCell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell));
+        GameObject cell = Asset("Cell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell), typeof(DragDropSlot));
+        GameObject correctCell = Asset("CorrectCell", typeof(Image), typeof(GridLayoutGroup), typeof(GridDragDropCell));
         Ui("Picture", correctCell, typeof(Image));
-        GameObject item = Prefab("Item", typeof(Image), typeof(CanvasGroup), typeof(DragListItem), typeof(DragHandler));
+        GameObject item = Asset("Item", typeof(Image), typeof(CanvasGroup), typeof(DragListItem), typeof(DragHandler));
         Label(item);
-        GameObject question = Prefab("GridDragDrop");
+        GameObject question = Asset("GridDragDrop");
         var controller = question.AddComponent<GridDragDropController>();
         controller.question = Label(question);
         controller.answersParent = Ui("Grid", question, typeof(GridLayoutGroup), typeof(ContentSizeFitter));
@@ -752,7 +740,7 @@ public class QuestionFamilies2Tests : QuestionPageTest
         controller.answerPrefab = cell;
         controller.dragListParent = Ui("List", question);
         controller.dragListItemPrefab = item;
-        GameObject correct = Prefab("GridDragDropCorrect");
+        GameObject correct = Asset("GridDragDropCorrect");
         var view = correct.AddComponent<CorrectGridDragDropController>();
         view.answerPrefab = correctCell;
         view.answersParent = Ui("Grid", correct, typeof(GridLayoutGroup), typeof(ContentSizeFitter));

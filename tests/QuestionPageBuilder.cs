@@ -1,10 +1,8 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
@@ -28,16 +26,7 @@ public abstract class QuestionPageTest : GameTest
     {
         InformationSubscriber.SUBJECT_ID = 3;
         InformationSubscriber.isDemo = false;
-        Canvas = Ui("Canvas", null, typeof(Canvas), typeof(GraphicRaycaster));
-        new GameObject("EventSystem", typeof(EventSystem));
-
-        // Unity fills serialized lists before Awake; here they are set on the inactive object.
-        GameObject tabs = new GameObject("SwitchTab");
-        tabs.SetActive(false);
-        Tabs = tabs.AddComponent<SwitchTabAnswer>();
-        Tabs.CorrectButton = new List<GameObject>();
-        Tabs.WrongButton = new List<GameObject>();
-        tabs.SetActive(true);
+        Canvas = QuestionCanvas(out Tabs);
 
         GameObject page = new GameObject("QuestionPage");
         Page = page.AddComponent<QuestionPageManager>();
@@ -49,38 +38,20 @@ public abstract class QuestionPageTest : GameTest
         Solve.SetManager(Page);
 
         // The page's answer-state helpers and its read-answers button (Arabic audio container).
-        Ui("ShowClickType", Canvas, typeof(ShowClickType));
         Ui("ShowFillType", Canvas, typeof(ShowFillType));
         Ui("ShowSplitType", Canvas, typeof(ShowSplitType));
-        ReadAnswersController.instacnce = null; // the static outlives the previous test's page
-        GameObject audio = Ui("AudioContainer", Canvas, typeof(Image));
-        audio.SetActive(false);
-        AudioContainer container = audio.AddComponent<AudioContainer>();
-        container.isArabic = true;
-        container.title = Label(audio, "Title");
+        GameObject audio = ArabicAudio(Canvas);
         Ui("ReadAnswers", audio, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadAnswersController));
         audio.SetActive(true);
-
-        Sprites = new SpriteButton
-        {
-            SpriteIdel = NewSprite("idle"), SpriteSelect = NewSprite("select"),
-            SpriteCorrect = NewSprite("correct"), SpriteWrong = NewSprite("wrong")
-        };
+        Sprites = Buttons();
     }
 
     /// <summary>The QuestionTypeController; setManager puts the family's type manager on it.</summary>
     protected void BuildController(Action<QuestionTypeController, GameObject> setManager)
     {
         QuestionParent = Ui("QuestionSlot", Canvas);
-        CorrectParent = Ui("CorrectSlot", Canvas);
-        CorrectParent.SetActive(false); // the correct answer is shown only after the check
-        GameObject go = new GameObject("QuestionTypeController");
-        go.SetActive(false);
-        Qtc = go.AddComponent<QuestionTypeController>();
-        Qtc.questionParent = QuestionParent;
-        Qtc.correctQuestionParent = CorrectParent;
-        setManager(Qtc, go);
-        go.SetActive(true);
+        CorrectParent = Hidden("CorrectSlot", Canvas); // the correct answer is shown only after the check
+        Qtc = TypeController(QuestionParent, CorrectParent, setManager);
     }
 
     /// <summary>
@@ -126,52 +97,17 @@ public abstract class QuestionPageTest : GameTest
 
     // ---- building blocks of question prefabs
 
-    protected static GameObject Prefab(string name, params Type[] components)
-    {
-        GameObject prefab = UnityStandIn.Prefab.Create(name);
-        prefab.AddComponent<RectTransform>();
-        foreach (Type t in components) prefab.AddComponent(t);
-        return prefab;
-    }
+    protected static string TextOf(Component c) => c.GetComponentInChildren<Text>().text;
 
-    protected static GameObject Ui(string name, GameObject parent, params Type[] components)
-    {
-        GameObject go = new GameObject(name);
-        go.AddComponent<RectTransform>();
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        foreach (Type t in components) go.AddComponent(t);
-        return go;
-    }
+    /// <summary>The child of parent whose text is text.</summary>
+    protected static GameObject Child(GameObject parent, string text) =>
+        Children(parent).First(t => t.GetComponentInChildren<Text>() != null && TextOf(t) == text).gameObject;
 
-    protected static Text Label(GameObject parent, string name = "Text")
-    {
-        return Ui(name, parent, typeof(Text)).GetComponent<Text>();
-    }
-
-    /// <summary>Places a UI object on screen (as a layout would) so pointer drops find it.</summary>
-    protected static void Place(GameObject go, float x, float y, float size = 100)
-    {
-        RectTransform rect = (RectTransform)go.transform;
-        rect.sizeDelta = new Vector2(size, size);
-        rect.position = new Vector3(x, y, 0);
-    }
-
-    protected static Sprite NewSprite(string name)
-    {
-        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        sprite.name = name;
-        return sprite;
-    }
-
+    /// <summary>A prefab array with prefab at the index the type manager uses for the question's type.</summary>
     protected static GameObject[] At(int index, GameObject prefab, int length = 12)
     {
         GameObject[] array = new GameObject[length];
         array[index] = prefab;
         return array;
-    }
-
-    protected static IEnumerable<Transform> Children(GameObject go)
-    {
-        return Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i));
     }
 }

@@ -16,7 +16,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     public StartAndSignInTests()
     {
         Loop.SceneLoaded += scenes.Add;
-        Loop.RegisterScene("Loading", () => new GameObject("Loading", typeof(LoadingScreen)));
+        LoadingScenes();
         InformationSubscriber.id = 0;
         InformationSubscriber.IsB2C = false;
     }
@@ -26,27 +26,17 @@ public class StartAndSignInTests : GameTest, System.IDisposable
         Loop.SceneLoaded -= scenes.Add;
     }
 
-    static GameObject Ui(string name, Transform parent, params System.Type[] components)
-    {
-        var go = new GameObject(name, typeof(RectTransform));
-        if (parent != null) go.transform.SetParent(parent, false);
-        foreach (var type in components) go.AddComponent(type);
-        return go;
-    }
-
     /// <summary>The login panel as the LogIn scene holds it, with the fields B2CLogin uses.</summary>
     static B2CLogin LoginPanel()
     {
-        var page = Ui("LoginPage", null);
-        var panel = Ui("B2CLogin", page.transform);
-        panel.SetActive(false);
+        var page = Ui("LoginPage");
+        var panel = Hidden("B2CLogin", page);
         var login = panel.AddComponent<B2CLogin>();
-        login.userNameField = Ui("UserName", panel.transform, typeof(InputField)).GetComponent<InputField>();
-        login.passwordField = Ui("Password", panel.transform, typeof(InputField)).GetComponent<InputField>();
-        login.errorMsg = Ui("Error", panel.transform, typeof(Text));
-        login.loading = Ui("Loading", panel.transform);
-        login.chooseUserPage = Ui("ChooseUser", page.transform);
-        login.chooseUserPage.SetActive(false);
+        login.userNameField = Add<InputField>(panel, "UserName");
+        login.passwordField = Add<InputField>(panel, "Password");
+        login.errorMsg = Ui("Error", panel, typeof(Text));
+        login.loading = Ui("Loading", panel);
+        login.chooseUserPage = Hidden("ChooseUser", page);
         panel.SetActive(true);
         return login;
     }
@@ -63,9 +53,9 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     {
         var loginPage = new GameObject("LoginPage", typeof(LoginPage));
         var eventSystem = new GameObject("EventSystem", typeof(EventSystem));
-        var splash = Ui("Splash", null);
-        Ui("Background", splash.transform, typeof(Image));
-        var fade = Ui("Logo", splash.transform, typeof(Image)).AddComponent<SplashScreenScript>();
+        var splash = Ui("Splash");
+        Ui("Background", splash, typeof(Image));
+        var fade = Ui("Logo", splash, typeof(Image)).AddComponent<SplashScreenScript>();
         fade.fadeTime = 1f;
         fade.loginPage = loginPage;
         fade.eventSystem = eventSystem;
@@ -118,7 +108,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
         student["ISFIRSTLOGIN"] = 0;
         SignIn(LoginPanel(), " SStudent ", "student123");
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "HelpMode", 20));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "HelpMode", 20));
         Assert.Equal(new[] { "Loading", "HelpMode" }, scenes);
         Assert.Equal(1002, InformationSubscriber.id);
         Assert.Equal("3A", InformationSubscriber.HOMEROOM);
@@ -127,7 +117,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
 
         student["ISFIRSTLOGIN"] = 1; // what the help mode's status update writes
         SignIn(LoginPanel(), "sstudent", "student123");
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "PlanetPage", 20));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "PlanetPage", 20));
     }
 
     [Fact]
@@ -135,7 +125,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     {
         SignIn(LoginPanel(), "sparent", "parent123");
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "ParentLogin", 20));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ParentLogin", 20));
         Assert.Equal(1001, InformationSubscriber.Parent.ID);
         Assert.Equal(new[] { 1002 }, InformationSubscriber.Children.Select(c => c.ID));
         Assert.False(InformationSubscriber.IsB2C);
@@ -154,11 +144,10 @@ public class StartAndSignInTests : GameTest, System.IDisposable
         // A parent who stopped after registering (step 1) goes back into the wizard at step 1.
         Server.Rows("SIGNUP_STEPS").RemoveAll(s => GameServer.Int(s, "StepNumber") > 1);
         login = LoginPanel();
-        var wizard = Ui("SignUp", null);
-        wizard.SetActive(false);
+        var wizard = Hidden("SignUp");
         var signUp = wizard.AddComponent<B2CSignUp>();
-        signUp.closeButton = Ui("Close", wizard.transform, typeof(Button)).GetComponent<Button>();
-        signUp.steps = new[] { Ui("Step0", wizard.transform), Ui("Step1", wizard.transform), Ui("Step2", wizard.transform) };
+        signUp.closeButton = Add<Button>(wizard, "Close");
+        signUp.steps = new[] { Ui("Step0", wizard), Ui("Step1", wizard), Ui("Step2", wizard) };
         signUp.sic = wizard.AddComponent<SetupImagesController>();
         signUp.sic.stepImages = new GameObject[0];
         login.signupForm = wizard;
@@ -197,9 +186,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     [Fact]
     public void SceneLoader_OnAPhone_OpensThePhoneVariantThroughLoading()
     {
-        Screen.width = 1280;
-        Screen.height = 720;
-        Screen.dpi = 320; // a 4.6 in diagonal
+        Phone();
         SignIn(LoginPanel(), "sstudent", "student123");
 
         Assert.True(Loop.RunUntil(() => scenes.Count == 2, 20));
@@ -208,12 +195,11 @@ public class StartAndSignInTests : GameTest, System.IDisposable
 
     static LockScreen Lock()
     {
-        var go = Ui("LockScreen", null);
-        go.SetActive(false);
+        var go = Hidden("LockScreen");
         var lockScreen = go.AddComponent<LockScreen>();
-        lockScreen.passwordField = Ui("Password", go.transform, typeof(InputField)).GetComponent<InputField>();
-        lockScreen.nameLabel = Ui("Name", go.transform, typeof(Text)).GetComponent<Text>();
-        lockScreen.messageLabel = Ui("Message", go.transform, typeof(Text)).GetComponent<Text>();
+        lockScreen.passwordField = Add<InputField>(go, "Password");
+        lockScreen.nameLabel = Label(go, "Name");
+        lockScreen.messageLabel = Label(go, "Message");
         go.SetActive(true);
         return lockScreen;
     }
@@ -226,7 +212,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
 
         Lock().ChangeUser();
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "LogIn", 10));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "LogIn", 10));
         Assert.Equal(new[] { "Loading", "LogIn" }, scenes);
         Assert.Equal("", PlayerPrefs.GetString("username"));
         Assert.Equal("", PlayerPrefs.GetString("password"));
@@ -241,7 +227,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
 
         Lock().ChangeUser();
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "LogIn", 10));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "LogIn", 10));
         Assert.Equal("hparent", PlayerPrefs.GetString("username"));
         Assert.Equal("home123", PlayerPrefs.GetString("password"));
     }
@@ -270,9 +256,8 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     [Fact]
     public void Job14_KeepMeLoggedIn_StoresTheToggle()
     {
-        var go = Ui("KeepMeLogin", null);
-        go.SetActive(false);
-        var check = Ui("Check", go.transform, typeof(Image)).GetComponent<Image>();
+        var go = Hidden("KeepMeLogin");
+        var check = Add<Image>(go, "Check");
         var toggle = go.AddComponent<Toggle>();
         var keep = go.AddComponent<KeepMeLogin>();
         go.SetActive(true);

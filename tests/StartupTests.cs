@@ -1,7 +1,6 @@
 using System.Linq;
 using ServerStandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityStandIn;
 using Xunit;
 
@@ -13,7 +12,7 @@ public class StartupTests : GameTest
     {
         new GameObject("Boot").AddComponent<Authentication>();
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "LogIn"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "LogIn"));
         Assert.Equal(Server.Rows("APP_SETTINGS").Count, AppSettings.Data_Settings.Count);
         Assert.Equal("7.0", AppSettings.Data_Settings["VERSION_NUMBER_ANDROID"]);
         Assert.Equal(30, AppConstantServices.SessionTimeOut);
@@ -26,7 +25,7 @@ public class StartupTests : GameTest
 
         new GameObject("Boot").AddComponent<Authentication>();
 
-        Assert.True(Loop.RunUntil(() => SceneManager.GetActiveScene().name == "ForceUpdateScene"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ForceUpdateScene"));
         Assert.Equal("7.1", AppSettings.Data_Settings["VERSION_NUMBER_ANDROID"]);
     }
 

@@ -5,7 +5,6 @@ using System.Text.Json.Nodes;
 using PlanetsPage;
 using ServerStandIn;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
@@ -18,48 +17,6 @@ using Xunit;
 public class StudentHomeTests : GameTest
 {
     // ---------------------------------------------------------------- building blocks
-
-    static GameObject Ui(string name, GameObject parent = null, bool active = true)
-    {
-        GameObject go = new GameObject(name);
-        go.AddComponent<RectTransform>();
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(GameObject parent, string name = null) where T : Component
-    {
-        return Ui(name ?? typeof(T).Name, parent).AddComponent<T>();
-    }
-
-    static Text Txt(GameObject parent, string name = "Text", string text = "")
-    {
-        Text t = Add<Text>(parent, name);
-        t.text = text;
-        return t;
-    }
-
-    static Image Img(GameObject parent, string name = "Image") { return Add<Image>(parent, name); }
-
-    static GameObject Asset(string name)
-    {
-        GameObject prefab = Prefab.Create(name);
-        prefab.AddComponent<RectTransform>();
-        return prefab;
-    }
-
-    static Sprite Spr(string name)
-    {
-        Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), Vector2.zero);
-        sprite.name = name;
-        return sprite;
-    }
-
-    static Sprite[] Sprs(string name, int count)
-    {
-        return Enumerable.Range(0, count).Select(i => Spr(name + i)).ToArray();
-    }
 
     /// <summary>The signed-in student, as the login leaves it (English UI).</summary>
     static void Student(int id, bool home)
@@ -75,20 +32,11 @@ public class StudentHomeTests : GameTest
         MergeSceneManger.ToAssignment = false;
     }
 
-    static string Scene { get { return SceneManager.GetActiveScene().name; } }
-
-    /// <summary>The Loading scenes: LoadingScreen opens LoadingScreen.NamePlanet.</summary>
-    static void LoadingScenes()
-    {
-        Loop.RegisterScene("Loading", () => new GameObject("Loading").AddComponent<LoadingScreen>());
-        Loop.RegisterScene("LoadingQuestion", () => new GameObject("Loading").AddComponent<LoadingScreen>());
-    }
-
     static UIController Hud()
     {
         UIController hud = Add<UIController>(null, "Hud");
-        hud.coinsCount = Txt(hud.gameObject, "Coins");
-        hud.diamondsCount = Txt(hud.gameObject, "Diamonds");
+        hud.coinsCount = Label(hud.gameObject, "Coins");
+        hud.diamondsCount = Label(hud.gameObject, "Diamonds");
         return hud;
     }
 
@@ -98,34 +46,24 @@ public class StudentHomeTests : GameTest
             && GameServer.Int(r, "SUBJECT_ID") == subject && GameServer.Str(r, "ITEM") == item);
     }
 
-    static int Field(string table, string key, int id, string field)
-    {
-        return GameServer.Int(Server.Rows(table).First(r => GameServer.Int(r, key) == id), field);
-    }
-
     static List<GameObject> Objects(GameObject parent, bool active, params string[] names)
     {
-        return names.Select(n => Ui(n, parent, active)).ToList();
-    }
-
-    static T[] Children<T>(GameObject list) where T : Component
-    {
-        return list.transform.Cast<Transform>().Select(t => t.GetComponent<T>()).ToArray();
+        return names.Select(n => active ? Ui(n, parent) : Hidden(n, parent)).ToList();
     }
 
     // ---------------------------------------------------------------- E. planet page (25-32)
 
     PlanetPageController PlanetPage(UIController hud)
     {
-        GameObject page = Ui("PlanetPage", null, false);
+        GameObject page = Hidden("PlanetPage");
         PlanetPageController planet = page.AddComponent<PlanetPageController>();
         planet.placementPopup = Ui("Placement", page);
         planet.collectDiamondsPopup = Ui("CollectedDiamonds", page);
         CollectedDiamondsPopup popup = planet.collectDiamondsPopup.AddComponent<CollectedDiamondsPopup>();
         popup.uiController = hud;
-        popup.diamondsCounter = Txt(planet.collectDiamondsPopup);
+        popup.diamondsCounter = Label(planet.collectDiamondsPopup);
         planet.arabicSat = Add<SatelliteView>(page, "ArabicSatellite");
-        planet.arabicSat.assignmentCounterText = Txt(planet.arabicSat.gameObject);
+        planet.arabicSat.assignmentCounterText = Label(planet.arabicSat.gameObject);
         planet.arabicSat.subjectId = 1;
         page.SetActive(true);
         return planet;
@@ -156,7 +94,7 @@ public class StudentHomeTests : GameTest
         QuestionsTypes.isCalledQuestionsTypes = true;
         GetAppSettings.isCalledGetAppSettings = true;
         SelectPlanets planets = Add<SelectPlanets>(null, "Planets");
-        planets.popup = Ui("ExpiredPopup", null, false);
+        planets.popup = Hidden("ExpiredPopup");
         LoadingScenes();
         return planets;
     }
@@ -171,7 +109,7 @@ public class StudentHomeTests : GameTest
 
         Assert.True(Loop.RunUntil(() => planets.popup.activeSelf));
         Loop.Run(10);
-        Assert.Equal("Boot", Scene);
+        Assert.Equal("Boot", ActiveScene);
         Assert.True(InformationSubscriber.isExpired);
         planets.HidePopup();
         Assert.False(planets.popup.activeSelf);
@@ -186,7 +124,7 @@ public class StudentHomeTests : GameTest
 
         planets.SelectPlanetByID(3);
 
-        Assert.True(Loop.RunUntil(() => Scene == "ManagerTemplate"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplate"));
         Assert.Equal(3, InformationSubscriber.SUBJECT_ID);
         Assert.Equal(0, InformationSubscriber.PRACTICE_MODE);
         Assert.False(InformationSubscriber.isExpired);
@@ -201,7 +139,7 @@ public class StudentHomeTests : GameTest
 
         planets.SelectPlanetByID(2);
 
-        Assert.True(Loop.RunUntil(() => Scene == "ManagerTemplate"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplate"));
         Assert.True(InformationSubscriber.IsLanguageB);
         Assert.Equal(2, InformationSubscriber.SUBJECT_ID);
     }
@@ -216,7 +154,7 @@ public class StudentHomeTests : GameTest
 
         planet.LoadPlacementTestScene();
 
-        Assert.True(Loop.RunUntil(() => Scene == "PlacementTest"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "PlacementTest"));
         Assert.Equal(1, InformationSubscriber.SUBJECT_ID);
         Assert.Equal(2, InformationSubscriber.PRACTICE_MODE);
     }
@@ -225,16 +163,16 @@ public class StudentHomeTests : GameTest
     public void Job28_RefreshData_PollsMoonStoriesAndAssignmentsEveryTenSeconds()
     {
         Student(1002, home: false);
-        GameObject page = Ui("PlanetPage", null, false);
+        GameObject page = Hidden("PlanetPage");
         RefreshData refresh = page.AddComponent<RefreshData>();
         refresh.moon = Add<MoonController>(page, "Moon");
         refresh.moon.moonImage = refresh.moon.gameObject.AddComponent<Image>();
         refresh.moon.moonSprites = Sprs("moon", 4);
         refresh.moonCounter = Add<MoonAssignmentCounter>(page, "MoonBadge");
-        refresh.moonCounter.counterText = Txt(refresh.moonCounter.gameObject);
-        refresh.assignment = Ui("Assignments", page, false).AddComponent<AssignmentController>();
+        refresh.moonCounter.counterText = Label(refresh.moonCounter.gameObject);
+        refresh.assignment = Hidden("Assignments", page).AddComponent<AssignmentController>();
         refresh.assignmentsCounter = Add<SatelliteView>(page, "Satellite");
-        refresh.assignmentsCounter.assignmentCounterText = Txt(refresh.assignmentsCounter.gameObject);
+        refresh.assignmentsCounter.assignmentCounterText = Label(refresh.assignmentsCounter.gameObject);
         page.SetActive(true);
 
         Assert.True(Loop.RunUntil(() => refresh.moon.moonImage.sprite == refresh.moon.moonSprites[2]
@@ -249,7 +187,7 @@ public class StudentHomeTests : GameTest
 
     RewardsPlanets Rewards()
     {
-        GameObject planets = Ui("Planets", null, false);
+        GameObject planets = Hidden("Planets");
         RewardsPlanets rewards = planets.AddComponent<RewardsPlanets>();
         rewards.ArabicItems = Objects(planets, false, "Rocket1", "Tree1");
         rewards.ArabicMathItems = Objects(planets, false, "Rocket1", "Tree1");
@@ -281,7 +219,7 @@ public class StudentHomeTests : GameTest
         Student(4242, home: false);
         Rewards();
 
-        Assert.True(Loop.RunUntil(() => Scene == "LogIn"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "LogIn"));
     }
 
     [Fact]
@@ -291,7 +229,7 @@ public class StudentHomeTests : GameTest
         GameObject scene = Ui("PlanetPage");
         MergeSceneManger merge = scene.AddComponent<MergeSceneManger>();
         GameObject home = Ui("Planet", scene);
-        GameObject friendPage = Ui("FriendPlanet", scene, false);
+        GameObject friendPage = Hidden("FriendPlanet", scene);
         FriendPlanetPageContoller friend = friendPage.AddComponent<FriendPlanetPageContoller>();
         friend.ArabicItems = Objects(friendPage, false, "Rocket1", "Tree1");
         friend.ArabicMathItems = Objects(friendPage, false, "Rocket1");
@@ -300,7 +238,7 @@ public class StudentHomeTests : GameTest
         friend.arabicMathPlanetLockedRegions = Objects(friendPage, true, "Lock1", "Lock2", "Lock3", "Lock4").ToArray();
         merge.pages = new[] { home, friendPage };
         FriendProfileCell cell = Add<FriendProfileCell>(scene, "FriendCell");
-        cell.Name = Txt(cell.gameObject);
+        cell.Name = Label(cell.gameObject);
         cell.AvatarProfile = Img(cell.gameObject, "Avatar");
         cell.PlanetProfile = Img(cell.gameObject, "Planet");
         cell.planets = Sprs("planet", 3);
@@ -321,8 +259,8 @@ public class StudentHomeTests : GameTest
     {
         Student(1002, home: false);
         InformationSubscriber.IsTestCompleted = true;
-        MissionCaller missions = Ui("Missions", null, false).AddComponent<MissionCaller>();
-        missions.CounterAssignment = Txt(missions.gameObject);
+        MissionCaller missions = Hidden("Missions").AddComponent<MissionCaller>();
+        missions.CounterAssignment = Label(missions.gameObject);
         missions.gameObject.SetActive(true);
         PlanetPageController planet = PlanetPage(Hud());
 
@@ -345,11 +283,11 @@ public class StudentHomeTests : GameTest
         cell.levelBackgrounds = Sprs("level", 4);
         cell.lastLevelSprite = Sprs("maxed", 4);
         cell.backgroundImage = Img(go, "Background");
-        cell.mPriceText = Txt(go, "Price");
+        cell.mPriceText = Label(go, "Price");
         cell.mItemImage = Img(go, "Item");
         cell.coinsImage = Img(go, "CoinsIcon");
-        cell.levelText = Txt(go, "Level");
-        cell.level3Text = Txt(go, "MaxLevel");
+        cell.levelText = Label(go, "Level");
+        cell.level3Text = Label(go, "MaxLevel");
         cell.barLevel3 = Img(go, "MaxBar");
         GameObject bar = Ui("Bar", go);
         cell.barRT = (RectTransform)Img(bar, "Fill").transform;
@@ -359,20 +297,20 @@ public class StudentHomeTests : GameTest
 
     StoreController ItemStore(UIController hud)
     {
-        GameObject store = Ui("ItemStore", null, false);
+        GameObject store = Hidden("ItemStore");
         StoreController controller = store.AddComponent<StoreController>();
         controller.uiController = hud;
         controller.itemIcons = new[] { "Rocket1", "Rocket2", "Rocket3", "Tree1", "Tree2", "Tree3" }.Select(Spr).ToArray();
         controller.itemCells = new[] { ItemCell(store, controller), ItemCell(store, controller) };
-        GameObject confirm = Ui("BuyConfirmation", store, false);
+        GameObject confirm = Hidden("BuyConfirmation", store);
         BuyStoreConfirmation buy = confirm.AddComponent<BuyStoreConfirmation>();
         buy.ItemImage = Img(confirm);
-        buy.ItemNumber = Txt(confirm, "Level");
-        buy.ItemPrice = Txt(confirm, "Price");
+        buy.ItemNumber = Label(confirm, "Level");
+        buy.ItemPrice = Label(confirm, "Price");
         buy.button = Add<Button>(confirm, "Buy");
-        buy.Congralations = Ui("Congratulations", store, false);
+        buy.Congralations = Hidden("Congratulations", store);
         controller.buyConfirmation = buy;
-        GameObject poor = Ui("InsufficientFunds", store, false);
+        GameObject poor = Hidden("InsufficientFunds", store);
         InsufficientFundsPopup funds = poor.AddComponent<InsufficientFundsPopup>();
         funds.storeController = controller;
         funds.itemImage = Img(poor, "Item");
@@ -402,7 +340,7 @@ public class StudentHomeTests : GameTest
         planet.GoToStore();
 
         Assert.True(Loop.RunUntil(() => store != null && store.itemCells[1].levelText.text == "1 / 3"));
-        Assert.Equal("Store", Scene);
+        Assert.Equal("Store", ActiveScene);
         StoreItemsCells rocket = store.itemCells[0];
         Assert.Equal("2 / 3", rocket.levelText.text);
         Assert.Equal("20", rocket.mPriceText.text);
@@ -466,7 +404,7 @@ public class StudentHomeTests : GameTest
 
     RegionStoreController RegionStore(UIController hud)
     {
-        GameObject store = Ui("RegionStore", null, false);
+        GameObject store = Hidden("RegionStore");
         RegionStoreController controller = store.AddComponent<RegionStoreController>();
         controller.uiController = hud;
         controller.openedRegionButtons = Objects(store, false, "Open1", "Open2", "Open3", "Open4").ToArray();
@@ -477,9 +415,9 @@ public class StudentHomeTests : GameTest
             RegionImageSetter setter = locked.AddComponent<RegionImageSetter>();
             setter.image = Img(locked, "Region");
             setter.regionImages = Sprs("region", 3);
-            setter.regionTextColor = Txt(locked, "Name");
+            setter.regionTextColor = Label(locked, "Name");
             RegionCellController cell = locked.AddComponent<RegionCellController>();
-            cell.mPriceText = Txt(locked, "Price");
+            cell.mPriceText = Label(locked, "Price");
             cell.mIndex = i + 1;
             cell.regionStoreController = controller;
             cell.opendedRegionButton = controller.openedRegionButtons[i];
@@ -488,7 +426,7 @@ public class StudentHomeTests : GameTest
         GameObject popup = Asset("BuyRegion");
         RegionBuyingPopUp buy = popup.AddComponent<RegionBuyingPopUp>();
         buy.ItemImage = Img(popup, "Region");
-        buy.ItemPrice = Txt(popup, "Price");
+        buy.ItemPrice = Label(popup, "Price");
         buy.button = Add<Button>(popup, "Buy");
         buy.successPurchasePopup = Asset("RegionBought");
         buy.successPurchasePopup.AddComponent<RegionSuccessPurchasePopup>().regionImage = Img(buy.successPurchasePopup, "Region");
@@ -543,21 +481,20 @@ public class StudentHomeTests : GameTest
 
     AssignmentController Assignments()
     {
-        foreach (JsonObject setting in Server.Rows("APP_SETTINGS"))
-            AppSettings.Data_Settings[GameServer.Str(setting, "APP_KEY")] = GameServer.Str(setting, "KEY_VALUE");
-        GameObject page = Ui("Assignments", null, false);
+        LoadSettings();
+        GameObject page = Hidden("Assignments");
         AssignmentController controller = page.AddComponent<AssignmentController>();
         controller.listGameObject = Ui("List", page).transform;
         GameObject cell = Asset("AssignmentCell");
         GoToAssignmentCell go = cell.AddComponent<GoToAssignmentCell>();
-        go.remainingDays = Txt(cell, "Days");
-        go.numberOfQuestions = Txt(cell, "Questions");
-        go.assignmentTitle = Txt(cell, "Title");
+        go.remainingDays = Label(cell, "Days");
+        go.numberOfQuestions = Label(cell, "Questions");
+        go.assignmentTitle = Label(cell, "Title");
         controller.assignmentCellPrefab = cell;
         controller.workSheetCellPrefab = cell;
-        controller.noDataPopup = Ui("NoData", page, false);
-        controller.loadingPopup = Ui("Loading", page, false);
-        controller.titles = new[] { Txt(page, "Arabic"), Txt(page, "ArabicMath"), Txt(page, "Math") };
+        controller.noDataPopup = Hidden("NoData", page);
+        controller.loadingPopup = Hidden("Loading", page);
+        controller.titles = new[] { Label(page, "Arabic"), Label(page, "ArabicMath"), Label(page, "Math") };
         controller.buttons = controller.titles.Select(t => { Image i = Img(page, "Tab"); i.gameObject.AddComponent<Outline>(); return i; }).ToArray();
         controller.arabicButton = Add<Button>(page, "ArabicButton");
         controller.arabicMathButton = Add<Button>(page, "ArabicMathButton");
@@ -585,7 +522,7 @@ public class StudentHomeTests : GameTest
 
         cells[0].OnClicked();
 
-        Assert.True(Loop.RunUntil(() => Scene == "ManagerTemplate"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplate"));
         Assert.Equal(502, InformationSubscriber.AssignmentId);
         Assert.Equal(1, InformationSubscriber.PRACTICE_MODE);
         Assert.Equal(4, InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS);
@@ -609,14 +546,14 @@ public class StudentHomeTests : GameTest
         Loop.RegisterScene("PlanetPage", () =>
         {
             MergeSceneManger merge = Ui("PlanetPage").AddComponent<MergeSceneManger>();
-            assignmentsPage = Ui("AssignmentsPage", null, false);
+            assignmentsPage = Hidden("AssignmentsPage");
             merge.assignmentsPage = assignmentsPage;
             merge.pages = new[] { Ui("Planet"), assignmentsPage };
         });
-        Ui("Result", null, false).AddComponent<AssignmentPopPupManager>().LoadScenes("Assignments");
+        Hidden("Result").AddComponent<AssignmentPopPupManager>().LoadScenes("Assignments");
 
         Assert.True(Loop.RunUntil(() => assignmentsPage != null && assignmentsPage.activeSelf));
-        Assert.Equal("PlanetPage", Scene);
+        Assert.Equal("PlanetPage", ActiveScene);
         Assert.False(MergeSceneManger.ToAssignment);
     }
 
@@ -631,20 +568,11 @@ public class StudentHomeTests : GameTest
     public void Job55_Achievements_ListStarsWithProgressAndLevel()
     {
         Student(1002, home: false);
-        GameObject page = Ui("Achievements", null, false);
+        GameObject page = Hidden("Achievements");
         AchievementController controller = page.AddComponent<AchievementController>();
         controller.listGameObject = Ui("List", page);
         controller.sprites = new List<AchievementSprite> { AchievementIcon("Star_Practice", 2), AchievementIcon("Star_Reading", 1) };
-        GameObject prefab = Asset("StarCell");
-        AchievmentCell cell = prefab.AddComponent<AchievmentCell>();
-        cell.icon = Img(prefab, "Icon");
-        cell.starName = Txt(prefab, "Name");
-        cell.starDescription = Txt(prefab, "Description");
-        cell.progressBar = Img(prefab, "Progress");
-        cell.stars = new[] { Img(prefab, "Star1"), Img(prefab, "Star2"), Img(prefab, "Star3") };
-        cell.starOn = Spr("on");
-        cell.starOff = Spr("off");
-        controller.cellPrefab = prefab;
+        controller.cellPrefab = StarCell();
         page.SetActive(true);
 
         Assert.True(Loop.RunUntil(() => controller.listGameObject.transform.childCount == 2));
@@ -666,8 +594,8 @@ public class StudentHomeTests : GameTest
         GameObject popup = Ui("Popup", Ui("Holder", canvas));
         AchievementManager manager = popup.AddComponent<AchievementManager>();
         manager.NameCharacter = "Star_Practice";
-        manager.Achievement_Name = Txt(popup, "Name");
-        manager.Achievement_description = Txt(popup, "Description");
+        manager.Achievement_Name = Label(popup, "Name");
+        manager.Achievement_description = Label(popup, "Description");
         manager.starImage = Img(popup, "Star");
         manager.staron = Spr("on");
         manager.staroff = Spr("off");
@@ -686,7 +614,7 @@ public class StudentHomeTests : GameTest
     {
         GameObject prefab = Asset(name);
         DashboardCell cell = prefab.AddComponent<DashboardCell>();
-        cell.dateInfo = Txt(prefab, "Date");
+        cell.dateInfo = Label(prefab, "Date");
         cell.image = Img(prefab, "Icon");
         cell.image.sprite = Spr("blank");
         return prefab;
@@ -696,7 +624,7 @@ public class StudentHomeTests : GameTest
     public void Job57_Dashboard_TabsShowLogNewestFirst()
     {
         Student(1002, home: false);
-        GameObject page = Ui("Dashboard", null, false);
+        GameObject page = Hidden("Dashboard");
         DashBoardController board = page.AddComponent<DashBoardController>();
         board.listGameObject = Ui("List", page);
         board.practiceCellPrefab = DashCell("PracticeCell");
@@ -707,11 +635,11 @@ public class StudentHomeTests : GameTest
         {
             Image tab = Img(page, n);
             tab.gameObject.AddComponent<Outline>();
-            Txt(tab.gameObject);
+            Label(tab.gameObject);
             return tab;
         }).ToArray();
         board.storeItems = new[] { Spr("Rocket1") };
-        board.noDataPopup = Ui("NoData", page, false);
+        board.noDataPopup = Hidden("NoData", page);
         board.loadingPopup = Ui("Loading", page);
         page.SetActive(true);
 
@@ -743,13 +671,13 @@ public class StudentHomeTests : GameTest
         today["STD_TIME"] = "0:04:00";
         today["QUESTIONS_COUNT"] = 4;
         Server.Insert("STUDENT_LOGS", today);
-        GameObject page = Ui("PracticeStatistics", null, false);
+        GameObject page = Hidden("PracticeStatistics");
         StatisticsPracticeController stats = page.AddComponent<StatisticsPracticeController>();
-        stats.coins = Txt(page, "Coins");
-        stats.correct = Txt(page, "Correct");
-        stats.wrong = Txt(page, "Wrong");
-        stats.time = Txt(page, "Time");
-        stats.buttonTexts = new[] { Txt(page, "Today"), Txt(page, "Overall") };
+        stats.coins = Label(page, "Coins");
+        stats.correct = Label(page, "Correct");
+        stats.wrong = Label(page, "Wrong");
+        stats.time = Label(page, "Time");
+        stats.buttonTexts = new[] { Label(page, "Today"), Label(page, "Overall") };
         stats.buttonImages = new[] { Img(page, "TodayTab"), Img(page, "OverallTab") };
         foreach (Image tab in stats.buttonImages) tab.gameObject.AddComponent<Outline>();
         page.SetActive(true);
@@ -766,21 +694,21 @@ public class StudentHomeTests : GameTest
     public void Job59_AssignmentStatistics_NewestFirst()
     {
         Student(1002, home: false);
-        GameObject page = Ui("AssignmentStatistics", null, false);
+        GameObject page = Hidden("AssignmentStatistics");
         StatisticsAssignmentController stats = page.AddComponent<StatisticsAssignmentController>();
         stats.listGameObject = Ui("List", page);
-        stats.noDataGameObject = Ui("NoData", page, false);
+        stats.noDataGameObject = Hidden("NoData", page);
         stats.loadingPopup = Ui("Loading", page);
         GameObject prefab = Asset("Cell");
         StatisticsAssignmentCell cell = prefab.AddComponent<StatisticsAssignmentCell>();
         cell.image = Img(prefab);
         cell.sprites = Sprs("subject", 3);
-        cell.gemsCount = Txt(prefab, "Gems");
-        cell.coinsCount = Txt(prefab, "Coins");
-        cell.rightAnswerCount = Txt(prefab, "Right");
-        cell.time = Txt(prefab, "Time");
-        cell.date = Txt(prefab, "Date");
-        cell.assignmentTitle = Txt(prefab, "Title");
+        cell.gemsCount = Label(prefab, "Gems");
+        cell.coinsCount = Label(prefab, "Coins");
+        cell.rightAnswerCount = Label(prefab, "Right");
+        cell.time = Label(prefab, "Time");
+        cell.date = Label(prefab, "Date");
+        cell.assignmentTitle = Label(prefab, "Title");
         stats.cellPrefab = prefab;
         page.SetActive(true);
 
@@ -796,10 +724,10 @@ public class StudentHomeTests : GameTest
     public void Job60_LeveledReadingStatistics_StoriesWithCovers()
     {
         Student(1002, home: false);
-        GameObject page = Ui("ReadingStatistics", null, false);
+        GameObject page = Hidden("ReadingStatistics");
         StatisticsLeveledReadingController stats = page.AddComponent<StatisticsLeveledReadingController>();
         stats.listGameObject = Ui("List", page);
-        stats.noDataGameObject = Ui("NoData", page, false);
+        stats.noDataGameObject = Hidden("NoData", page);
         stats.loadingPopup = Ui("Loading", page);
         stats.cover = Ui("Covers", page);
         BookIdsAndCovers covers = stats.cover.AddComponent<BookIdsAndCovers>();
@@ -808,12 +736,12 @@ public class StudentHomeTests : GameTest
         GameObject prefab = Asset("Cell");
         StatisticsLeveledReadingCell cell = prefab.AddComponent<StatisticsLeveledReadingCell>();
         cell.image = Img(prefab);
-        cell.coinsCount = Txt(prefab, "Coins");
-        cell.rightAnswerCount = Txt(prefab, "Right");
-        cell.time = Txt(prefab, "Time");
-        cell.date = Txt(prefab, "Date");
-        cell.bookTitle = Txt(prefab, "Title");
-        cell.assignmentImage = Ui("Assignment", prefab, false);
+        cell.coinsCount = Label(prefab, "Coins");
+        cell.rightAnswerCount = Label(prefab, "Right");
+        cell.time = Label(prefab, "Time");
+        cell.date = Label(prefab, "Date");
+        cell.bookTitle = Label(prefab, "Title");
+        cell.assignmentImage = Hidden("Assignment", prefab);
         stats.cellPrefab = prefab;
         page.SetActive(true);
 
@@ -828,21 +756,21 @@ public class StudentHomeTests : GameTest
     public void Job61_GameScores_HighScoreFirstAndSaved()
     {
         Student(1002, home: false);
-        GameObject page = Ui("GameScores", null, false);
+        GameObject page = Hidden("GameScores");
         StatisticsGameSpaceController stats = page.AddComponent<StatisticsGameSpaceController>();
         stats.gameName = "SpaceShooting";
         stats.listGameObject = Ui("List", page);
-        stats.noDataGameObject = Ui("NoData", page, false);
+        stats.noDataGameObject = Hidden("NoData", page);
         stats.loadingPopup = Ui("Loading", page);
         GameObject prefab = Asset("ScoreCell");
         prefab.AddComponent<Image>();
         StatisticGameScoreCell cell = prefab.AddComponent<StatisticGameScoreCell>();
-        cell.coinsTxt = Txt(prefab, "Coins");
-        cell.distanceTxt = Txt(prefab, "Distance");
-        cell.timeTxt = Txt(prefab, "Time");
-        cell.dateTxt = Txt(prefab, "Date");
-        cell.highScoreTxt = Txt(prefab, "Score");
-        cell.labelDistance = Txt(prefab, "DistanceLabel");
+        cell.coinsTxt = Label(prefab, "Coins");
+        cell.distanceTxt = Label(prefab, "Distance");
+        cell.timeTxt = Label(prefab, "Time");
+        cell.dateTxt = Label(prefab, "Date");
+        cell.highScoreTxt = Label(prefab, "Score");
+        cell.labelDistance = Label(prefab, "DistanceLabel");
         cell.StarHighScore = Img(prefab, "Star");
         cell.StarHighScore.gameObject.SetActive(false);
         cell.CalenderImage = Img(prefab, "Calendar");
@@ -860,10 +788,10 @@ public class StudentHomeTests : GameTest
     static ProfileCard Card(GameObject page, string name)
     {
         ProfileCard card = Add<ProfileCard>(page, name);
-        card.userNameText = Txt(card.gameObject, "Name");
-        card.schoolNameText = Txt(card.gameObject, "School");
-        card.gradeText = Txt(card.gameObject, "Grade");
-        card.age = Txt(card.gameObject, "Age");
+        card.userNameText = Label(card.gameObject, "Name");
+        card.schoolNameText = Label(card.gameObject, "School");
+        card.gradeText = Label(card.gameObject, "Grade");
+        card.age = Label(card.gameObject, "Age");
         card.gameObject.SetActive(false);
         return card;
     }
@@ -873,7 +801,7 @@ public class StudentHomeTests : GameTest
     {
         Student(1002, home: false);
         InformationSubscriber.PhotoName = "2";
-        GameObject page = Ui("Profile", null, false);
+        GameObject page = Hidden("Profile");
         ProfileController profile = page.AddComponent<ProfileController>();
         profile.avatarImage = Img(page, "Avatar");
         profile.avatarImages = Sprs("avatar", 4);
@@ -896,7 +824,7 @@ public class StudentHomeTests : GameTest
     {
         Student(1002, home: false);
         InformationSubscriber.PhotoName = "2";
-        GameObject page = Ui("Avatars", null, false);
+        GameObject page = Hidden("Avatars");
         ChangeAvatarController avatars = page.AddComponent<ChangeAvatarController>();
         avatars.buttonsImages = Objects(page, false, "Selected1", "Selected2", "Selected3", "Selected4").ToArray();
         avatars.avatarsImages = Sprs("avatar", 4);
@@ -917,19 +845,13 @@ public class StudentHomeTests : GameTest
     {
         Student(1002, home: false);
         InformationSubscriber.Language = 0;
-        GameObject page = Ui("Notifications", null, false);
+        GameObject page = Hidden("Notifications");
         NotificationContoller notifications = page.AddComponent<NotificationContoller>();
         notifications.notificationParent = Ui("List", page);
-        GameObject prefab = Asset("NotificationCell");
-        prefab.AddComponent<Image>();
-        NotificationCell cell = prefab.AddComponent<NotificationCell>();
-        cell.dateTxt = Txt(prefab, "Date");
-        cell.nameNotification = Txt(prefab, "Message");
-        notifications.notificationEnglishPrefab = prefab;
-        notifications.notificationArabPrefab = prefab;
-        notifications.countObject = Ui("Count", Ui("Badge"), false);
-        Txt(notifications.countObject);
-        UpdateNotification seen = Ui("SeenOnOpen", null, false).AddComponent<UpdateNotification>();
+        notifications.notificationEnglishPrefab = notifications.notificationArabPrefab = NotificationCell();
+        notifications.countObject = Hidden("Count", Ui("Badge"));
+        Label(notifications.countObject);
+        UpdateNotification seen = Hidden("SeenOnOpen").AddComponent<UpdateNotification>();
         seen.notificationContoller = notifications;
         page.SetActive(true);
 
@@ -952,9 +874,9 @@ public class StudentHomeTests : GameTest
 
     controllerHelpMode HelpModeScene()
     {
-        GameObject scene = Ui("HelpMode", null, false);
+        GameObject scene = Hidden("HelpMode");
         controllerHelpMode help = scene.AddComponent<controllerHelpMode>();
-        help.pages = new[] { Ui("LoginPage", scene, false), Ui("PlanetPage", scene, false) };
+        help.pages = new[] { Hidden("LoginPage", scene), Hidden("PlanetPage", scene) };
         scene.SetActive(true);
         return help;
     }
@@ -982,14 +904,12 @@ public class StudentHomeTests : GameTest
         Assert.True(Loop.RunUntil(() => Field("SUBSCRIBERS", "ID", 2003, "ISFIRSTLOGIN") == 1
             && GameServer.Int(StoreRow(2003, 1, "R01"), "ITEM_STATUS") == 1 && GameServer.Int(StoreRow(2003, 1, "Rocket1"), "ITEM_STATUS") == 1));
         Assert.Equal(10, Field("SUBSCRIBERS", "ID", 2003, "COINS"));
-        Assert.Equal(1, GameServer.Int(StoreRow(2003, 1, "Rocket1"), "ITEM_STATUS"));
-        Assert.Equal(1, GameServer.Int(StoreRow(2003, 1, "R01"), "ITEM_STATUS"));
         Assert.Equal(0, GameServer.Int(StoreRow(2003, 1, "Rocket2"), "ITEM_STATUS"));
 
         LoadingScenes();
-        QuestionHelpModeController questions = Ui("Questions", null, false).AddComponent<QuestionHelpModeController>();
+        QuestionHelpModeController questions = Hidden("Questions").AddComponent<QuestionHelpModeController>();
         questions.LoadScene();
-        Assert.True(Loop.RunUntil(() => Scene == "PlanetPage"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "PlanetPage"));
     }
 
     [Fact]
@@ -997,13 +917,13 @@ public class StudentHomeTests : GameTest
     {
         NewChild();
         InformationSubscriber.isHelpModeUpdate = true;
-        GameObject page = Ui("Questions", null, false);
+        GameObject page = Hidden("Questions");
         QuestionHelpModeController questions = page.AddComponent<QuestionHelpModeController>();
         questions.checkButton = Add<Button>(page, "Check");
         questions.questionObject = Objects(page, false, "Question1", "Question2");
-        questions.Congratulations = Ui("Congratulations", page, false);
-        questions.Coins = Txt(Ui("CoinsBar", page), "Coins", "0");
-        questions.Gemz = Txt(Ui("GemzBar", page), "Gemz", "0");
+        questions.Congratulations = Hidden("Congratulations", page);
+        questions.Coins = Label(Ui("CoinsBar", page), "Coins", "0");
+        questions.Gemz = Label(Ui("GemzBar", page), "Gemz", "0");
         questions.CoinsAim = Ui("CoinsBurst", page);
         questions.CoinsAim.AddComponent<Animator>();
         questions.GemzAim = Ui("GemzBurst", page);
@@ -1039,7 +959,7 @@ public class StudentHomeTests : GameTest
     {
         NewChild();
         InformationSubscriber.isHelpModeUpdate = true;
-        GameObject settingsPage = Ui("Settings", null, false);
+        GameObject settingsPage = Hidden("Settings");
         SettingsPageController settings = settingsPage.AddComponent<SettingsPageController>();
         settings.imgLanguage = Img(settingsPage);
         settings.mLanguange = Sprs("language", 2);
@@ -1068,7 +988,7 @@ public class StudentHomeTests : GameTest
         Assert.Equal(0, GameServer.Int(StoreRow(2003, 1, "R01"), "ITEM_STATUS"));
 
         Assert.True(Pointer.Click(skip));
-        Assert.True(Loop.RunUntil(() => Scene == "PlanetPage"));
+        Assert.True(Loop.RunUntil(() => ActiveScene == "PlanetPage"));
         Assert.True(InformationSubscriber.isHelpModeUpdate);
     }
 }

@@ -9,22 +9,14 @@ using Xunit;
 /// </summary>
 public class TextHelpersTests : GameTest
 {
-    static Text NewText()
-    {
-        return new GameObject("Text").AddComponent<Text>();
-    }
-
     [Fact]
     public void Job15_TranslaterClick_StoresArabic_AndParentScreenShowsShapedRtl()
     {
-        Translater.changeLanguageClickedDelegate = null;
         PlayerPrefs.SetString("IsArabic", "False");
         Translater translater = new GameObject("LanguageButton").AddComponent<Translater>();
 
-        GameObject screen = new GameObject("LoginPanel");
-        screen.SetActive(false);
-        Text title = new GameObject("Title").AddComponent<Text>();
-        title.transform.SetParent(screen.transform);
+        GameObject screen = Hidden("LoginPanel");
+        Text title = Label(screen, "Title");
         ParentAppLanguageChanger changer = screen.AddComponent<ParentAppLanguageChanger>();
         changer.fontChanger = new[]
         {
@@ -64,7 +56,7 @@ public class TextHelpersTests : GameTest
     [Fact]
     public void CheckLanguage_KeepsNumbersAndLatinInReadingOrderInsideRtlLine()
     {
-        Text text = NewText();
+        Text text = Label(null);
 
         ArabicFixer.CheckLanguage(text, "العدد 25", 1);
         Assert.Equal("٢٥ \uFEA9\uFEAA\uFECC\uFEDF\uFE8D", text.text);
@@ -85,7 +77,7 @@ public class TextHelpersTests : GameTest
     public void CheckLanguage_TashkeelFlag_KeepsEachMarkJustBeforeItsLetter()
     {
         // The harakat screens call it twice (5th argument on, then off) and pair the texts.
-        Text text = NewText();
+        Text text = Label(null);
         ArabicFixer.CheckLanguage(text, "بَاب", 1, true, true, true);
         string withMarks = text.text;
         ArabicFixer.CheckLanguage(text, "بَاب", 1, true, false, true);
@@ -99,7 +91,7 @@ public class TextHelpersTests : GameTest
     [Fact]
     public void FractionMarkup_SurvivesRtlLayout_AndShowsAsFraction()
     {
-        Text text = NewText();
+        Text text = Label(null);
         ArabicFixer.CheckLanguage(text, "اكتب \\frac{1}{2} هنا", 2, true, true, false);
 
         ManagerFractions.FractionContoller(text);
