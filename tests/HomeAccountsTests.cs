@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -96,24 +97,21 @@ public class HomeAccountsTests : GameTest
     }
 
     [Fact]
-    public void Job11_SubscriptionSync_StaysOffWithoutStoreSubscription()
+    public void Job11_BoughtPlan_PickerSyncsTheStoreEndDate()
     {
-        List<string> log = new List<string>();
-        Loop.Logged += log.Add;
-        try
-        {
-            ChooseUser picker = Picker("hparent", "home123");
-            Assert.True(Loop.RunUntil(() => picker.parentTransformChildren.childCount == 2));
-            Loop.Run(5);
-        }
-        finally
-        {
-            Loop.Logged -= log.Add;
-        }
-        Assert.True(InformationSubscriber.IsB2C);
-        Assert.Null(InformationSubscriber.subscriptionInfo);
-        Assert.DoesNotContain(log, line => line.Contains("updateBCParentSubscriptionById"));
-        Assert.Equal("2099-12-31", GameServer.Str(Account(2001), "EXPIRY_DATE"));
+        StandInStore.TestApprove(PaidPlan, new DateTime(2031, 6, 30));
+        B2CPlanChooser chooser = Chooser(out B2CSignUp wizard);
+        B2CSignUp.parentId = 2001;
+        Assert.True(Pointer.Click(chooser.cpbc.plans[1].gameObject));
+        chooser.GoToNextStep();
+        chooser.ConfirmedFromPopup();
+        Assert.True(Loop.RunUntil(() => wizard.steps[2].activeSelf));
+        Assert.Equal(4, GameServer.Int(Step(2001, 2), "Details"));
+        Assert.Equal(new DateTime(2031, 6, 30), InformationSubscriber.subscriptionInfo.getExpireDate());
+
+        Picker("hparent", "home123");
+
+        Assert.True(Loop.RunUntil(() => GameServer.Str(Account(2001), "EXPIRY_DATE") == "2031-06-30"));
     }
 
     // ---- job 16: parent registration ----------------------------------------------------------
@@ -234,20 +232,10 @@ public class HomeAccountsTests : GameTest
         Assert.False(wizard.loading.activeSelf);
         Assert.True(wizard.steps[1].activeSelf);
         Assert.Null(Step(B2CSignUp.parentId, 2));
+        Assert.Null(InformationSubscriber.subscriptionInfo);
     }
 
-    [Fact]
-    public void Job17_PaidPlan_SucceedsOnlyWhenTheTestApprovesThePurchase()
-    {
-        StandInStore.TestApprove(PaidPlan);
-        B2CPlanChooser chooser = Chooser(out B2CSignUp wizard);
-        Assert.True(Pointer.Click(chooser.cpbc.plans[1].gameObject));
-        chooser.GoToNextStep();
-        chooser.ConfirmedFromPopup();
-
-        Assert.True(Loop.RunUntil(() => wizard.steps[2].activeSelf));
-        Assert.Equal(4, GameServer.Int(Step(B2CSignUp.parentId, 2), "Details"));
-    }
+    // A paid plan the test approved: Job11_BoughtPlan_PickerSyncsTheStoreEndDate.
 
     // ---- jobs 18-20: profile, children, wizard ------------------------------------------------
 
