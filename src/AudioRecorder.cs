@@ -17,8 +17,7 @@ public class AudioRecorder : MonoBehaviour
     public Sprite[] sprites;
     public void SetData(int assId, int pNum)
     {
-        assignmentId = assId;
-        pageNumber = pNum;
+
     }
 
 }

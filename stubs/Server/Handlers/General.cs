@@ -33,10 +33,11 @@
 //   Get_V_Student_Stars → v_student_stars: AchievementController, DashboradPage
 //   Insert_DataV3 → InsertDataV3: DashboarGame, CallPracticeLogState ("\r\n[]", id text)
 //   Update_DataV3 → UpdateDataV3: DashboarGame, AdaptiveQuestion, GetAssignmentQuestionState,
-//     ChangeAvatarController, controllerHelpMode, RegionStoreController
+//     ChangeAvatarController, controllerHelpMode, RegionStoreController, StoreController
+//   Get_Bravo_Store → Get_bravostore, Get_Student_Store_Items → Get_student_store_items: StoreController
 //   (no caller in src: Get_Id, Get_Student_Answer, Get_Schools, Get_Demo_Questions_Arabic,
-//    Get_V_CLASS_MATE, Get_SubscribersV3/V4, Get_Bravo_Store, Get_Assignment_Master,
-//    Get_Student_Store_Items, Get_V_Student_Assignments(_ID), Get_V_Student_Store_Items(_StatusV2),
+//    Get_V_CLASS_MATE, Get_SubscribersV3/V4, Get_Assignment_Master,
+//    Get_V_Student_Assignments(_ID), Get_V_Student_Store_Items(_StatusV2),
 //    Get_V_Student_Log_Type, Insert_Data, Update_Data)
 //   AddQuestions_Types posts InsertData to a fixed "http://203.0.113.10:7373/ServiceApp.asmx/InsertData?" [here]
 using System.Collections.Generic;

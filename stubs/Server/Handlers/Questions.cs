@@ -189,9 +189,8 @@ namespace ServerStandIn
         }
 
         /// <summary>
-        /// A question or answer picture ("&lt;name&gt;.png"): a 1x1 PNG. Its bytes go out one char each
-        /// (Latin-1); the bytes above 0x7F come through intact only once the listener writes an
-        /// answer's body as bytes rather than UTF-8 text.
+        /// A question or answer picture ("&lt;name&gt;.png"): a 1x1 PNG, its bytes one char each
+        /// (Latin-1), as the listener writes image bodies.
         /// </summary>
         [Route("api/upload/GetImageForQuestion")]
         Answer GetImageForQuestion(Request r)

@@ -28,7 +28,7 @@ namespace UnityEngine
         public int lineCount => m_lines.Count;
         public UICharInfo[] GetCharactersArray() => m_chars.ToArray();
 
-        public void StandInLayout(string text, int fontSize)
+        internal void StandInLayout(string text, int fontSize)
         {
             m_lines.Clear(); m_chars.Clear();
             text ??= "";
