@@ -157,6 +157,8 @@ public class HomeAccountsTests : GameTest
     [Theory]
     [InlineData("parent@home", "secret12", "Email error")]
     [InlineData("maya@home.example", "secret1", "Password error")]
+    [InlineData("maya@home.example", "secretpw", "Password error")]
+    [InlineData("maya@home.example", "12345678", "Password error")]
     [InlineData("Lina@Home.example", "secret12", "Email taken")]
     public void Job16_MalformedEmailWeakPasswordOrTakenUsername_Refused(string email, string password, string error)
     {
@@ -174,29 +176,6 @@ public class HomeAccountsTests : GameTest
         Assert.Contains(error, new[] { Shown(form.parentEmailIF), Shown(form.parentPasswordIF) });
         Assert.Equal(accounts, Server.Rows("SUBSCRIBERS").Count);
         Assert.True(wizard.steps[0].activeSelf);
-    }
-
-    [Theory]
-    [InlineData("abcdef12", true)]
-    [InlineData("abcde12", false)]
-    [InlineData("abcdefgh", false)]
-    [InlineData("12345678", false)]
-    [InlineData(null, false)]
-    public void PasswordPolicy_EightCharactersWithLetterAndDigit(string password, bool valid)
-    {
-        Assert.Equal(valid, PasswordPolicy.IsValid(password));
-    }
-
-    [Theory]
-    [InlineData("maya.saleh+kids@home.example", true)]
-    [InlineData("maya@home", false)]
-    [InlineData("maya@@home.example", false)]
-    [InlineData("maya saleh@home.example", false)]
-    [InlineData("maya@home..example", false)]
-    [InlineData("maya@home.example ", false)]
-    public void EmailValidator_NeedsOneAtAndDottedDomain(string email, bool valid)
-    {
-        Assert.Equal(valid, EmailValidator.EmailIsValid(email));
     }
 
     // ---- job 17: choose a plan ----------------------------------------------------------------

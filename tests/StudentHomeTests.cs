@@ -119,6 +119,7 @@ public class StudentHomeTests : GameTest
     public void Job26_HomeChild_EntersSubjectPractice()
     {
         Student(2002, home: true);
+        Row("SUBSCRIBERS", "ID", "2001")["EXPIRY_DATE"] = DateTime.Today.AddDays(30).ToString("yyyy-MM-dd");
         InformationSubscriber.PRACTICE_MODE = 1;
         SelectPlanets planets = Planets();
 

@@ -7,7 +7,8 @@
 // SendCodeForm, ResetPasswordForm, ChangePasswordController and the ForgotPassword controllers call them.
 // Accounts are SUBSCRIBERS rows, wizard steps SIGNUP_STEPS rows (see Subscribers.cs); countries and
 // their areas are COUNTRIES rows (CountryEntity's fields, ParentId = the area's country). Every mail
-// the server sends is added to EMAILS {ID, FROM, TO, SUBJECT, BODY}; reset codes wait in
+// the server sends is added to EMAILS {ID, FROM, TO, SUBJECT, BODY} (FROM as the app names it, none on
+// the server's own reset-code mail); reset codes wait in
 // PASSWORD_RESET_CODES {ID, USERNAME, CODE}. Neither has a seed.
 using System;
 using System.Globalization;
@@ -181,7 +182,7 @@ namespace ServerStandIn
             row["USERNAME"] = username;
             row["CODE"] = code;
             Insert("PASSWORD_RESET_CODES", row);
-            SendMail("info@learnhub.example", Str(parent, "EMAIL") ?? username, "Password reset code", "Your password reset code is " + code);
+            SendMail(null, Str(parent, "EMAIL") ?? username, "Password reset code", "Your password reset code is " + code);
             return Json(1);
         }
 
