@@ -501,15 +501,12 @@ public static class ArabicFixer
                 text.fontStyle = FontStyle.Bold;
                 break;
             case 3: // question text, English subject
+            case 5: // Arabic titles and screens
                 text.font = Resources.Load<Font>("Font/DroidKufi-Bold");
                 text.fontStyle = FontStyle.Normal;
                 break;
             case 4: // English screens
                 text.font = Resources.Load<Font>("Font/GothamRounded-Book");
-                text.fontStyle = FontStyle.Normal;
-                break;
-            case 5: // Arabic titles and screens
-                text.font = Resources.Load<Font>("Font/DroidKufi-Bold");
                 text.fontStyle = FontStyle.Normal;
                 break;
             case 6: // Arabic login and parent screens

@@ -1,7 +1,7 @@
 // Stand-in for the server's mini-game paths (jobs 75-78): the questions of the space shooter and
 // cut the rope (GetInterActivityQuestions; each question's package then comes from GetQuestionV4),
-// the game result screen's highest score, its score insert (InsertDataV3, the same generic insert as
-// InsertData) and its silent re-login (Get_SUBSCRIBERS). The coins go through UpdateDataV3. Also the
+// the game result screen's highest score and its silent re-login (Get_SUBSCRIBERS); its score insert
+// (InsertDataV3) is General.cs's generic insert. The coins go through UpdateDataV3. Also the
 // picture the ImportSprite test scene downloads (job 79).
 //
 // Game questions are the subject practice questions of QUESTIONS of the asked skill (the question
@@ -61,13 +61,6 @@ namespace ServerStandIn
                     && string.Equals(Str(s, "INTERACTIVITY_NAME"), r["name_Interactivity"], StringComparison.OrdinalIgnoreCase))
                 .OrderByDescending(s => Int(s, "HIGHEST_SCORE"))
                 .Take(1));
-        }
-
-        /// <summary>The generic insert (nTableName, nQuery) as InsertData; answers the new row's id.</summary>
-        [Route("ServiceApp.asmx/InsertDataV3")]
-        Answer InsertDataV3(Request r)
-        {
-            return InsertData(r);
         }
 
         /// <summary>[the account] with this USERNAME and PASSWORD; "[]" (not wrapped) when none matches.</summary>

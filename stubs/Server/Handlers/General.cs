@@ -67,8 +67,10 @@ namespace ServerStandIn
         /// <summary>
         /// Legacy generic insert: nTableName, and nQuery = the row's values in the table's column
         /// order ("?ID,'a','b',0,…"; the value ID takes the next id). Answers the new row's id.
+        /// InsertDataV3 is the same insert.
         /// </summary>
         [Route("ServiceApp.asmx/InsertData")]
+        [Route("ServiceApp.asmx/InsertDataV3")]
         Answer InsertData(Request r)
         {
             string table = r["nTableName"];
