@@ -587,6 +587,25 @@ public class StudentHomeTests : GameTest
     }
 
     [Fact]
+    public void Job55_NoStarsYet_AsksOnceAFrame_UntilAStarExists()
+    {
+        Student(2002, home: true);
+        GameObject page = Hidden("Achievements");
+        AchievementController controller = page.AddComponent<AchievementController>();
+        controller.listGameObject = Ui("List", page);
+        controller.sprites = new List<AchievementSprite> { AchievementIcon("Star_Practice", 2) };
+        controller.cellPrefab = StarCell();
+        page.SetActive(true);
+        Loop.Run(20);
+        Assert.Equal(0, controller.listGameObject.transform.childCount);
+
+        JsonObject star = Row("STUDENT_STARS", "ICON", "Star_Practice").DeepClone().AsObject();
+        star["STUDENT_ID"] = 2002;
+        Server.Insert("STUDENT_STARS", star);
+        Assert.True(Loop.RunUntil(() => controller.listGameObject.transform.childCount == 1));
+    }
+
+    [Fact]
     public void Job56_AchievementPopup_ShowsUnlockedStar()
     {
         Student(1002, home: false);

@@ -64,8 +64,8 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    /// <summary>Base of asynchronous operations. A coroutine yielding one makes the scheduler call
-    /// WaitUntilDone() (may block on real I/O) and resume it in the same frame's coroutine pass once isDone.</summary>
+    /// <summary>Base of asynchronous operations. A coroutine yielding one resumes in a later frame's coroutine
+    /// pass: the scheduler then calls WaitUntilDone() (may block on real I/O) and resumes it once isDone.</summary>
     public class AsyncOperation : YieldInstruction
     {
         public virtual bool isDone => true;
@@ -120,7 +120,6 @@ namespace UnityStandIn
                 co.wait = y;
                 co.waitFrame = inStep ? frameCount : frameCount - 1; // between Steps the next Step is the next frame
                 if (y is WaitForSeconds w) co.resumeAt = now + w.m_Seconds;
-                if (y is AsyncOperation op && inCoroutinePass && OperationDone(op)) continue;
                 return;
             }
             co.stack.Clear();
@@ -145,7 +144,7 @@ namespace UnityStandIn
                 case WaitForEndOfFrame _: return false;
                 case WaitForSeconds _: return co.waitFrame < frameCount && now + 1e-6 >= co.resumeAt;
                 case Coroutine other: return other.done;
-                case AsyncOperation op: return OperationDone(op);
+                case AsyncOperation op: return co.waitFrame < frameCount && OperationDone(op);
                 default: return co.waitFrame < frameCount;
             }
         }

@@ -3,7 +3,7 @@
 // The environment variable GAME_SERVER (read at each request, e.g. http://127.0.0.1:5080) sends
 // every http(s) request to that base with the same path and query; unset, the named address is used.
 // Each call is made to the end when it is sent (blocking, at most `timeout` seconds or 30 s), so
-// web calls finish within one frame of game time and reach the server in the order they are sent.
+// web calls reach the server in the order they are sent; a coroutine that yields one resumes in the next frame.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
