@@ -694,6 +694,53 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), right.GetComponent<Image>().color);
     }
 
+    static GameObject Symmetry(string name, bool correctView)
+    {
+        GameObject prefab = Asset(name);
+        var controller = prefab.AddComponent<SymmetricalController>();
+        controller.isCorrectPref = correctView;
+        controller.question = Label(prefab);
+        controller.TheImage = Img(prefab, "Picture");
+        Transform line = Ui("Line", prefab).transform;
+        controller.Points = Enumerable.Range(0, 8).Select(i =>
+        {
+            var point = Ui("Point" + i, prefab, typeof(Image), typeof(DragDropUILine)).GetComponent<DragDropUILine>();
+            point.Index = i;
+            point.Line = line;
+            return point;
+        }).ToArray();
+        return prefab;
+    }
+
+    [Fact]
+    public void Q27_Symmetrical_StudentDrawsTheLineOfTheAnswersPair_ReportedRightThenWrong_CorrectViewDrawsIt()
+    {
+        BuildController((qtc, go) =>
+        {
+            qtc.moneyTypeManager = go.AddComponent<MoneyTypeManager>();
+            qtc.moneyTypeManager.prefabTemplate = At(2, Symmetry("Symmetry", false));
+            qtc.moneyTypeManager.CorrectTemplate = At(2, Symmetry("SymmetryCorrect", true));
+        });
+
+        var shown = Show("F1054").GetComponent<SymmetricalController>();
+        Assert.Equal("butterfly", shown.TheImage.sprite.name);
+        // The points' drop entries (EventTriggers in the scene) end the line there and check it.
+        for (int i = 0; i < 8; i++)
+        {
+            DragDropUILine point = shown.Points[i];
+            Place(point.gameObject, 100 + 100 * i, 300, 50);
+            point.gameObject.AddComponent<DropTrigger>().drop = () => { point.Drop(); shown.CheckAnswer(); };
+        }
+        // Answer 1 is the pair of points 2 and 3.
+        Assert.True(Answer(() => Pointer.Drag(shown.Points[2].gameObject, new Vector2(400, 300))));
+        Assert.False(Answer(() => Pointer.Drag(shown.Points[4].gameObject, new Vector2(600, 300))));
+
+        var view = ShowCorrect().GetComponent<SymmetricalController>();
+        Assert.Equal("butterfly", view.TheImage.sprite.name);
+        Assert.Equal(new[] { 2, 3 }, SymmetricalController.AnswerInd);
+        Assert.NotEqual(Vector3.zero, view.Points[0].Line.localScale);
+    }
+
     // ---------------------------------------------------------------- Q28 measuring tools
 
     [Fact]

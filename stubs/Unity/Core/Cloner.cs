@@ -117,6 +117,7 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType) return v;
             if (v is Events.UnityEventBase) return Activator.CreateInstance(t, true);
             if (map.TryGetValue(v, out var done)) return done;
+            if (v is Array md && md.Rank > 1) return Keep;   // Unity doesn't serialize multi-dimensional arrays
             if (v is Array a)
             {
                 var na = Array.CreateInstance(t.GetElementType(), a.Length);
