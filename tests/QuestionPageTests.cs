@@ -88,7 +88,12 @@ public class QuestionPageTests : GameTest
         Slider.GetComponent<Button>().onClick.AddListener(bq.Slide);
         preview.bqMovelementController = bq; preview.overlay = Overlay; preview.sliderButton = Slider;
         preview.centerPosition = Q.Center; preview.questionContainer = Q.Container.transform;
-        AssignmentPopup = Asset("AssignmentPopup");
+        AssignmentPopup = Asset("AssignmentPopup", typeof(Animator));
+        AssignmentPopup.GetComponent<Animator>().enabled = false;
+        var result = AssignmentPopup.AddComponent<AssignmentPopPupManager>();
+        result.Total = Label(AssignmentPopup, "Total"); result.Time = Label(AssignmentPopup, "Time");
+        result.QuestionCount = Label(AssignmentPopup, "Questions"); result.Coins = Label(AssignmentPopup, "Coins");
+        result.Diamonds = Label(AssignmentPopup, "Diamonds");
         var assignment = page.AddComponent<GetAssignmentQuestionState>();
         assignment.AssignmentCounter = Counter; assignment.uiController = Q.Hud; assignment.assignmentPopUpObject = AssignmentPopup;
         page.AddComponent<GetWorksheetQuestionState>().AssignmentCounter = Counter;
@@ -150,6 +155,8 @@ public class QuestionPageTests : GameTest
         InformationSubscriber.PRACTICE_MODE = 1;
         InformationSubscriber.AssignmentId = 501;
         InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS = 2;
+        ASSIGNMENT_DATA.QUESTIONS_COUNT = "2"; // as the assignment's cell sets them (job 31)
+        ASSIGNMENT_DATA.COINS = 10; // and each right answer adds its coin
         OpenPage();
         Q.WaitForQuestion("201");
         Assert.Equal("1/2", Counter.text);
@@ -164,6 +171,13 @@ public class QuestionPageTests : GameTest
         Assert.Equal(3, ASSIGNMENT_DATA.DIAMONDS);
         Assert.All(Log("PRACTICE_LOG_DETAILS"), d => Assert.Equal(501, GameServer.Int(d, "ASSIGNMENTID")));
         Assert.Equal(2, Log("PRACTICE_LOG_DETAILS").Count);
+        // The popup shows the assignment's result: the time is the sum of the logged seconds.
+        var shown = GameObject.Find("AssignmentPopup(Clone)").GetComponent<AssignmentPopPupManager>();
+        int seconds = Log("PRACTICE_LOG_DETAILS").Sum(d => GameServer.Int(d, "TIMER"));
+        Assert.True(Loop.RunUntil(() => !string.IsNullOrEmpty(shown.Time.text), 50));
+        Assert.Equal(TimeSpan.FromSeconds(seconds).ToString("h\\:mm\\:ss"), shown.Time.text);
+        Assert.Equal(new[] { "100%", "2", "12+", "3+" }, new[] { shown.Total.text, shown.QuestionCount.text, shown.Coins.text, shown.Diamonds.text });
+        Assert.True(shown.GetComponent<Animator>().enabled);
     }
 
     [Fact]

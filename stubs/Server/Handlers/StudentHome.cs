@@ -156,6 +156,36 @@ namespace ServerStandIn
             return Json(StudentRows("ASSIGNMENT_STATISTICS", "STUDENT_ID", r.Int("studentId")));
         }
 
+        /// <summary>
+        /// One assignment's result (StatisticsAssignmentEntity), from its row and the student's log rows
+        /// of it (PRACTICE_LOG_DETAILS, the home student's BC_PRACTICE_LOG_DETAILS): right and wrong
+        /// answers, coins, and the time as the sum of their TIMER seconds ("h:mm:ss").
+        /// </summary>
+        [Route("api/assignment/GetStudentAssignmentById")]
+        [Route("api/assignment/GetB2CStudentAssignmentById")]
+        Answer GetStudentAssignmentById(Request r)
+        {
+            int studentId = r.Int("studentId"), assignmentId = r.Int("assignmentId");
+            JsonObject assignment = StudentRows("STUDENT_ASSIGNMENTS", "studentId", studentId).FirstOrDefault(a => Int(a, "id") == assignmentId);
+            if (assignment == null) return NotFound("assignment " + assignmentId);
+            List<JsonObject> logs = StudentRows(r.Path.IndexOf("B2C", StringComparison.OrdinalIgnoreCase) >= 0 ? "BC_PRACTICE_LOG_DETAILS" : "PRACTICE_LOG_DETAILS", "STUDENT_ID", studentId)
+                .Where(l => Int(l, "ASSIGNMENTID") == assignmentId).ToList();
+            int correct = logs.Count(l => Int(l, "ANSWER") == 1);
+            TimeSpan time = TimeSpan.FromSeconds(logs.Sum(l => Int(l, "TIMER")));
+            return Json(new JsonObject
+            {
+                ["ASSIGNMENT_ID"] = assignmentId.ToString(),
+                ["STUDENT_ID"] = studentId.ToString(),
+                ["CORRECT"] = correct.ToString(),
+                ["WRONG"] = (logs.Count - correct).ToString(),
+                ["COINS"] = logs.Sum(l => Int(l, "COINS")).ToString(),
+                ["DIAMONDS"] = Int(assignment, "diamonds").ToString(),
+                ["ASSIGNMENT_TIME"] = ((int)time.TotalHours) + time.ToString("\\:mm\\:ss", CultureInfo.InvariantCulture),
+                ["SUBJECT_ID"] = Int(assignment, "subjectId"),
+                ["ASSIGNMENT_TITLE"] = Str(assignment, "assignmentTitle"),
+            });
+        }
+
         /// <summary>The stories the student read (List&lt;StatisticsLeveledReadingEntity&gt;).</summary>
         [Route("api/LeveledReading/GetStoryStatistics")]
         Answer GetStoryStatistics(Request r)
