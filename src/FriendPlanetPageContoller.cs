@@ -62,7 +62,7 @@ public class FriendPlanetPageContoller : MonoBehaviour, WebService.JSONInterface
     {
         foreach (var obj in objectPlanet)
         {
-            obj.SetActive(false);
+            obj.SetActive(true);
         }
     }
 

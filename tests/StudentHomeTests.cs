@@ -253,6 +253,18 @@ public class StudentHomeTests : GameTest
         Assert.True(Loop.RunUntil(() => friend.ArabicItems[0].activeSelf));
         Assert.False(friend.ArabicItems[1].activeSelf);
         Assert.Equal(new[] { false, true, true }, friend.arabicPlanetLockedRegions.Select(l => l.activeSelf));
+
+        // A second classmate who owns nothing: the page closes and opens on them, all locked again.
+        FriendProfileCell other = Add<FriendProfileCell>(scene, "FriendCell2");
+        other.Name = Label(other.gameObject);
+        other.AvatarProfile = Img(other.gameObject, "Avatar");
+        other.PlanetProfile = Img(other.gameObject, "Planet");
+        other.planets = Sprs("planet", 3);
+        other.SetCellData(2003, "Sami", "سامي", Spr("avatar"), friend, merge);
+        other.OnClick();
+        Loop.Run(5);
+        Assert.False(friend.ArabicItems[0].activeSelf);
+        Assert.All(friend.arabicPlanetLockedRegions.Concat(friend.arabicMathPlanetLockedRegions), l => Assert.True(l.activeSelf));
     }
 
     [Fact]
