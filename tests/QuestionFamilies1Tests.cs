@@ -409,6 +409,37 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.Same(Sprites.SpriteCorrect, built.freezObject.GetComponent<Image>().sprite);
     }
 
+    [Fact]
+    public void Q07_SplitWordDragDrop_StudentDropsTheWord_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        GameObject question = Asset("SplitWord", typeof(Canvas));
+        var controller = question.AddComponent<SplitWordDragDropController>();
+        controller.Question = Label(question);
+        controller.answerParent = Ui("Answers", question);
+        controller.freezObject = Ui("Box", question, typeof(Image));
+        controller.DragDropAudio = new AudioClip[2];
+        GameObject correct = Asset("SplitWordCorrect");
+        var view = correct.AddComponent<CorrectSplitWordDragDropTemplate>();
+        view.freezObject = Ui("Box", correct, typeof(Image));
+        Label(view.freezObject);
+        view.spriteButton = Sprites;
+        BuildController((qtc, go) =>
+        {
+            qtc.splitDragDropTemplate = go.AddComponent<SplitDragDropTemplate>();
+            qtc.splitDragDropTemplate.prefabTemplate = At(1, question);
+            qtc.splitDragDropTemplate.CorrectTemplate = At(1, correct);
+        });
+
+        var shown = Show("F18").GetComponent<SplitWordDragDropController>();
+        Assert.Equal(new[] { "the", "red", "cat" }, Children(shown.answerParent).Select(TextOf));
+        Place(shown.freezObject, 500, 500);
+        Assert.True(Answer(() => Pointer.Drag(Child(shown.answerParent, "red"), new Vector2(500, 500))));
+        Assert.False(Answer(() => Pointer.Drag(Child(shown.answerParent, "cat"), new Vector2(500, 500))));
+
+        var built = ShowCorrect().GetComponent<CorrectSplitWordDragDropTemplate>();
+        Assert.Equal("red", TextOf(built.freezObject.transform));
+    }
+
     // ---------------------------------------------------------------- Q8 repeating
 
     [Fact]

@@ -29,7 +29,7 @@ namespace SplitDragDropType
 			{
                 GameObject practiceObject = FetchQuestion(prefabTemplate[1]);
                 ResetPosition(practiceObject);
-                practiceObject.GetComponent<SplitCharDragDropController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+                practiceObject.GetComponent<SplitWordDragDropController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
                 GameObject correctObject = FetchCorrect(CorrectTemplate[1]);
                 correctObject.GetComponent<CorrectSplitWordDragDropTemplate>().sceneObject = sceneObject;
                 ResetPosition(correctObject);
