@@ -52,11 +52,11 @@ public class ParentAppNotificationController: MonoBehaviour, JSONInterface
         }
     }
     /// <summary>
-    /// Adds unseen (status 0) entries to count, which only OnEnable resets; the badge hides at
-    /// zero.
+    /// Counts the unseen (status 0) entries of the list just fetched; the badge hides at zero.
     /// </summary>
     void CheckCount()
     {
+        count = 0;
         foreach (var item in mNotificationEntity)
         {
             if(item.status == 0)

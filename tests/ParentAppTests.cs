@@ -599,6 +599,7 @@ public class ParentAppTests : GameTest, System.IDisposable
         controller.ShowPage("NotificationPage");
         Assert.True(Loop.RunUntil(() => notifications.notificationParent.GetComponentsInChildren<NotificationCell>()
             .Count(c => c.notificationEntity.status == 1) == 3));
+        Assert.False(fetch.countObject.activeSelf); // nothing unseen: the badge is hidden
     }
 
     [Fact]
