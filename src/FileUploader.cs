@@ -7,13 +7,15 @@ using UnityEngine;
 using UnityEngine.Networking;
 
 /// <summary>
-/// Keeps screenshots of the student's work on the current question: SaveImage takes one (a PNG
-/// under Application.persistentDataPath), UpladAllFiles sends every one taken so far to the upload
-/// address (AppConstantServices.UploadFileUrl) under the given id, then deletes them.
+/// Keeps screenshots of the student's work: SaveImage takes one (a PNG under
+/// Application.persistentDataPath) of the page's current question, UpladAllFiles sends those of the
+/// current question (the one answered wrong) to the upload address (AppConstantServices.UploadFileUrl)
+/// under the given id and deletes them, with those of earlier questions (answered right) unsent.
 /// </summary>
 public class FileUploader : MonoBehaviour
 {
     public List<string> savedFiles = new List<string>();
+    List<PracticeEntity> savedQuestions = new List<PracticeEntity>();
 
     public void SaveImage(Action onSaved)
     {
@@ -22,13 +24,21 @@ public class FileUploader : MonoBehaviour
 
     public void UpladAllFiles(string id)
     {
-        List<string> files = new List<string>(savedFiles);
+        PracticeEntity question = GetComponent<QuestionPageManager>().mQuestionData;
+        List<string> files = new List<string>();
+        for (int i = 0; i < savedFiles.Count; i++)
+        {
+            if (savedQuestions[i] == question) files.Add(savedFiles[i]);
+            else File.Delete(savedFiles[i]);
+        }
         savedFiles.Clear();
+        savedQuestions.Clear();
         StartCoroutine(Upload(id, files));
     }
 
     private IEnumerator TakeScreenshot(Action onSaved)
     {
+        PracticeEntity question = GetComponent<QuestionPageManager>().mQuestionData;
         // Unity writes the capture at the end of the frame.
         yield return new WaitForEndOfFrame();
         string fileName = "Screenshot_" + InformationSubscriber.id + "_" + DateTime.Now.Ticks + ".png";
@@ -39,6 +49,7 @@ public class FileUploader : MonoBehaviour
             yield return null;
         }
         savedFiles.Add(path);
+        savedQuestions.Add(question);
         onSaved();
     }
 

@@ -277,17 +277,23 @@ public class QuestionPageTests : GameTest
     }
 
     [Fact]
-    public void Job40_WrongAnswerAfterARightOne_PostsNoCoins()
+    public void Job40_WrongAnswerAfterARightOne_PostsNoCoins_UploadsOnlyItsOwnScreenshots()
     {
         OpenPage();
         Q.WaitForQuestion("101");
         Q.AnswerAndCheck("4");
         Q.WaitForQuestion("102");
+        List<string> firstQuestion = Page.GetComponent<FileUploader>().savedFiles.Take(2).ToList();
         Q.AnswerAndCheck("2");
         Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
         Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick();
         Assert.True(Loop.RunUntil(() => Log("PRACTICE_LOG_DETAILS").Count == 2, 300));
         Assert.Equal(0, GameServer.Int(Log("PRACTICE_LOG_DETAILS").Single(d => GameServer.Str(d, "QUESTION_ID") == "102"), "COINS"));
+        // Only the wrong question's two screenshots (when shown and when answered) go; the right one's are dropped.
+        Assert.True(Loop.RunUntil(() => Log("UPLOADED_FILES").Count >= 2, 100));
+        Loop.Run(20);
+        Assert.Equal(2, Log("UPLOADED_FILES").Count);
+        Assert.All(firstQuestion, f => Assert.False(File.Exists(f)));
     }
 
     [Fact]
