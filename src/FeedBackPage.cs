@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 
 public class FeedBackPage : MonoBehaviour, WebService.JSONInterface
@@ -78,6 +79,14 @@ public class FeedBackPage : MonoBehaviour, WebService.JSONInterface
     }
 
     #endregion
+
+    /// <summary>The send button: the parent's id, the stars and the message.</summary>
+    public void SendFeedBack()
+    {
+        string param = "parentId=" + InformationSubscriber.Parent.ID + "&rate=" + RateStar + "&message=" + UnityWebRequest.EscapeURL(message.text);
+        ParentServices parentService = new ParentServices(this, ParentAppConstant.INSERT_FEEDBACK + param, "InsertFeedBack");
+        StartCoroutine(parentService.CallPostService());
+    }
 
     private void ResetAllMessage()
     {

@@ -27,6 +27,12 @@ public static class ParentAppConstant
         get { return Endpoint + "email/SendEmail?"; }
     }
 
+    /// <summary>Takes parentId=, rate= and message=.</summary>
+    public static string INSERT_FEEDBACK
+    {
+        get { return Endpoint + "parent/InsertFeedBack?"; }
+    }
+
     /// <summary>Takes subjectId= and studentID=.</summary>
     public static string GET_SKILLS_PROGRESS
     {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Newtonsoft.Json;
 using ServerStandIn;
 using UnityEngine;
@@ -603,8 +604,9 @@ public class ParentAppTests : GameTest, System.IDisposable
     }
 
     [Fact]
-    public void Job70_FeedbackPage_StarsRateAndBackToDashboard()
+    public void Job70_FeedbackPage_StarsRate_SendStoresIt_AndBackToDashboard()
     {
+        SignIn(1001);
         Child(1002);
         GameObject page = Hidden("FeedbackPage"), dashboard = Hidden("DashboardPage");
         FeedBackPage feedback = page.AddComponent<FeedBackPage>();
@@ -615,6 +617,8 @@ public class ParentAppTests : GameTest, System.IDisposable
         feedback.OrginalMessage = Label(page, "Original");
         feedback.placeHolder = Label(page, "PlaceHolder");
         feedback.ShowSuccessMessage = Hidden("Sent", page);
+        ParentAppLanguageChanger sent = feedback.ShowSuccessMessage.AddComponent<ParentAppLanguageChanger>();
+        sent.fontChanger = new[] { new FontChanger { nameText = Label(feedback.ShowSuccessMessage, "Title") }, new FontChanger { nameText = Label(feedback.ShowSuccessMessage, "Text") } };
         Button fourth = feedback.stars[3].gameObject.AddComponent<Button>();
         fourth.onClick.AddListener(() => feedback.StarsFill(3));
         Scene(page, dashboard);
@@ -628,6 +632,14 @@ public class ParentAppTests : GameTest, System.IDisposable
         Assert.Equal(4, FeedBackPage.RateStar);
         Assert.Equal(new[] { "fill", "fill", "fill", "fill", "empty" }, feedback.stars.Select(s => s.sprite.name));
         Assert.Equal(HexColorManager.HexToColor("FBB040"), feedback.stars[3].color);
+
+        feedback.message.text = "Great app & more";
+        feedback.SendFeedBack();
+        Assert.True(Loop.RunUntil(() => feedback.ShowSuccessMessage.activeSelf, 50));
+        JsonObject row = Server.Rows("FEEDBACK").Single();
+        Assert.Equal(new[] { "1001", "4", "Great app & more" }, new[] { GameServer.Str(row, "PARENT_ID"), GameServer.Str(row, "RATE"), GameServer.Str(row, "MESSAGE") });
+        Assert.Equal("Done, sent successfully", sent.fontChanger[1].EnglishText);
+        Assert.Equal("", feedback.message.text);
 
         Assert.True(Pointer.Click(topBar.backButton.gameObject));
         Assert.True(dashboard.activeSelf);

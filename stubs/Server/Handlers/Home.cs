@@ -2,9 +2,10 @@
 // (isusernameunique, AddNewBCSubscriber, InsertSignupSteps, UpdateB2CParent, Countries/GetCountries,
 // GetAreasInCountry, BCStudentSetup), the subscription end date (BCsubscription/
 // updateBCParentSubscriptionById), the password paths (sendresetpasswordcode, resetparentpassword,
-// ChangePasswordForStudent) and the parent app's parent/GetEmailByUsername and email/SendEmail,
-// as B2CParentInitialForm, B2CPlanChooser, B2CParentCompleteForm, B2CChildSignUp, ChooseUser,
-// SendCodeForm, ResetPasswordForm, ChangePasswordController and the ForgotPassword controllers call them.
+// ChangePasswordForStudent) and the parent app's parent/GetEmailByUsername, email/SendEmail and
+// parent/InsertFeedBack, as B2CParentInitialForm, B2CPlanChooser, B2CParentCompleteForm, B2CChildSignUp,
+// ChooseUser, SendCodeForm, ResetPasswordForm, ChangePasswordController, the ForgotPassword controllers
+// and FeedBackPage call them. Feedback goes to FEEDBACK {ID, PARENT_ID, RATE, MESSAGE}.
 // Accounts are SUBSCRIBERS rows, wizard steps SIGNUP_STEPS rows (see Subscribers.cs); countries and
 // their areas are COUNTRIES rows (CountryEntity's fields, ParentId = the area's country). Every mail
 // the server sends is added to EMAILS {ID, FROM, TO, SUBJECT, BODY} (FROM as the app names it, none on
@@ -221,6 +222,18 @@ namespace ServerStandIn
             foreach (string field in new[] { "ID", "FIRST_NAME", "LAST_NAME", "USERNAME", "EMAIL", "SECURITY_ROLE_ID" })
                 data[field] = account[field]?.DeepClone();
             return Json(data);
+        }
+
+        /// <summary>A parent's feedback (parentId, rate, message): adds it to FEEDBACK and answers 1.</summary>
+        [Route("api/parent/InsertFeedBack")]
+        Answer InsertFeedBack(Request r)
+        {
+            JsonObject row = NewRow();
+            row["PARENT_ID"] = r.Int("parentId");
+            row["RATE"] = r.Int("rate");
+            row["MESSAGE"] = r["message"];
+            Insert("FEEDBACK", row);
+            return Json(1);
         }
 
         /// <summary>Sends a mail (from, to, subject, body): adds it to EMAILS and answers 1; 400 without a recipient.</summary>
