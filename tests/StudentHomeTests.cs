@@ -577,16 +577,23 @@ public class StudentHomeTests : GameTest
         return new AchievementSprite { name = icon, achievementIconName = icon, achievementSprite = Spr(icon), Level = level };
     }
 
-    [Fact]
-    public void Job55_Achievements_ListStarsWithProgressAndLevel()
+    /// <summary>The achievements page, shown.</summary>
+    static AchievementController Achievements()
     {
-        Student(1002, home: false);
         GameObject page = Hidden("Achievements");
         AchievementController controller = page.AddComponent<AchievementController>();
         controller.listGameObject = Ui("List", page);
         controller.sprites = new List<AchievementSprite> { AchievementIcon("Star_Practice", 2), AchievementIcon("Star_Reading", 1) };
         controller.cellPrefab = StarCell();
         page.SetActive(true);
+        return controller;
+    }
+
+    [Fact]
+    public void Job55_Achievements_ListStarsWithProgressAndLevel()
+    {
+        Student(1002, home: false);
+        AchievementController controller = Achievements();
 
         Assert.True(Loop.RunUntil(() => controller.listGameObject.transform.childCount == 2));
         AchievmentCell[] cells = Children<AchievmentCell>(controller.listGameObject);
@@ -602,12 +609,7 @@ public class StudentHomeTests : GameTest
     public void Job55_NoStarsYet_AsksOnceAFrame_UntilAStarExists()
     {
         Student(2002, home: true);
-        GameObject page = Hidden("Achievements");
-        AchievementController controller = page.AddComponent<AchievementController>();
-        controller.listGameObject = Ui("List", page);
-        controller.sprites = new List<AchievementSprite> { AchievementIcon("Star_Practice", 2) };
-        controller.cellPrefab = StarCell();
-        page.SetActive(true);
+        AchievementController controller = Achievements();
         Loop.Run(20);
         Assert.Equal(0, controller.listGameObject.transform.childCount);
 
