@@ -144,8 +144,14 @@ namespace ServerStandIn
                 ["CORRECT"] = correct.ToString(),
                 ["WRONG"] = (logs.Sum(l => Int(l, "QUESTIONS_COUNT")) - correct).ToString(),
                 ["COINS"] = logs.Sum(l => Int(l, "COINS")).ToString(),
-                ["PRACTICE_TIME"] = ((int)time.TotalHours) + time.ToString("\\:mm\\:ss", CultureInfo.InvariantCulture),
+                ["PRACTICE_TIME"] = HoursMinutesSeconds(time),
             };
+        }
+
+        /// <summary>A time as "h:mm:ss" (hours past 24 kept).</summary>
+        static string HoursMinutesSeconds(TimeSpan time)
+        {
+            return ((int)time.TotalHours) + time.ToString("\\:mm\\:ss", CultureInfo.InvariantCulture);
         }
 
         /// <summary>The student's finished assignments (List&lt;StatisticsAssignmentEntity&gt;).</summary>
@@ -180,7 +186,7 @@ namespace ServerStandIn
                 ["WRONG"] = (logs.Count - correct).ToString(),
                 ["COINS"] = logs.Sum(l => Int(l, "COINS")).ToString(),
                 ["DIAMONDS"] = Int(assignment, "diamonds").ToString(),
-                ["ASSIGNMENT_TIME"] = ((int)time.TotalHours) + time.ToString("\\:mm\\:ss", CultureInfo.InvariantCulture),
+                ["ASSIGNMENT_TIME"] = HoursMinutesSeconds(time),
                 ["SUBJECT_ID"] = Int(assignment, "subjectId"),
                 ["ASSIGNMENT_TITLE"] = Str(assignment, "assignmentTitle"),
             });

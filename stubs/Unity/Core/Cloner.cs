@@ -117,9 +117,9 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || v is string || t.IsValueType) return v;
             if (v is Events.UnityEventBase) return Activator.CreateInstance(t, true);
             if (map.TryGetValue(v, out var done)) return done;
-            if (v is Array md && md.Rank > 1) return Keep;   // Unity doesn't serialize multi-dimensional arrays
             if (v is Array a)
             {
+                if (a.Rank > 1) return Keep;   // Unity doesn't serialize multi-dimensional arrays
                 var na = Array.CreateInstance(t.GetElementType(), a.Length);
                 map[v] = na;
                 for (int i = 0; i < a.Length; i++)
