@@ -213,7 +213,7 @@ public class GetWorksheetQuestionState : MonoBehaviour, IState, WebService.JSONI
                 manager.mQuestionData.question.scopeSequenceId = "0";
                 manager.mQuestionData.question.skillDescription = string.Empty;
                 manager.mQuestionData.question.scopeSequenceId = "0";
-                manager.mQuestionData.question.subject = InformationSubscriber.SUBJECT_ID.ToString();
+                manager.mQuestionData.question.subject = SubjectName();
                 manager.ChangeState(this.GetComponent<PrepareQuestionPageState>());
                 break;
 
@@ -222,6 +222,17 @@ public class GetWorksheetQuestionState : MonoBehaviour, IState, WebService.JSONI
                 worksheet = JsonConvert.DeserializeObject<List<WorkSheetQuestions>>(jsonObject);
                 GetQuestion();
                 break;
+        }
+    }
+
+    /// <summary>The subject's name, as ShowingQuestionState reads question.subject, for the current SUBJECT_ID.</summary>
+    private string SubjectName()
+    {
+        switch (InformationSubscriber.SUBJECT_ID)
+        {
+            case 2: return "الرياضيات";
+            case 3: return "Math";
+            default: return "اللغة العربية";
         }
     }
 
@@ -254,7 +265,7 @@ public class GetWorksheetQuestionState : MonoBehaviour, IState, WebService.JSONI
                 manager.mQuestionData.question.scopeSequenceId = "0";
                 manager.mQuestionData.question.skillDescription = string.Empty;
                 manager.mQuestionData.question.scopeSequenceId = "0";
-                manager.mQuestionData.question.subject = InformationSubscriber.SUBJECT_ID.ToString();
+                manager.mQuestionData.question.subject = SubjectName();
 
                 manager.ChangeState(this.GetComponent<PrepareQuestionPageState>());
             }

@@ -185,13 +185,17 @@ public class QuestionPageTests : GameTest
     {
         InformationSubscriber.PRACTICE_MODE = -1;
         InformationSubscriber.AssignmentId = 502;
-        InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS = 1;
+        InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS = 2;
         InformationSubscriber.IsTestCompleted = false;
         OpenPage();
         Q.WaitForQuestion("301");
         Assert.Equal("worksheet", Q.Shown.sceneObject.question.grade);
         Assert.Equal(11, Q.Shown.sceneObject.question.complexityLevel);
+        Assert.Equal(3, InformationSubscriber.SUBJECT_ID); // the Math subject stays, so the next question keeps Latin digits
         Q.AnswerAndCheck("8");
+        Q.WaitForQuestion("302");
+        Assert.Equal("10 - 3 = ?", Q.Shown.question.text);
+        Q.AnswerAndCheck("7");
 
         Assert.True(Loop.RunUntil(() => ActiveScene == "LoadingQuestion", 400));
         Assert.Equal("PlanetPage", LoadingScreen.NamePlanet);
