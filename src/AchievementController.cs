@@ -67,14 +67,14 @@ public class AchievementController : MonoBehaviour, JSONInterface
             }
             else
             {
-                // An empty or "[]" response triggers a new request with no delay or limit, so a
-                // student with no stars keeps re-fetching while this object is enabled.
-                FetchDashboardData();
+                // An empty or "[]" response leaves the list empty until this object is enabled
+                // again.
+                items = new List<DashboardItem>();
             }
         }
         else
         {
-            FetchDashboardData();
+            items = new List<DashboardItem>();
         }
     }
 

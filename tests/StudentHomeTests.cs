@@ -606,7 +606,7 @@ public class StudentHomeTests : GameTest
     }
 
     [Fact]
-    public void Job55_NoStarsYet_AsksOnceAFrame_UntilAStarExists()
+    public void Job55_NoStarsYet_ShowsNone_UntilShownAgain()
     {
         Student(2002, home: true);
         AchievementController controller = Achievements();
@@ -616,6 +616,11 @@ public class StudentHomeTests : GameTest
         JsonObject star = Row("STUDENT_STARS", "ICON", "Star_Practice").DeepClone().AsObject();
         star["STUDENT_ID"] = 2002;
         Server.Insert("STUDENT_STARS", star);
+        Loop.Run(20);
+        Assert.Equal(0, controller.listGameObject.transform.childCount);
+
+        controller.gameObject.SetActive(false);
+        controller.gameObject.SetActive(true);
         Assert.True(Loop.RunUntil(() => controller.listGameObject.transform.childCount == 1));
     }
 
