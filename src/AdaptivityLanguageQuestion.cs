@@ -13,10 +13,14 @@ public class AdaptivityLanguageQuestion : MonoBehaviour
 
     void Start()
     {
-        // The handler stays subscribed after this object is destroyed, because nothing here
-        // unsubscribes it.
+        // The handler is unsubscribed again in OnDestroy.
         EventChangeBackground.changeSubjectToChnageBackground += ChangeAdaptivityText;
         ChangeAdaptivityText();
+    }
+
+    void OnDestroy()
+    {
+        EventChangeBackground.changeSubjectToChnageBackground -= ChangeAdaptivityText;
     }
 
     private void ChangeAdaptivityText()

@@ -19,6 +19,11 @@ public class ChangeBackGrounPlanet : MonoBehaviour
         ChagneDesign();
     }
 
+    void OnDestroy()
+    {
+        EventChangeBackground.changeSubjectToChnageBackground -= ChagneDesign;
+    }
+
     #region change Design
     private void ChagneDesign()
     {

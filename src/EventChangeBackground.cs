@@ -8,6 +8,6 @@ public class EventChangeBackground : MonoBehaviour
 
     public void OnEnable()
     {
-        changeSubjectToChnageBackground();
+        changeSubjectToChnageBackground?.Invoke();
     }
 }

@@ -152,7 +152,7 @@ public class GetApprovalQuestionState : MonoBehaviour, IState, JSONInterface
                         InformationSubscriber.SUBJECT_ID = 3;
                         break;
                 }
-                EventChangeBackground.changeSubjectToChnageBackground.Invoke();
+                EventChangeBackground.changeSubjectToChnageBackground?.Invoke();
                 manager.ChangeState(GetComponent<PrepareQuestionPageState>());
             }
 

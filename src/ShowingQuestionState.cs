@@ -93,7 +93,7 @@ public class ShowingQuestionState : MonoBehaviour, IState
 
             }
 
-            EventChangeBackground.changeSubjectToChnageBackground.Invoke();
+            EventChangeBackground.changeSubjectToChnageBackground?.Invoke();
         }
         if (!manager.IsStoryQuestions)
         {
