@@ -42,6 +42,7 @@ public class AddDynamicPages : MonoBehaviour
                 Destroy(book.papers[x].Back);
             }
         }
+        pages = pages.Where(p => p != null && !book.papers.Skip(1).Any(pp => pp.Front == p.gameObject || pp.Back == p.gameObject)).ToList();
         Paper[] NewPapers = new Paper[1];
         NewPapers[0] = book.papers[0];
         book.papers = NewPapers;
