@@ -16,7 +16,7 @@ public class Answers : QAData {
     public Questions QuesContainer;
 
     /// <summary>
-    /// Needs a collider on this object; drag is never cleared in this class.
+    /// Needs a collider on this object; drag is cleared when the touch ends or is canceled.
     /// </summary>
     void OnMouseDown()
     {
@@ -42,10 +42,12 @@ public class Answers : QAData {
                     break;
                 case UnityEngine.TouchPhase.Ended: //3
                     TouchEnded();
+                    drag = false;
                     break;
                 // Canceled is handled like Ended; Stationary is ignored.
                 case UnityEngine.TouchPhase.Canceled: //4
                     TouchEnded();
+                    drag = false;
                     break;
             }
         }
