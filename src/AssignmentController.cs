@@ -123,9 +123,12 @@ public class AssignmentController : MonoBehaviour, JSONInterface
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
 
-            // On a network error nothing happens, so the loading popup stays visible.
-            if (webRequest.isNetworkError)
+            // On a network or HTTP error the loading popup is hidden and the no-data popup is shown.
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
+                Debug.LogError(webRequest.error);
+                loadingPopup.SetActive(false);
+                noDataPopup.SetActive(true);
             }
             else if (webRequest.downloadHandler.data != null)
             {

@@ -48,8 +48,10 @@ public class StatisticsAssignmentController : MonoBehaviour
         {
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
+                loadingPopup.SetActive(false);
+                noDataGameObject.SetActive(true);
             }
             else if (webRequest.downloadHandler.data != null)
             {

@@ -43,10 +43,12 @@ public class StatisticsLeveledReadingController : MonoBehaviour
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            // On a network error nothing is shown: the loading popup stays up and no no-data
-            // message appears.
-            if (webRequest.isNetworkError)
+            // On a network or HTTP error the loading popup is hidden and the no-data message is
+            // shown.
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
+                loadingPopup.SetActive(false);
+                noDataGameObject.SetActive(true);
             }
             else
             {
