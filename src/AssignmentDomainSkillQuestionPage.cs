@@ -191,7 +191,8 @@ public class AssignmentDomainSkillQuestionPage : MonoBehaviour, JSONInterface
                 if (!string.IsNullOrEmpty(jsonObject))
                 {
                     mStudentQuestions = Newtonsoft.Json.JsonConvert.DeserializeObject<List<StudentQuestion>>(jsonObject);
-                    FetchDomain();
+                    if (mStudentQuestions != null)
+                        FetchDomain();
                 }
                 break;
         }

@@ -139,7 +139,7 @@ public class AssignmentSkillPage : MonoBehaviour, JSONInterface
             case "GET_ASSIGNMENTS_SKILLS_BY_STUDENT":
                 if (!string.IsNullOrEmpty(jsonObject))
                 {
-                    mSkillAssignmet = Newtonsoft.Json.JsonConvert.DeserializeObject<List<StudentAssignmentDetails>>(jsonObject);
+                    mSkillAssignmet = Newtonsoft.Json.JsonConvert.DeserializeObject<List<StudentAssignmentDetails>>(jsonObject) ?? new List<StudentAssignmentDetails>();
                     FetchDomain();
                 }
                 break;
@@ -163,11 +163,10 @@ public class AssignmentSkillPage : MonoBehaviour, JSONInterface
                 {
                     string response = System.Text.Encoding.UTF8.GetString(webRequest.downloadHandler.data);
                     Debug.Log("Leveled Reading Assignment: " + response);
-                    // Unlike the other two fetches, a "null" body is not filtered out here and
-                    // goes on to deserialization.
+                    // A "null" body deserializes to an empty list.
                     if (!string.IsNullOrEmpty(response))
                     {
-                        leveledReadingAssigStories = Newtonsoft.Json.JsonConvert.DeserializeObject<List<LevelReadingStudentStoriesEntity>>(response);
+                        leveledReadingAssigStories = Newtonsoft.Json.JsonConvert.DeserializeObject<List<LevelReadingStudentStoriesEntity>>(response) ?? new List<LevelReadingStudentStoriesEntity>();
                         FetchDomain();
                     }
                 }

@@ -292,7 +292,7 @@ public class DomainSkillPage : MonoBehaviour, WebService.JSONInterface {
                     // A response that is not empty replaces the cached skills and redraws the
                     // domain with them. An empty or null response shows only the "no skill"
                     // placeholder.
-                    mScopeSequenceSkills = JsonConvert.DeserializeObject<List<ScopeSequenceStudentSkill>>(jsonObject);
+                    mScopeSequenceSkills = JsonConvert.DeserializeObject<List<ScopeSequenceStudentSkill>>(jsonObject) ?? new List<ScopeSequenceStudentSkill>();
 
                     FetchDomain();
                     RefrishCount = 0;
