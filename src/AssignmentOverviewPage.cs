@@ -50,9 +50,10 @@ public class AssignmentOverviewPage : MonoBehaviour
 
             if (!string.IsNullOrEmpty(assignmentOverview.avgScore))
             {
-                // float.Parse uses the current culture and throws on text it cannot read. "##.#"
+                // float.Parse reads the dot-decimal text with the invariant culture and throws on
+                // text it cannot read. "##.#"
                 // drops leading zeros, so 85.25 shows "85.3" and 0 shows an empty string.
-                float x = float.Parse(assignmentOverview.avgScore);
+                float x = float.Parse(assignmentOverview.avgScore, System.Globalization.CultureInfo.InvariantCulture);
                 temp = x.ToString("##.#");
             }
 
