@@ -126,8 +126,11 @@ public class AssingmentPage : MonoBehaviour, JSONInterface
         {
             if (!string.IsNullOrEmpty(jsonObject))
             {
-                mDomainAssignment = Newtonsoft.Json.JsonConvert.DeserializeObject<List< StudentAssignmentMaster>>(jsonObject);
-                FetchDomain();
+                mDomainAssignment = Newtonsoft.Json.JsonConvert.DeserializeObject<List< StudentAssignmentMaster>>(jsonObject) ?? new List<StudentAssignmentMaster>();
+                if (mDomainAssignment.Count > 0)
+                    FetchDomain();
+                else
+                    NoData.SetActive(true);
             }
             else
             {

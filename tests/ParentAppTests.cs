@@ -566,6 +566,18 @@ public class ParentAppTests : GameTest, System.IDisposable
     }
 
     [Fact]
+    public void Job68_Assignments_NoneInTheSubject_ShowsNoData()
+    {
+        // A subject the child has no assignments in: the page shows its no-data panel, no cells.
+        Child(1002);
+        InfoData.SUBJECT_ID = 2;
+        var (list, _, _) = AssignmentPages();
+
+        Assert.True(Loop.RunUntil(() => list.NoData.activeSelf, 100));
+        Assert.Equal(0, list.ParentDomainAssignemnt.transform.childCount);
+    }
+
+    [Fact]
     public void Job69_ParentNotifications_CountedThenMarkedSeenOnOpen()
     {
         SignIn(1001);
