@@ -33,6 +33,7 @@ public class AudioScript : MonoBehaviour
             {
                 isPlayAntherAudio = false;
                 backGroundAudio.GetComponent<AudioSource>().volume = 0.5f;
+                QuestoinAudio = null;
             }
         }
     }
