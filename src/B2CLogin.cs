@@ -73,8 +73,9 @@ public class B2CLogin : MonoBehaviour
         PlayerPrefs.SetString("password", mPassword);
         string uri = "https://app.example/api/subscribers/GetSubscribersV3?" + "username=" + UnityWebRequest.EscapeURL(mUserName) + "&password=" + UnityWebRequest.EscapeURL(mPassword);
 
+        int retry = 0;
         bool isSuccess = false;
-        while (!isSuccess)
+        while (retry < maxRetryRequest && !isSuccess)
         {
             using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
             {
@@ -87,6 +88,9 @@ public class B2CLogin : MonoBehaviour
                 if (webRequest.isNetworkError)
                 {
                     Debug.Log("Something went wrong");
+                    errorMsg.GetComponent<Text>().text = ("something went wrong, please try again");
+                    errorMsg.SetActive(true);
+                    retry++;
                 }
                 else if (webRequest.downloadHandler.data != null)
                 {
