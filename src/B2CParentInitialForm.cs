@@ -399,6 +399,10 @@ public class B2CParentInitialForm : MonoBehaviour
                                 Debug.Log(content);
                             }
                         }
+                        else
+                        {
+                            retryCount++;
+                        }
                     }
                     else
                     {
@@ -532,7 +536,7 @@ public class B2CParentInitialForm : MonoBehaviour
 
                     cities = JsonConvert.DeserializeObject<List<CountryEntity>>(content);
 
-                    cities.Sort((x, y) => string.Compare(x.EnglishName, y.EnglishName));
+                    cities?.Sort((x, y) => string.Compare(x.EnglishName, y.EnglishName));
 
                     if (cities != null)
                     {
