@@ -102,7 +102,7 @@ namespace BalanceType
             {
                 // Only a non-empty answer text gets a weight value, and it must parse as a number,
                 // such as "2.5".
-                wieghtAnswer.AddComponent<WieghtBalance>().wieght = float.Parse(answerObject.answerText);
+                wieghtAnswer.AddComponent<WieghtBalance>().wieght = float.Parse(answerObject.answerText, System.Globalization.CultureInfo.InvariantCulture);
             }
             ArabicFixer.CheckLanguage(wieghtAnswer.GetComponentInChildren<Text>(),
                   answerObject.answerText,
@@ -112,7 +112,7 @@ namespace BalanceType
                 true);
 
             // Answer text containing \frac is laid out as a fraction.
-            if (answerObject.answerText.Contains("\\frac"))
+            if (answerObject.answerText != null && answerObject.answerText.Contains("\\frac"))
             {
                 ManagerFractions.FractionContoller(wieghtAnswer.GetComponentInChildren<Text>());
             }
