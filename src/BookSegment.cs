@@ -33,7 +33,7 @@ public class BookSegment : MonoBehaviour
             yield return webRequest.SendWebRequest();
 
 
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 Debug.Log("Something went wrong");
             }
