@@ -53,7 +53,7 @@ public class CallPlacementLogState : MonoBehaviour, IState
         {
             int answer;
             string answerAlpha;
-            // The correct and wrong counters are incremented before the post, so they count even
+            // The correct and wrong counters are incremented before the post and taken back
             // when the request fails.
             if (manager.mIsCorrect)
             {
@@ -85,11 +85,15 @@ public class CallPlacementLogState : MonoBehaviour, IState
             {
                 yield return www.SendWebRequest();
 
-                // On failure the error is only logged and the state is not changed, so the page
-                // stays in this state with the loading indicator shown.
+                // On failure the error is logged, the counter is taken back and the page moves on.
                 if (www.isNetworkError || www.isHttpError)
                 {
                     Debug.Log(www.error);
+                    if (manager.mIsCorrect)
+                        manager.numberOfCorrect--;
+                    else
+                        manager.numberOfWrong--;
+                    manager.ChangeState(GetComponent<CheckPracticeTypeState>());
                 }
                 else
                 {
