@@ -11,6 +11,8 @@ using WebService;
 public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
 {
     private QuestionPageManager manager;
+    // Set when this answer's log post failed, so no screenshots go up under the previous answer's id.
+    private bool logFailed;
 
     public Transform centerPosition;
     public Transform questionContainer;
@@ -27,6 +29,7 @@ public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
 
     public void OnStateEnter()
     {
+        logFailed = false;
         LoadingIndicator.instance.Show();
         if (questionContainer.childCount > 0)
         {
@@ -55,7 +58,7 @@ public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
 
     public void OnStateExit()
     {        
-        if (!SceneManager.GetActiveScene().name.Contains("Approval") && !InformationSubscriber.isDemo && !manager.mIsCorrect)
+        if (!SceneManager.GetActiveScene().name.Contains("Approval") && !InformationSubscriber.isDemo && !manager.mIsCorrect && !logFailed)
         {
             FileUploader f = GetComponent<FileUploader>();
             f.UpladAllFiles(InformationSubscriber.PRACTICE_LOG_Details_ID + "_Wrong");
@@ -155,6 +158,8 @@ public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                logFailed = true;
+                manager.ChangeState(GetComponent<CheckPracticeTypeState>());
             }
             else
             {
@@ -211,6 +216,8 @@ public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                logFailed = true;
+                manager.ChangeState(GetComponent<CheckPracticeTypeState>());
             }
             else
             {

@@ -12,6 +12,8 @@ using System.Globalization;
 public class CallStoryPracticeLogState : MonoBehaviour, IState
 {
     private QuestionPageManager manager;
+    // Set when this answer's post failed, so no screenshots go up under the previous answer's id.
+    private bool logFailed;
     public Transform centerPosition;
     public Transform questionContainer;
     public void Tick()
@@ -27,6 +29,7 @@ public class CallStoryPracticeLogState : MonoBehaviour, IState
 
     public void OnStateEnter()
     {
+        logFailed = false;
         LoadingIndicator.instance.Show();
         if(questionContainer.childCount > 0)
         {
@@ -79,7 +82,7 @@ public class CallStoryPracticeLogState : MonoBehaviour, IState
     public void OnStateExit()
     {
         // Files are uploaded only for wrong answers outside approval scenes and demo mode.
-        if (!UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.Contains("Approval") && !InformationSubscriber.isDemo && !manager.mIsCorrect)
+        if (!UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.Contains("Approval") && !InformationSubscriber.isDemo && !manager.mIsCorrect && !logFailed)
         {
             var fileUploader = GetComponent<FileUploader>();
             fileUploader.UpladAllFiles("lr" + InformationSubscriber.PRACTICE_LOG_Details_ID + "_Wrong");
@@ -122,11 +125,11 @@ public class CallStoryPracticeLogState : MonoBehaviour, IState
         {
             yield return www.SendWebRequest();
 
-            // On failure the error is only logged and no state change happens, so the page stays
-            // on this state.
+            // On failure the error is logged and the page moves on as after a success.
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                logFailed = true;
             }
             else
             {
@@ -134,22 +137,21 @@ public class CallStoryPracticeLogState : MonoBehaviour, IState
 
                 // The response text becomes the log details id used to name wrong-answer uploads.
                 InformationSubscriber.PRACTICE_LOG_Details_ID = www.downloadHandler.text;
-                if (manager.currentQuestionIndex < manager.questionIds.Count)
+            }
+            if (manager.currentQuestionIndex < manager.questionIds.Count)
+            {
+                manager.ChangeState(GetComponent<GetStoryQuestionState>());
+            }
+            else
+            {
+                if (InformationSubscriber.subscriber.IsLvlReadTestCompleted == 0)
                 {
-                    manager.ChangeState(GetComponent<GetStoryQuestionState>());
+                    manager.ChangeState(GetComponent<GetPlacementStoriesState>());
                 }
                 else
                 {
-                    if (InformationSubscriber.subscriber.IsLvlReadTestCompleted == 0)
-                    {
-                        manager.ChangeState(GetComponent<GetPlacementStoriesState>());
-                    }
-                    else
-                    {
-                        manager.ChangeState(GetComponent<SubmitStoryProgressState>());
-                    }
+                    manager.ChangeState(GetComponent<SubmitStoryProgressState>());
                 }
-
             }
         }
     }

@@ -301,6 +301,27 @@ public class QuestionPageTests : GameTest
     }
 
     [Fact]
+    public void Job40_WrongAnswerWhoseLogFails_MovesOn_WithoutUploadingUnderTheRightAnswersId()
+    {
+        OpenPage();
+        Q.WaitForQuestion("101");
+        Q.AnswerAndCheck("4");
+        Q.WaitForQuestion("102");
+        Q.AnswerAndCheck("2");
+        Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
+        // The server cannot be reached (a closed loopback port) while the wrong answer is posted.
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+        try { Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick(); }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVER", server); }
+
+        Q.WaitForQuestion("102"); // the page goes on: the unlogged question is picked again
+        Assert.Single(Log("PRACTICE_LOG_DETAILS"));
+        Loop.Run(20);
+        Assert.Empty(Log("UPLOADED_FILES"));
+    }
+
+    [Fact]
     public void Job41_Review_ShowsTheCorrectAnswerBesideTheWrongOne_UntilNext()
     {
         OpenPage();
