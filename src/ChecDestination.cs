@@ -30,7 +30,7 @@ public class ChecDestination : MonoBehaviour
 
             foreach (GameObject obj in DropObject)
             {
-                if (obj.transform.childCount != 0)
+                if (obj.transform.GetChild(2).childCount != 0)
                 {
                     // Placed answers are read from the destination's third child, so the prefab's
                     // child order must stay fixed.
