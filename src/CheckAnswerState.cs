@@ -22,6 +22,7 @@ public class CheckAnswerState : MonoBehaviour, IState
 
     public void OnStateExit()
     {
+        mActivityTriggers++;
         if (AppSettings.Data_Settings != null)
         {
             if ((mActivityTriggers == int.Parse(AppSettings.Data_Settings["CALL_ACTIVITY"])) && InformationSubscriber.InterActivityTypeId != 0 && InformationSubscriber.PRACTICE_MODE == 0)
