@@ -77,8 +77,10 @@ public class ChooseUser : MonoBehaviour
                         + @"?username=" + UnityWebRequest.EscapeURL(selectedSubscriper.USERNAME.ToLower())
                         + @"&password=" + UnityWebRequest.EscapeURL(enteredPassword.text);
         bool isSuccess = false;
-        while (!isSuccess)
+        int maxTry = 0;
+        while (!isSuccess && maxTry < 3)
         {
+            maxTry++;
             using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
             {
                 loading.SetActive(true);
