@@ -20,8 +20,9 @@ public class ControllerPages : MonoBehaviour {
             instance = this;
         }else
         {
-            // A second copy destroys the existing instance's object and does not register itself.
+            // A second copy destroys the existing instance's object and registers itself in its place.
             Destroy(instance.gameObject);
+            instance = this;
         }
 
         
