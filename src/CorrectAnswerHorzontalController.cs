@@ -72,14 +72,15 @@ public class CorrectAnswerHorzontalController : MonoBehaviour
     }
 
     /// <summary>
-    /// Each tile is placed at the index written in its correctAnswerText. A null or non-number
-    /// value makes Int32.Parse throw.
+    /// Each tile is placed at the index written in its correctAnswerText. A null value is
+    /// skipped; a non-number value makes Int32.Parse throw.
     /// </summary>
     void OrderList()
     {
         foreach (Transform t in answerParent.transform)
         {
-            t.transform.SetSiblingIndex(Int32.Parse(t.GetComponent<CheckOrderType>().indexCorrect));
+            if (t.GetComponent<CheckOrderType>().indexCorrect != null)
+                t.transform.SetSiblingIndex(Int32.Parse(t.GetComponent<CheckOrderType>().indexCorrect));
         }
     }
 

@@ -117,7 +117,7 @@ public class OrderHorizontalController : ISolver
         {
             // A tile counts as correct only when its current sibling position equals its parsed
             // correct index; for example a tile with index "0" must be first.
-            if (child.transform.GetSiblingIndex() == int.Parse(child.GetComponent<CheckOrderType>().indexCorrect))
+            if (child.GetComponent<CheckOrderType>().indexCorrect != null && child.transform.GetSiblingIndex() == int.Parse(child.GetComponent<CheckOrderType>().indexCorrect))
             {
                 ManagerAnswerButton.CorrectAnswer(child.GetComponent<Image>(), spriteButton.SpriteCorrect);
             }
