@@ -73,8 +73,12 @@ public class CorrectAnswerHorzontalMediaController : MonoBehaviour
     {
         foreach (Transform child in answerParent.transform)
         {
-            // Each pass moves a child to its stored index. int.Parse throws when indexCorrect is
-            // null or not a number, e.g. on a tile whose correctAnswerText was null.
+            // Each pass moves a child to its stored index; a tile whose correctAnswerText was null
+            // keeps its place. int.Parse throws when indexCorrect is not a number.
+            if (child.GetComponent<CheckOrderType>().indexCorrect == null)
+            {
+                continue;
+            }
             child.transform.SetSiblingIndex(int.Parse(child.GetComponent<CheckOrderType>().indexCorrect));
         }
     }
