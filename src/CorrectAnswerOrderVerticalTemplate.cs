@@ -66,6 +66,10 @@ public class CorrectAnswerOrderVerticalTemplate : MonoBehaviour
     {
         foreach (Transform child in answerParent.transform)
         {
+            if (child.GetComponent<CheckOrderType>().indexCorrect == null)
+            {
+                continue;
+            }
             child.transform.SetSiblingIndex(int.Parse(child.GetComponent<CheckOrderType>().indexCorrect));
         }
     }

@@ -91,7 +91,7 @@ public class OrderVerticalController : ISolver
     {
         foreach (Transform child in answerParent.transform)
         {
-            if (child.transform.GetSiblingIndex() == int.Parse(child.GetComponent<CheckOrderType>().indexCorrect))
+            if (child.GetComponent<CheckOrderType>().indexCorrect != null && child.transform.GetSiblingIndex() == int.Parse(child.GetComponent<CheckOrderType>().indexCorrect))
             {
                 // Colours the tile rather than swapping its sprite as the horizontal screen does.
                 child.GetComponent<Image>().color = ManagerAnswerButton.CorrectColorAnswer();
