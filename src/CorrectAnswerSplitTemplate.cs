@@ -62,13 +62,15 @@ public class CorrectAnswerSplitTemplate : MonoBehaviour
             // The utility added here has showCorrectAnswer set, so it colours answers green or red
             // and takes no clicks.
             case 12:
-                answerParent.AddComponent<UtilitySplitWord>().showCorrectAnswer = true;
-                answerParent.GetComponent<UtilitySplitWord>().AnswerObject = answerObject;
+                var splitWord = answerParent.AddComponent<UtilitySplitWord>();
+                splitWord.showCorrectAnswer = true;
+                splitWord.AnswerObject = answerObject;
                 break;
             case 13:
             case 11:
-                answerParent.AddComponent<UtilitySplitChar>().showCorrectAnswer = true;
-                answerParent.GetComponent<UtilitySplitChar>().AnswerObject = answerObject;
+                var splitChar = answerParent.AddComponent<UtilitySplitChar>();
+                splitChar.showCorrectAnswer = true;
+                splitChar.AnswerObject = answerObject;
                 break;
         }
     }
