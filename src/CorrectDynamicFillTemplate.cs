@@ -50,6 +50,7 @@ public class CorrectDynamicFillTemplate : MonoBehaviour
             // correctAnswerText holds one value per blank, comma-separated, in order. For example,
             // "3,7" puts 3 in the first blank and 7 in the second.
             correctAnswer = answerObject.correctAnswerText.Split((","[0]));
+            count = 0;
             // Splits on a single '*', so "a**b" gives "a", "", "b", and the empty piece stands for
             // a blank.
             values = answerObject.answerText.Split(("**")[0]);
