@@ -14,8 +14,8 @@ public class CorrectFractionFillTemplate : MonoBehaviour
     public GameObject answerParent;
     public GameObject MultiFeildFraction;
     /// <summary>
-    /// Operands are appended to this list and it is never cleared here, so each call to
-    /// GenerateOperation walks every operand added so far.
+    /// Operands are appended to this list after it is cleared for each answer, so each call to
+    /// GenerateOperation walks only the operands of that answer.
     /// </summary>
     public List<string> listOperation;
     public Sprite[] FieldSprite;
@@ -43,6 +43,7 @@ public class CorrectFractionFillTemplate : MonoBehaviour
     private void CeckOperations(EntityAnswers answerObject)
     {
         // Only the first operator found is used, checked in the order +, -, *, x, ÷.
+        listOperation.Clear();
         if (answerObject.answerText.Contains("+"))
         {
             // For example, "1/2+1/4=3/4" adds "1/2", "1/4" and "3/4".
@@ -75,12 +76,13 @@ public class CorrectFractionFillTemplate : MonoBehaviour
     }
     private void GenerateOperation(EntityAnswers answer, List<string> SideOperation, string operation)
     {
+        int position = 0;
         foreach (string item in SideOperation)
         {
             // The position picks the sign shown with each field: none for index 0, the operator
-            // for index 1 and "=" for index 2. Later indices keep the last sign set. IndexOf
-            // returns the first match, so a repeated operand takes the sign of its first position.
-            switch (SideOperation.IndexOf(item))
+            // for index 1 and "=" for index 2. Later indices keep the last sign set. The position
+            // is counted in the loop, so a repeated operand takes the sign of its own position.
+            switch (position++)
             {
                 case 0:
                     _Operation = null;
