@@ -44,15 +44,15 @@ public class CorrectMultiFillTemplate : MonoBehaviour {
             {
                 continue;
             }
-             // Comma list of blank values in order. count is a field, so it keeps counting across
-             // answers.
+             // Comma list of blank values in order. count restarts for each answer.
              correctAnswer = answerObject.correctAnswerText.Split((","[0]));
+             count = 0;
             if (answerObject.answerText.Contains("**"))
             {
                 values = answerObject.answerText.Split(("**")[0]);
-                // The last piece is never shown. "a**b" splits into "a", "", "b", and only "a" and
-                // the blank appear.
-                for (int i = 0; i < values.Length- 1; i++)
+                // "a**b" splits into "a", "", "b"; text pieces are shown and the empty piece becomes
+                // the blank.
+                for (int i = 0; i < values.Length; i++)
                 {
                     if (values[i] != string.Empty)
                     {
@@ -64,7 +64,7 @@ public class CorrectMultiFillTemplate : MonoBehaviour {
                         AnswerText1.gameObject.AddComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
                         AnswerText1.gameObject.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
                     }
-                    else
+                    else if (i < values.Length - 1)
                     {
                         //istantiate prefab inputfiled
                         UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
