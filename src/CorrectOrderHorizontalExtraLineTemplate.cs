@@ -68,15 +68,14 @@ public class CorrectOrderHorizontalExtraLineTemplate : MonoBehaviour
             // label Cat.
             var text = answerObject.correctAnswerText.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
 
-            // With a single entry, neither label nor indexCorrect is set, so OrderList later fails
-            // to parse the null index.
+            // With a single entry the tile gets its index but no label.
             if (text.Length > 1)
             {
                 ArabicFixer.CheckLanguage(answer.GetComponentInChildren<Text>(), text[1], InformationSubscriber.SUBJECT_ID, true, true, true);
-                answer.GetComponent<CheckOrderType>().indexCorrect = text[0];
-                answer.GetComponent<CheckOrderType>().AnswerId = answerObject.id;
-                answer.transform.SetSiblingIndex(int.Parse(text[0]));
             }
+            answer.GetComponent<CheckOrderType>().indexCorrect = text[0];
+            answer.GetComponent<CheckOrderType>().AnswerId = answerObject.id;
+            answer.transform.SetSiblingIndex(int.Parse(text[0]));
         }
 
         ManagerAnswerButton.CorrectAnswer(answer.GetComponent<Image>(), spriteButton.SpriteCorrect);
@@ -88,7 +87,11 @@ public class CorrectOrderHorizontalExtraLineTemplate : MonoBehaviour
     {
         foreach (Transform child in answerParent.transform)
         {
-            child.transform.SetSiblingIndex(int.Parse(child.GetComponent<CheckOrderType>().indexCorrect));
+            int index;
+            if (int.TryParse(child.GetComponent<CheckOrderType>().indexCorrect, out index))
+            {
+                child.transform.SetSiblingIndex(index);
+            }
         }
     }
 
