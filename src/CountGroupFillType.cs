@@ -50,8 +50,8 @@ public class CountGroupFillType : ISolver
     }
 
     /// <summary>
-    /// "***" marks each gap. Splitting with StringSplitOptions.None keeps empty pieces, and every
-    /// empty piece becomes an input field. For example, "3 + *** = 5" gives "3 + ", an input, then
+    /// "***" marks each gap. Splitting with StringSplitOptions.None keeps empty pieces, and an
+    /// input field is placed between each pair of pieces. For example, "3 + *** = 5" gives "3 + ", an input, then
     /// " = 5".
     /// </summary>
     private void GenerateAnswer(EntityAnswers answerObject)
@@ -61,15 +61,16 @@ public class CountGroupFillType : ISolver
         // Stored in a field, so it is overwritten by each answer that is processed.
         listSpilt = answerObject.answerText.Split(splitArrayAt, System.StringSplitOptions.None);
 
-        foreach (var word in listSpilt)
+        for (int i = 0; i < listSpilt.Length; i++)
         {
+            var word = listSpilt[i];
             if (word != string.Empty)
             {
                 Text answer = Instantiate(frezeTextPrefab, Vector2.zero, Quaternion.identity);
                 ArabicFixer.CheckLanguage(answer, word, InformationSubscriber.SUBJECT_ID);
                 answer.transform.SetParent(answerParent.transform, false);
             }
-            else
+            if (i < listSpilt.Length - 1)
             {
                 InputField answer = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
                 ShowFillType.Instance.AddFillGameObject(answer);
