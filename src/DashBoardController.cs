@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Text;
+using System.Globalization;
 
 using UnityEngine.Networking;
 
@@ -71,9 +72,9 @@ public class DashBoardController : MonoBehaviour, WebService.JSONInterface
         // Sending Request
         yield return webRequest.SendWebRequest();
 
-        if (webRequest.isNetworkError)
+        if (webRequest.isNetworkError || webRequest.isHttpError)
         {
-
+            loadingPopup.SetActive(false);
         }
         else
         {
@@ -132,12 +133,12 @@ public class DashBoardController : MonoBehaviour, WebService.JSONInterface
                     }
                     loadingPopup.SetActive(false);
 
-                    practiceItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
-                    assignmentItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
-                    updateItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
+                    practiceItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
+                    assignmentItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
+                    updateItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                    .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
 
                     SetTab("Assignment");
                 }
@@ -227,12 +228,12 @@ public class DashBoardController : MonoBehaviour, WebService.JSONInterface
 
                 loadingPopup.SetActive(false);
 
-                practiceItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
-                assignmentItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
-                updateItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)
-                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", null)));
+                practiceItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
+                assignmentItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
+                updateItems.Sort((x, y) => DateTime.ParseExact(y.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)
+                .CompareTo(DateTime.ParseExact(x.mActivityDate, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
 
                 SetTab("Assignment");
             }

@@ -64,8 +64,8 @@ public class StatisticsAssignmentController : MonoBehaviour
                     entities = JsonConvert.DeserializeObject<List<StatisticsAssignmentEntity>>(strResult);
 
                     entities.Sort((x, y) =>
-                    System.DateTime.ParseExact(y.ASSIGNMENT_DATE, "dd/MM/yyyy", null)
-                        .CompareTo(System.DateTime.ParseExact(x.ASSIGNMENT_DATE, "dd/MM/yyyy", null))
+                    System.DateTime.ParseExact(y.ASSIGNMENT_DATE, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture)
+                        .CompareTo(System.DateTime.ParseExact(x.ASSIGNMENT_DATE, "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture))
                         );
 
                     if (entities.Count > 0)
