@@ -223,7 +223,8 @@ public class DashboradPage : MonoBehaviour , JSONInterface
                 List<DashboardItem> achieve = new List<DashboardItem>();
 
                 List<Achievement_Student_Star> user_Achieve = new List<Achievement_Student_Star>();
-                user_Achieve = JsonConvert.DeserializeObject<List<Achievement_Student_Star>>(jsonObject);
+                if (!string.IsNullOrEmpty(jsonObject))
+                    user_Achieve = JsonConvert.DeserializeObject<List<Achievement_Student_Star>>(jsonObject) ?? new List<Achievement_Student_Star>();
 
                 //Sorting By Icon name
                 user_Achieve.Sort(delegate (Achievement_Student_Star x, Achievement_Student_Star y)
