@@ -56,9 +56,10 @@ public class DecimalsFractionShapesClickController : ISolver
                 GenerateAnswer(mAnswerObject[i], true);
                 correctAnswers.Add(mAnswerObject[i].id);
                 answersCount++;
-                // correctAnswerText must be an integer string, or int.Parse throws. With two
-                // correct answers InitiateGrid runs twice and adds 200 cells.
-                InitiateGrid(int.Parse(mAnswerObject[i].correctAnswerText));
+                // correctAnswerText must be an integer string, or int.Parse throws. The grid is
+                // built once, from the first correct answer.
+                if (correctAnswers.Count == 1)
+                    InitiateGrid(int.Parse(mAnswerObject[i].correctAnswerText));
             }
             else if (mAnswerObject[i].isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode())
             {
