@@ -61,9 +61,9 @@ public class GetDemoQuestionState : MonoBehaviour, IState, WebService.JSONInterf
            using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
-
+                manager.ChangeState(GetComponent<NoQuestionState>());
             }
             else
             {
@@ -106,6 +106,10 @@ public class GetDemoQuestionState : MonoBehaviour, IState, WebService.JSONInterf
             {
                 demoQuestionsList = JsonConvert.DeserializeObject<List<Demo_Questions>>(jsonObject);
                 StartCoroutine(GetDemoQuestion());
+            }
+            else
+            {
+                manager.ChangeState(GetComponent<NoQuestionState>());
             }
         }
        

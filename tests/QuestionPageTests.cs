@@ -233,6 +233,15 @@ public class QuestionPageTests : GameTest
     }
 
     [Fact]
+    public void Job37_Demo_SubjectWithoutDemoQuestions_ShowsNoQuestion()
+    {
+        InformationSubscriber.SUBJECT_ID = 1; // the seed has demo questions only in Math
+        OpenPage(demo: true);
+        Assert.True(Loop.RunUntil(() => Shows(Q.NoQuestionPopup), 300));
+        Assert.Equal(0, Q.Container.transform.childCount);
+    }
+
+    [Fact]
     public void Job38_Approval_TeacherGetsTheirQueue_QuestionShownWithItsInformation()
     {
         InformationSubscriber.subscriber = new Subscriber { SECURITY_ROLE_ID = (int)RolesID.Teacher };
