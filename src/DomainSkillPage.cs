@@ -305,9 +305,9 @@ public class DomainSkillPage : MonoBehaviour, WebService.JSONInterface {
                 }
                 break;
             case "GET_DOMAIN_SUB_SKILL_BY_STUDENT":
-                // The JSON is not checked for empty here. Deserializing an empty string returns
-                // null, so the loop in FetchSubSkills would then fail on the null list.
-                FetchSubSkills(JsonConvert.DeserializeObject<List<ScopeSequenceStudentSkill>>(jsonObject));
+                // Deserializing an empty string returns null, so an empty list is passed to
+                // FetchSubSkills in that case.
+                FetchSubSkills(JsonConvert.DeserializeObject<List<ScopeSequenceStudentSkill>>(jsonObject) ?? new List<ScopeSequenceStudentSkill>());
                 LayoutRebuilder.ForceRebuildLayoutImmediate(skillParent.GetComponent<RectTransform>());
                 RefrishCount = 0;
                 break;
