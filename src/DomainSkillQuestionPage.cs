@@ -286,8 +286,8 @@ public class DomainSkillQuestionPage : MonoBehaviour, JSONInterface
                     // header so the skill and filter remain visible.
                     if(Load != null)
                         Load.interactable = false;
-                    this.FetchDomain();
                     questionEntity = new List<StudentQuestion>();
+                    this.FetchDomain();
                 }
                 break;
         }
