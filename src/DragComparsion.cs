@@ -71,7 +71,10 @@ public class DragComparsion : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
     }
     public void OnEndDrag(PointerEventData eventData)
     {
-        transform.parent.GetComponent<GridLayoutGroup>().enabled = false;
+        if (transform.parent.GetComponent<GridLayoutGroup>() != null)
+        {
+            transform.parent.GetComponent<GridLayoutGroup>().enabled = false;
+        }
         GetComponent<CanvasGroup>().blocksRaycasts = true;
         // An unchanged parent means no target took the button, so it goes back to its start
         // position.
@@ -82,7 +85,10 @@ public class DragComparsion : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
         NewParent = gameObject.transform.parent.gameObject;
         // Turning the grid off and back on forces the new parent to lay out again, taking in the
         // dropped button.
-        transform.parent.GetComponent<GridLayoutGroup>().enabled = true;
+        if (transform.parent.GetComponent<GridLayoutGroup>() != null)
+        {
+            transform.parent.GetComponent<GridLayoutGroup>().enabled = true;
+        }
         GetComponent<AudioSource>().clip = DragDropAudio[1];
         GetComponent<AudioSource>().Play();
     }
