@@ -77,7 +77,7 @@ public class DragDropManagerTemplate : GenerateType
         }
         else if ((int)sceneObject.question.questionTypeId == QuestionType.DRAG_DROP_LETTER.GetHashCode())
         {
-            GameObject DragTemplate = FetchQuestion(prefabTemplate[9]);
+            GameObject DragTemplate = FetchQuestion(prefabTemplate[10]);
             DragTemplate.GetComponent<DragDropLetterController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
             GameObject corrct = FetchCorrect(CorrectTemplate[9]);
             corrct.GetComponent<DDFreezeCharCorrect>().sceneObject = sceneObject;
