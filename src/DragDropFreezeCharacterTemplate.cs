@@ -657,6 +657,7 @@ public class DragableUI : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
         // drag began.
         if (transform.parent == startParent)
         {
+            canvas.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
             transform.position = startPosition;
 
             SameParent = true;

@@ -59,6 +59,7 @@ public class DragPattern : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndD
         // If no drop zone re-parented the piece, it goes back to where it started.
         if (transform.parent == startParent)
         {
+            canvas.renderMode = RenderMode.ScreenSpaceCamera;
             transform.position = startPosition;
             SameParent = true;
         }
