@@ -65,7 +65,7 @@ public class DropDestination : MonoBehaviour, IDropHandler
 
                     foreach (Transform dragObject in oldParent.transform)
                     {
-                        if (!oldParent.GetComponent<DropDestination>().DragObject.Contains(dragObject.gameObject))
+                        if (oldParent.GetComponent<DropDestination>() && !oldParent.GetComponent<DropDestination>().DragObject.Contains(dragObject.gameObject))
                             oldParent.GetComponent<DropDestination>().DragObject.Add(dragObject.gameObject);
                     }
                 }
