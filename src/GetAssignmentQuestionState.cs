@@ -93,7 +93,8 @@ public class GetAssignmentQuestionState : MonoBehaviour, IState, WebService.JSON
             yield return webRequest.SendWebRequest();
             if (webRequest.isNetworkError)
             {
-                
+                Debug.LogError(webRequest.error);
+                manager.ChangeState(GetComponent<NoQuestionState>());
             }
             else
             {
@@ -105,6 +106,11 @@ public class GetAssignmentQuestionState : MonoBehaviour, IState, WebService.JSON
                     Debug.Log("Assignment id : " + InformationSubscriber.AssignmentId);
                     manager.mQuestionData = JsonConvert.DeserializeObject<PracticeEntity>(text);
                     Debug.Log(manager.mQuestionData);
+                    if (manager.mQuestionData == null || manager.mQuestionData.question == null)
+                    {
+                        manager.ChangeState(GetComponent<NoQuestionState>());
+                        yield break;
+                    }
                     InformationSubscriber.SKILL_ID = manager.mQuestionData.question.scopeSequenceId;
                     InformationSubscriber.ComplexityActivity = manager.mQuestionData.question.complexityLevel;
                     manager.ChangeState(GetComponent<PrepareQuestionPageState>());

@@ -181,6 +181,22 @@ public class QuestionPageTests : GameTest
     }
 
     [Fact]
+    public void Job34_Assignment_LongerThanTheServersQuestions_EndsOnNoQuestion()
+    {
+        InformationSubscriber.PRACTICE_MODE = 1;
+        InformationSubscriber.AssignmentId = 501;
+        InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS = 3;
+        ASSIGNMENT_DATA.QUESTIONS_COUNT = "3"; // the assignment counts one more question than the server has
+        OpenPage();
+        Q.WaitForQuestion("201");
+        Q.AnswerAndCheck("2");
+        Q.WaitForQuestion("202");
+        Q.AnswerAndCheck("6");
+        // The server's package for the third question has no question: the page says so.
+        Assert.True(Loop.RunUntil(() => Shows(Q.NoQuestionPopup), 300));
+    }
+
+    [Fact]
     public void Job35_Worksheet_ServesTheListedQuestion_ThenLeavesForThePlanetPage()
     {
         InformationSubscriber.PRACTICE_MODE = -1;
