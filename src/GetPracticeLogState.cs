@@ -65,6 +65,10 @@ public class GetPracticeLogState : MonoBehaviour, IState
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                InformationSubscriber.PRACTICE_LOG_ID = 0;
+                manager.numberOfSolvedQuetions = InformationSubscriber.NUMBER_OF_QUESTIONS;
+                manager.practiceLogId = 0;
+                manager.ChangeState(GetComponent<CheckPracticeTypeState>());
             }
             else
             {
