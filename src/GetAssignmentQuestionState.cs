@@ -91,7 +91,7 @@ public class GetAssignmentQuestionState : MonoBehaviour, IState, WebService.JSON
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 Debug.LogError(webRequest.error);
                 manager.ChangeState(GetComponent<NoQuestionState>());

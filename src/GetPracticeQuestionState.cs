@@ -56,8 +56,12 @@ public class GetPracticeQuestionState : MonoBehaviour, IState
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
+                if (LoadingIndicator.instance != null)
+                {
+                    LoadingIndicator.instance.Hide();
+                }
                 manager.ChangeState(GetComponent<NoQuestionState>());
             }
             else

@@ -48,7 +48,7 @@ public class GetStoryQuestionState : MonoBehaviour, IState
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
 
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 Debug.Log("Something went wrong");
                 manager.ChangeState(gameObject.GetComponent<NoQuestionState>());

@@ -53,9 +53,8 @@ public class GetStoryQuestionsState : MonoBehaviour, IState
             // Request and wait for the desired page.
             yield return webRequest.SendWebRequest();
 
-            // Only transport failures land here; an HTTP error status still goes on to the parsing
-            // below.
-            if (webRequest.isNetworkError)
+            // Transport failures and HTTP error statuses land here.
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 Debug.Log("Something went wrong");
                 manager.ChangeState(gameObject.GetComponent<NoQuestionState>());
