@@ -54,7 +54,7 @@ public class GetPlacementTestQuestion : MonoBehaviour, IState
 
                     Debug.Log("Question : " + text);
                     manager.mQuestionData = JsonConvert.DeserializeObject<PracticeEntity>(text);
-                    if (manager.mQuestionData.question != null)
+                    if (manager.mQuestionData != null && manager.mQuestionData.question != null)
                     {
                         InformationSubscriber.SKILL_ID = manager.mQuestionData.question.scopeSequenceId;
                         InformationSubscriber.ComplexityActivity = manager.mQuestionData.question.complexityLevel;

@@ -62,7 +62,7 @@ public class GetStoryQuestionState : MonoBehaviour, IState
                     manager.mQuestionData = JsonConvert.DeserializeObject<PracticeEntity>(ret);
                     // A response whose question is null counts as no question, even if the JSON
                     // parsed.
-                    if (manager.mQuestionData.question != null)
+                    if (manager.mQuestionData != null && manager.mQuestionData.question != null)
                     {
                         // Advanced only on success and before the state change, so the next entry
                         // reads the next id. After the last question it equals questionIds.Count.
