@@ -107,9 +107,9 @@ public class GetWorksheetQuestionState : MonoBehaviour, IState, WebService.JSONI
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            // On a network error the coroutine just stops, so no state change happens and the
+            // On a network or HTTP error the coroutine just stops, so no state change happens and the
             // screen stays as it is.
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 yield break;
             }
@@ -246,7 +246,7 @@ public class GetWorksheetQuestionState : MonoBehaviour, IState, WebService.JSONI
         using (UnityWebRequest webRequest = UnityWebRequest.Get(uri))
         {
             yield return webRequest.SendWebRequest();
-            if (webRequest.isNetworkError)
+            if (webRequest.isNetworkError || webRequest.isHttpError)
             {
                 // Unlike the list download, a failure here opens the no-question popup.
                 manager.ChangeState(this.GetComponent<NoQuestionState>());
