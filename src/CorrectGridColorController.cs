@@ -33,14 +33,12 @@ public class CorrectGridColorController : MonoBehaviour
                 // Unknown colour names fall back to blue.
                 Color temp = MatchColor((mAnswerObject[i].correctAnswerText));
                 colorButtons.Add(temp);
-                // Answer text "row,column" gives the cell. Colour index k only moves on when a
-                // cell is stored, so colorButtons and k stay aligned only if every earlier entry
-                // had a valid pair.
+                // Answer text "row,column" gives the cell; its colour is this answer's own.
                 string[] answerID = mAnswerObject[i].answerText.Split(new[] { "," }, System.StringSplitOptions.RemoveEmptyEntries); 
                 if (answerID.Length > 1)
                 {
                     // A duplicate row/column pair throws on Add.
-                    correctAnswers.Add(new Vector2(int.Parse(answerID[0]), int.Parse(answerID[1])), colorButtons[k]);
+                    correctAnswers.Add(new Vector2(int.Parse(answerID[0]), int.Parse(answerID[1])), temp);
                     k++;
                 }
             }

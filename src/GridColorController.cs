@@ -54,10 +54,9 @@ public class GridColorController : ISolver {
 							colorButtons.Add (tempColorHolder);
 							string[] answerLocation = mAnswerObject [i].answerText.Split (new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
 							if (answerLocation.Length > 1) {
-									// j counts only the answers added here, yet it indexes
-									// colorButtons, which gets an item for every answer, so both
-									// stay in step only while each answer has a valid location.
-									mCorrectAnswers.Add (new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])), colorButtons [j]);
+									// j counts only the answers added here; the expected colour
+									// is taken from this answer itself.
+									mCorrectAnswers.Add (new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])), tempColorHolder);
 									j++;
 							}
 					} else if (mAnswerObject [i].isCorrect == (int)AnswerType.FREEZE_ANSWER) {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -810,5 +811,56 @@ public class QuestionFamilies2Tests : QuestionPageTest
         var built = Children(ShowCorrect().GetComponent<CorrectGridDragDropController>().answersParent).ToList();
         Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), built[1].GetComponent<Image>().color);
         Assert.NotEqual(ManagerAnswerButton.CorrectColorAnswer(), built[2].GetComponent<Image>().color);
+    }
+
+    /// <summary>A copy of a family seed question under another number, kept by the server for this test.</summary>
+    static JsonObject CopyOfSeed(string no, string copyNo)
+    {
+        JsonObject copy = Server.Rows("QUESTIONS_FAMILIES").First(q => (string)q["question"]["no"] == no).DeepClone().AsObject();
+        copy["question"]["no"] = copyNo;
+        return Server.Insert("QUESTIONS_FAMILIES", copy);
+    }
+
+    [Fact]
+    public void Q23_GridColor_AWrongColourListedFirst_StudentPaintsTheCellItsOwnColour_ReportedRight_CorrectViewShowsIt()
+    {
+        GameObject cell = Asset("Cell", typeof(Image), typeof(GridColorCell));
+        GameObject question = Asset("GridColor");
+        var controller = question.AddComponent<GridColorController>();
+        controller.question = Label(question);
+        controller.freezeText = Label(question, "Freeze");
+        controller.cellsParent = Ui("Grid", question, typeof(GridLayoutGroup));
+        controller.cellPrefab = cell;
+        controller.colorsParent = Ui("Palette", question);
+        controller.colorButtonsPrefab = Asset("Swatch", typeof(Image), typeof(ColorButtons));
+        GameObject correct = Asset("GridColorCorrect");
+        var view = correct.AddComponent<CorrectGridColorController>();
+        view.answerPrefab = cell;
+        view.answersParent = Ui("Grid", correct);
+        view.colorButtons = new List<Color>();
+        BuildController((qtc, go) =>
+        {
+            qtc.gridTypeManager = go.AddComponent<GridTypeManager>();
+            qtc.gridTypeManager.prefabTemplate = At(0, question);
+            qtc.gridTypeManager.CorrectTemplate = At(0, correct);
+        });
+        // A 2x2 grid whose one target is cell (0,1) in blue; a wrong orange answer with no cell is listed before it.
+        JsonObject copy = CopyOfSeed("F1035", "F1034");
+        copy["question"]["questionTypeId"] = 1034;
+        copy["answers"] = JsonNode.Parse(("[{'id':1,'answerText':'Colour the cell','isCorrect':-1,'correctAnswerText':'2,2'}," +
+            "{'id':2,'answerText':'x','isCorrect':2,'correctAnswerText':'orange'}," +
+            "{'id':3,'answerText':'0,1','isCorrect':1,'correctAnswerText':'blue'}]").Replace('\'', '"'));
+
+        var shown = Show("F1034").GetComponent<GridColorController>();
+        var swatches = Children<ColorButtons>(shown.colorsParent);
+        var cells = Children<GridColorCell>(shown.cellsParent);
+        Color blue = HexColorManager.HexToColor("29ABE2");
+        Assert.Equal(blue, swatches[1].buttonColor);
+        // The swatches' and cells' OnClick are wired in the scene.
+        swatches[1].OnClick();
+        Assert.True(Answer(cells[1].OnClick));
+
+        var built = Children<GridColorCell>(ShowCorrect().GetComponent<CorrectGridColorController>().answersParent);
+        Assert.Equal(blue, built[1].GetComponent<Image>().color);
     }
 }
