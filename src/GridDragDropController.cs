@@ -143,6 +143,7 @@ public class GridDragDropController : ISolver
         // Callbacks
         public void CheckAnswer(Vector2 index, Sprite s)
         {
+            mStudentAnswers[index] = s;
             mCorrectAnswersCount = 0;
             // Only counts expected cells that have any child; which picture was dropped is not
             // compared here.
@@ -174,8 +175,7 @@ public class GridDragDropController : ISolver
         public void RemoveAnswer(Vector2 index)
         {
             mCorrectAnswersCount = 0;
-            // mStudentAnswers is never filled in this class, so this count stays 0 unless
-            // mCorrectAnswers is empty.
+            // mStudentAnswers holds the picture last dropped on each cell, filled in CheckAnswer.
             mStudentAnswers.Remove(index);
             foreach (Vector2 key in mCorrectAnswers.Keys)
             {
