@@ -104,13 +104,12 @@ public class CorrectGridLocationController : ISolver
 								// Instantiate Cells
 								GameObject cell = Instantiate (answerPrefab.gameObject, Vector2.zero, Quaternion.identity);
 								// Create a Cell Controller and Pass the necessary parameters
+								Sprite cellSprite;
+								sprites.TryGetValue (new Vector2 (i, j), out cellSprite);
 								if (correctAnswers.Contains (new Vector2 (i, j))) {
-										// Every cell position must have a picture in sprites, or
-										// the dictionary lookup throws, so the data has to cover
-										// all rows times columns.
-										cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), sprites [new Vector2 (i, j)], null,true);
+										cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), cellSprite, null,true);
 								} else {
-										cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), sprites [new Vector2 (i, j)], null, false);
+										cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), cellSprite, null, false);
 								}
 								// Set Parent to Cells
 								cell.transform.parent = answersParent.transform;

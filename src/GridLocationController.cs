@@ -109,7 +109,9 @@ public class GridLocationController : ISolver
 						// Instantiate Cells
 						GameObject cell = Instantiate (answerPrefab.gameObject, Vector2.zero, Quaternion.identity);
 						// Create a Cell Controller and Pass the necessary parameters
-						cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), sprites [new Vector2 (i, j)], this , false);
+						Sprite cellSprite;
+						sprites.TryGetValue (new Vector2 (i, j), out cellSprite);
+						cell.GetComponent<GridCell> ().CreateCell (new Vector2 (i, j), cellSprite, this , false);
 						// Set Parent to Cells
 						cell.transform.parent = answersParent.transform;
 						// Set Local Scale back to 1
