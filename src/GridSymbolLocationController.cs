@@ -43,11 +43,10 @@ public class GridSymbolLocationController : ISolver
 				GenerateFreezeAnswer(entity);
 			}
 		}
-		// Every answer id goes into mAllAnswers, but only correct and not-correct answers add a
-		// button label to mMultipleChoices.
+		// Only correct and not-correct answers add an id to mAllAnswers and a button label to
+		// mMultipleChoices.
 		for (int i = 0; i < mAnswerObject.Count; i++)
 		{
-			mAllAnswers.Add(mAnswerObject[i].id);
 			if (mAnswerObject[i].isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode())
 			{
 				GenerateAnswer(mAnswerObject[i], i);
@@ -78,6 +77,7 @@ public class GridSymbolLocationController : ISolver
 				mSprites.Add(new Vector2(int.Parse(array[0]), int.Parse(array[1])), questionTypeController.answersImagesAsObjectSound[index]);
 			}
 		}
+		mAllAnswers.Add(answerObject.id);
 		mMultipleChoices.Add(answerObject.answerText);
 		mAnswerCount++;
 	}

@@ -822,6 +822,40 @@ public class QuestionFamilies2Tests : QuestionPageTest
     }
 
     [Fact]
+    public void Q23_GridSymbolLocation_StudentPressesTheNameOfThePicture_ReportedRightThenWrong()
+    {
+        GameObject cell = Asset("Cell", typeof(GridSymbolCell));
+        Img(cell, "Symbol");
+        GameObject button = Asset("Answer", typeof(Image), typeof(GridSymbolAnswer));
+        Label(button);
+        GameObject question = Asset("GridSymbolLocation");
+        var controller = question.AddComponent<GridSymbolLocationController>();
+        controller.question = Label(question);
+        controller.cellsParent = Ui("Grid", question, typeof(GridLayoutGroup), typeof(ContentSizeFitter));
+        controller.cellPrefab = cell;
+        controller.answersParent = Ui("Answers", question);
+        controller.answerPrefab = button;
+        GameObject correct = Asset("GridSymbolLocationCorrect", typeof(CorrectGridSymbolLocationController));
+        BuildController((qtc, go) =>
+        {
+            qtc.gridTypeManager = go.AddComponent<GridTypeManager>();
+            qtc.gridTypeManager.prefabTemplate = At(2, question);
+            qtc.gridTypeManager.CorrectTemplate = At(2, correct);
+        });
+        // The grid-drag seed's answers (the 2x2 size first, then cat at row 0, column 1, then dog) as a symbol question.
+        CopyOfSeed("F1035", "F1036")["question"]["questionTypeId"] = 1036;
+
+        var shown = Show("F1036").GetComponent<GridSymbolLocationController>();
+        Assert.Equal("cat", Children<GridSymbolCell>(shown.cellsParent)[1].sprite.name);
+        // The buttons' OnClick is wired in the scene.
+        var cat = Child(shown.answersParent, "cat").GetComponent<GridSymbolAnswer>();
+        var dog = Child(shown.answersParent, "dog").GetComponent<GridSymbolAnswer>();
+        Assert.True(Answer(cat.OnClick));
+        cat.OnClick(); // pressed again: withdrawn
+        Assert.False(Answer(dog.OnClick));
+    }
+
+    [Fact]
     public void Q23_GridColor_AWrongColourListedFirst_StudentPaintsTheCellItsOwnColour_ReportedRight_CorrectViewShowsIt()
     {
         GameObject cell = Asset("Cell", typeof(Image), typeof(GridColorCell));
