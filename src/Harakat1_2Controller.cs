@@ -108,7 +108,7 @@ public class Harakat1_2Controller : ISolver
 		string TextWithHarakat = string.Empty;
 		ArabicFixer.CheckLanguage(answerText, AnsText, 1, bRtl: true, bModifyNumbers: true, bFixTashkel: true);
 		TextWithHarakat = answerText.text.Replace("\uffef", "ْ");
-		TextWithHarakat = answerText.text.Replace("\ufff0", "ْ");
+		TextWithHarakat = TextWithHarakat.Replace("\ufff0", "ْ");
 		ArabicFixer.CheckLanguage(answerText, AnsText, 1, bRtl: true, bModifyNumbers: false, bFixTashkel: true);
 		TextWithoutHarakat = answerText.text;
 		if (isNormal)
