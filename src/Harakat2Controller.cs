@@ -27,6 +27,7 @@ public class Harakat2Controller : ISolver
         // canvas above the first child.
         var Canvas = gameObject.transform.GetChild(0).GetComponentsInParent<Canvas>();
         canvas = Canvas[Canvas.Length - 1];
+        Cells.Clear();
     }
 
     private void Start()
@@ -152,7 +153,7 @@ public class Harakat2Controller : ISolver
         var t = 0;
         QuestionItems = new int[QuesNo.Length + 1];
         for (var i = 0; i < QuesHar.Length; i++)
-            if (QuesHar[i] != QuesNo[t])
+            if (t >= QuesNo.Length || QuesHar[i] != QuesNo[t])
             {
                 // A mark with no matching option leaves 0, so no box is made for it.
                 QuestionItems[t] = 0;
