@@ -96,9 +96,9 @@ public class Harakat3Controller : ISolver
         var TextWithoutHarakat = string.Empty;
         var TextWithHarakat = string.Empty;
         ArabicFixer.CheckLanguage(answerText, AnsText, 1, true, true, true);
-        // Only the second Replace is kept, because both read from answerText.text.
+        // Both placeholders are replaced, the second Replace working on the first one's result.
         TextWithHarakat = answerText.text.Replace("\uFFEF", "\u0652");
-        TextWithHarakat = answerText.text.Replace("\uFFF0", "\u0652");
+        TextWithHarakat = TextWithHarakat.Replace("\uFFF0", "\u0652");
         ArabicFixer.CheckLanguage(answerText, AnsText, 1, true, false, true);
         TextWithoutHarakat = answerText.text;
 
@@ -188,27 +188,25 @@ public class Harakat3Controller : ISolver
                     // per instance.
                     if (!isOn)
                         print("HARAKAH Object = " + HarakatObjectSkon[j].chr);
-                    // The loop does not break: a later option that doesn't match writes 111 over
-                    // an earlier id, so a match counts only if it is the last option.
+                    // A matching option sets the id; 111 is written only when no option matches.
                     if (HarakatObjectSkon[j].chr == HarakatShope[t])
                     {
                         Check = true;
                         QuestionsItems[t] = HarakatObjectSkon[j].id;
                     }
-                    else
-                    {
-                        QuestionsItems[t] = 111;
-                        // Removes every copy of a non-matching mark from the shown question
-                        // string, not just this one.
-                        CorrectHarakatController.QuestionString =
-                            CorrectHarakatController.QuestionString.Replace(HarakatShope[t].ToString(),
-                                string.Empty);
-                    }
                 }
 
                 isOn = true;
                 if (!Check)
+                {
+                    QuestionsItems[t] = 111;
+                    // Removes every copy of a non-matching mark from the shown question
+                    // string, not just this one.
+                    CorrectHarakatController.QuestionString =
+                        CorrectHarakatController.QuestionString.Replace(HarakatShope[t].ToString(),
+                            string.Empty);
                     Debug.Log("No Match Fo Harakah " + t + " " + HarakatShope[t]);
+                }
             }
             else
             {
@@ -219,7 +217,7 @@ public class Harakat3Controller : ISolver
     
     
     /// <summary>
-    /// Mirrors the sukun walk with the shadda option table; the same overwrite rule holds.
+    /// Mirrors the sukun walk with the shadda option table; the same matching rule holds.
     /// </summary>
     private void CheckQuestionHarakatShadda(string questionHarakat, string questionNoHarakat)
     {
@@ -242,18 +240,17 @@ public class Harakat3Controller : ISolver
                         Check = true;
                         QuestionsItems[t] = HarakatObjectShadda[j].id;
                     }
-                    else
-                    {
-                        QuestionsItems[t] = 111;
-                        CorrectHarakatController.QuestionString =
-                            CorrectHarakatController.QuestionString.Replace(HarakatShope[t].ToString(),
-                                string.Empty);
-                    }
                 }
 
                 isOn = true;
                 if (!Check)
+                {
+                    QuestionsItems[t] = 111;
+                    CorrectHarakatController.QuestionString =
+                        CorrectHarakatController.QuestionString.Replace(HarakatShope[t].ToString(),
+                            string.Empty);
                     Debug.Log("No Match Fo Harakah " + t + " " + HarakatShope[t]);
+                }
             }
             else
             {
