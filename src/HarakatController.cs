@@ -38,7 +38,10 @@ public class HarakatController : ISolver
         mAnswerObject = sceneObject.answers;
         for (var i = 0; i < mAnswerObject.Count; i++)
             if (mAnswerObject[i].isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode())
-                Initialize(sceneObject.answers[0].answerText);
+            {
+                Initialize(mAnswerObject[i].answerText);
+                break;
+            }
     }
 
     public void Initialize(string AnsText)
@@ -107,11 +110,11 @@ public class HarakatController : ISolver
     private void CheckQuestionHarakat(string QuesHar, string QuesNo)
     {
         var t = 0;
-        // Sized to the bare text, so the pairing walk relies on marks following letters.
+        // Sized to the bare text; a mark after the last bare letter is skipped.
         QuestionItems = new int[QuesNo.Length];
         HarakatShape = new char[QuesNo.Length];
         for (var i = 0; i < QuesHar.Length; i++)
-            if (QuesHar[i] != QuesNo[t])
+            if (t < QuesNo.Length && QuesHar[i] != QuesNo[t])
             {
                 QuestionItems[t] = 0;
                 HarakatShape[t] = QuesHar[i];
