@@ -118,16 +118,19 @@ public class ItemsDB_CutTheRope : ItemsDB
                 }
             }
 
-            int RandomIndex;
-            // Redraws until it hits another question's answer, so DummyAnswers needs at least two
-            // entries.
-            do
+            int RandomIndex = 0;
+            // Redraws until it hits another question's answer; with a single entry there is no
+            // other answer, so the distractor is left blank.
+            if (DummyAnswers.Length > 1)
             {
-                RandomIndex = Random.Range(0, DummyAnswers.Length);
-            } while (DummyAnswers[RandomIndex].AnswerNum == AnswersHolders[IndexOfFirstCarret].AnswerNum);
+                do
+                {
+                    RandomIndex = Random.Range(0, DummyAnswers.Length);
+                } while (DummyAnswers[RandomIndex].AnswerNum == AnswersHolders[IndexOfFirstCarret].AnswerNum);
+            }
 
             // -1 marks the distractor as matching no question.
-            AnswersHolders[1 - IndexOfFirstCarret].FillValue(DummyAnswers[RandomIndex].text, -1);
+            AnswersHolders[1 - IndexOfFirstCarret].FillValue(DummyAnswers.Length > 1 ? DummyAnswers[RandomIndex].text : string.Empty, -1);
         }
     }
 

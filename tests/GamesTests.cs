@@ -94,8 +94,8 @@ public class GamesTests : GameTest
 
     // ---- 76 cut the rope -----------------------------------------------------------------------
 
-    [Fact]
-    public void Job76_CutTheRope_CuttingTheRightAnswerScores_TheEndReturnsToManagerTemplate()
+    /// <summary>The cut-the-rope scene (one tool: the monster under the hole, two ropes with answers), started.</summary>
+    static GameObject CutTheRope()
     {
         Student(3);
         ItemsDB_CutTheRope.QuastionTurn = 0;
@@ -130,7 +130,13 @@ public class GamesTests : GameTest
             items.AnswersHolders[i] = answer;
         }
         manager.AddComponent<ManagerCutTheRope>();
+        return game;
+    }
 
+    [Fact]
+    public void Job76_CutTheRope_CuttingTheRightAnswerScores_TheEndReturnsToManagerTemplate()
+    {
+        GameObject game = CutTheRope();
         Assert.True(Loop.RunUntil(() => ItemsDB_CutTheRope.prefs != null, 50));
         Assert.True(game.activeSelf);
         for (int turn = 0; turn < 2; turn++)
@@ -149,6 +155,20 @@ public class GamesTests : GameTest
         }
         Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplate", 300));
         Assert.Equal(0, ItemsDB_CutTheRope.QuastionTurn);
+    }
+
+    [Fact(Timeout = 10000)]
+    public async System.Threading.Tasks.Task Job76_CutTheRope_OneQuestion_ShowsIt()
+    {
+        // The skill has a single question: it is shown with its answer (no other answer to draw a decoy from).
+        Server.Rows("QUESTIONS").RemoveAll(q => GameServer.Str((JsonObject)q["question"], "no") == "102");
+        CutTheRope();
+
+        // The frames run off the test's thread, so a game stuck inside a frame fails the case (time-out) instead of hanging the run.
+        Assert.True(await System.Threading.Tasks.Task.Run(() => Loop.RunUntil(() => ItemsDB_CutTheRope.prefs != null, 50)));
+        ItemsDB_CutTheRope items = ItemsDB_CutTheRope.prefs.Single().GetComponent<ItemsDB_CutTheRope>();
+        Assert.Equal("2 + 2 = ?", items.QuestionsHolders[0].HolderText);
+        Assert.Contains("4", items.AnswersHolders.Select(a => a.HolderText));
     }
 
     // ---- 77 space runner -----------------------------------------------------------------------
