@@ -140,7 +140,7 @@ public class AddDynamicPages : MonoBehaviour
         yield return www3;
 
         // The rect spans the whole texture; pivot (0,0) is the bottom-left corner.
-        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+        Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
 
         image.sprite = s3;
     }

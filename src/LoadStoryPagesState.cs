@@ -55,7 +55,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
         // Unity's WWW request is used; the cover is asked for with the literal page value "cover".
         WWW wwwcover = new WWW(url + "cover");
         yield return wwwcover;
-        Sprite sCover = Sprite.Create(wwwcover.texture, new Rect(0, 0, wwwcover.texture.width, wwwcover.texture.height), new Vector2(0, 0));
+        Sprite sCover = CreateSprite(wwwcover);
 
         bookCover.sprite = sCover;
         bookCover2.sprite = sCover;
@@ -83,7 +83,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(null, s3, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, true);
                     }
@@ -102,11 +102,11 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                     {
                         WWW www1 = new WWW(url + currentPage);
                         yield return www1;
-                        Sprite s1 = Sprite.Create(www1.texture, new Rect(0, 0, www1.texture.width, www1.texture.height), new Vector2(0, 0));
+                        Sprite s1 = CreateSprite(www1);
                         currentPage -= 1;
                         WWW www2 = new WWW(url + currentPage);
                         yield return www2;
-                        Sprite s2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0, 0));
+                        Sprite s2 = CreateSprite(www2);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
                     }
@@ -126,7 +126,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
                     }
@@ -153,11 +153,11 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                     {
                         WWW www1 = new WWW(url + currentPage);
                         yield return www1;
-                        Sprite s1 = Sprite.Create(www1.texture, new Rect(0, 0, www1.texture.width, www1.texture.height), new Vector2(0, 0));
+                        Sprite s1 = CreateSprite(www1);
                         currentPage -= 1;
                         WWW www2 = new WWW(url + currentPage);
                         yield return www2;
-                        Sprite s2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0, 0));
+                        Sprite s2 = CreateSprite(www2);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
                     }
@@ -174,7 +174,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
                     }
@@ -188,8 +188,9 @@ public class LoadStoryPagesState : MonoBehaviour, IState
         storyController.ChangeToBigBook();
 
 
-        // Unlike Show above, this call is not checked for null.
-        LoadingIndicator.instance.Hide();
+        // Like Show above, this call is checked for null.
+        if (LoadingIndicator.instance != null)
+            LoadingIndicator.instance.Hide();
         // Called after the first pages are shown, so the placeholder pages fill in later.
         addDynamicPages.LoadOtherPages();
 
@@ -197,6 +198,13 @@ public class LoadStoryPagesState : MonoBehaviour, IState
             manager.ChangeState(this.GetComponent<SubmitStoryReadingState>());
         else
             manager.ChangeState(this.GetComponent<GetStoryQuestionsState>());
+    }
+
+    internal static Sprite CreateSprite(WWW www)
+    {
+        Texture2D texture = www.texture;
+        www.Dispose();
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
     }
 
     public void OnStateExit()

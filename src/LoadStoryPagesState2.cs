@@ -56,7 +56,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
             LoadingIndicator.instance.Show();
         WWW wwwcover = new WWW(url + "cover");
         yield return wwwcover;
-        Sprite sCover = Sprite.Create(wwwcover.texture, new Rect(0, 0, wwwcover.texture.width, wwwcover.texture.height), new Vector2(0, 0));
+        Sprite sCover = LoadStoryPagesState.CreateSprite(wwwcover);
 
         bookCover.sprite = sCover;
         bookCover2.sprite = sCover;
@@ -83,7 +83,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(null, s3, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, true);
                     }
@@ -102,11 +102,11 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                     {
                         WWW www1 = new WWW(url + currentPage);
                         yield return www1;
-                        Sprite s1 = Sprite.Create(www1.texture, new Rect(0, 0, www1.texture.width, www1.texture.height), new Vector2(0, 0));
+                        Sprite s1 = LoadStoryPagesState.CreateSprite(www1);
                         currentPage -= 1;
                         WWW www2 = new WWW(url + currentPage);
                         yield return www2;
-                        Sprite s2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0, 0));
+                        Sprite s2 = LoadStoryPagesState.CreateSprite(www2);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
                     }
@@ -124,7 +124,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
                     }
@@ -150,11 +150,11 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                     {
                         WWW www1 = new WWW(url + currentPage);
                         yield return www1;
-                        Sprite s1 = Sprite.Create(www1.texture, new Rect(0, 0, www1.texture.width, www1.texture.height), new Vector2(0, 0));
+                        Sprite s1 = LoadStoryPagesState.CreateSprite(www1);
                         currentPage -= 1;
                         WWW www2 = new WWW(url + currentPage);
                         yield return www2;
-                        Sprite s2 = Sprite.Create(www2.texture, new Rect(0, 0, www2.texture.width, www2.texture.height), new Vector2(0, 0));
+                        Sprite s2 = LoadStoryPagesState.CreateSprite(www2);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
                     }
@@ -171,7 +171,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                     {
                         WWW www3 = new WWW(url + currentPage);
                         yield return www3;
-                        Sprite s3 = Sprite.Create(www3.texture, new Rect(0, 0, www3.texture.width, www3.texture.height), new Vector2(0, 0));
+                        Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
                         addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
                     }

@@ -246,7 +246,7 @@ public class MatchLineCell : MonoBehaviour
             try
             {
                 Texture2D texture = www.texture;
-                sprite = Sprite.Create(www.texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
+                sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));
                 gameSprite.sprite = sprite;
                 StopCoroutine("DownloadImage");
                 www.Dispose();
