@@ -185,8 +185,9 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
         storyController.ChangeToBigBook();
 
 
-        // Called without the null check used for Show above.
-        LoadingIndicator.instance.Hide();
+        // Uses the same null check as Show above.
+        if (LoadingIndicator.instance != null)
+            LoadingIndicator.instance.Hide();
         addDynamicPages.LoadOtherPages();
 
         if (InformationSubscriber.IsRecordingRequired)
