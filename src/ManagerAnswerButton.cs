@@ -44,8 +44,8 @@ public class ManagerAnswerButton
 
 	public static Image PathCorrectAnswer(Image SpriteCorrect)
 	{
-		SpriteCorrect.color = WrongColorAnswer();
-		AddShadowComponent(SpriteCorrect.gameObject, 2);
+		SpriteCorrect.color = CorrectColorAnswer();
+		AddShadowComponent(SpriteCorrect.gameObject, 1);
 		return SpriteCorrect;
 	}
 
