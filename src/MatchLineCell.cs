@@ -182,7 +182,7 @@ public class MatchLineCell : MonoBehaviour
                 ArabicFixer.CheckLanguage(questionText, data.Name, InformationSubscriber.SUBJECT_ID, false, true, true);
 
                 FixTextForUI();
-                if (question.Contains("\\frac"))
+                if (data.Name.Contains("\\frac"))
                 {
                     ManagerFractions.FractionContoller(questionText);
                 }
@@ -192,7 +192,7 @@ public class MatchLineCell : MonoBehaviour
               
                 ArabicFixer.CheckLanguage(questionText, data.Name, InformationSubscriber.SUBJECT_ID, false, true, true);
                 FixTextForUI();
-                if (question.Contains("\\frac"))
+                if (data.Name.Contains("\\frac"))
                 {
                     ManagerFractions.FractionContoller(questionText);
                 }
