@@ -71,6 +71,7 @@ public class MoveSlide : MonoBehaviour {
             if (distance > 10)
             {
                 currentQuesiton.position = Vector3.Lerp(currentQuesiton.position, centerPosition.position, .5f * Time.deltaTime);
+                isMove = true;
             }
             else
             {
@@ -78,7 +79,7 @@ public class MoveSlide : MonoBehaviour {
                     questionParent.GetChild(1).gameObject.SetActive(true);
 
                 currentQuesiton.position = centerPosition.position;
-                isMove = false;
+                isMove = oldQuesiton.position != oldPosition.position;
             }
         }
     }
