@@ -17,8 +17,8 @@ public class CorrectNumberLine : MonoBehaviour
 
 
     /// <summary>
-    /// For addition the second argument is a length, so 2+6 gives the range [2,8). For subtraction
-    /// it is the lower end, so from 8 down to 2 gives [2,8).
+    /// The second argument is a length: 2+6 gives the range [2,8), and for subtraction 8-6 gives
+    /// [2,8).
     /// </summary>
     public void SetQuestionValues(int startanswervalue, int endanswervalue, int startvalue, int jumpvalue, bool isaddition)
     {
@@ -36,7 +36,7 @@ public class CorrectNumberLine : MonoBehaviour
         else
         {
             //reduction
-            startAnswerValue = endanswervalue;
+            startAnswerValue = startanswervalue - endanswervalue;
             endAnswerValue = startanswervalue;
         }
 

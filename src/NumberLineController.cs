@@ -32,7 +32,7 @@ public class NumberLineController : MonoBehaviour
         else
         {
             //reduction
-            startAnswerValue = endanswervalue;
+            startAnswerValue = startanswervalue - endanswervalue;
             endAnswerValue = startanswervalue;
       
         }
