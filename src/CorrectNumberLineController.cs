@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
-/// Builds the worked line for the plain number-line type. stateAnswer is passed in but not read.
+/// Builds the worked line for the plain number-line type; only the correct answer configures it.
 /// </summary>
 public class CorrectNumberLineController : MonoBehaviour
 {
@@ -29,6 +29,8 @@ public class CorrectNumberLineController : MonoBehaviour
 
     void GenerateAnswer(EntityAnswers answerObjcet, int stateAnswer)
     {
+        if (stateAnswer == 0)
+            return;
         // answerText is a sum such as "2+6". Any "+" makes it addition. secondtext is "start,jump"
         // taken from correctAnswerText.
         bool isaddition = answerObjcet.answerText.Contains("+");

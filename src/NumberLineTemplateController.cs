@@ -37,6 +37,9 @@ public class NumberLineTemplateController : ISolver
 
     void GenerateAnswer(EntityAnswers answerObject, int stateAnswer)
     {
+        // Only the correct answer configures the number line.
+        if (stateAnswer == 0)
+            return;
 
         bool isaddition = answerObject.answerText.Contains("+");
         // "=" is also a separator, so "2+6=8" still yields 2 and 6 as the first two numbers.
