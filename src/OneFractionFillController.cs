@@ -40,8 +40,9 @@ public class OneFractionFillController : ISolver {
 
 	private void CeckOperations(EntityAnswers answerObject){
 		
-		// "1/2+??/4=3/4" splits into "1/2", "??/4" and "3/4". Parts are added to listOperation
-		// without clearing it, so they build up across answers.
+		// "1/2+??/4=3/4" splits into "1/2", "??/4" and "3/4". listOperation is cleared first,
+		// so it holds only this answer's parts.
+		listOperation.Clear ();
 		listOperation.AddRange (answerObject.answerText.Split (new Char [] {'÷', '*' , 'x',  '-','+' , '='},StringSplitOptions.RemoveEmptyEntries));
 
 		 // The first operator found decides the sign, checked in the order +, -, *, x, ÷.
@@ -74,11 +75,12 @@ public class OneFractionFillController : ISolver {
 
 	private void GenerateOperation(EntityAnswers answer, List<string> SideOperation, string operation){
 
+		int position = 0;
 		foreach (string item in SideOperation) {
 			
-			// IndexOf gives the first position that matches, so two identical parts share one
+			// The running position decides the sign, so identical parts each get their own
 			// sign. A fourth part keeps the previous sign.
-			switch (SideOperation.IndexOf (item)) {
+			switch (position++) {
 			case 0:
 				// The first operand has no sign before it, the second takes the operator and the
 				// third takes "=".
