@@ -23,9 +23,9 @@ public class OperationRepeating : MonoBehaviour
 	/// </summary>
 	public void GetAnswerData(EntityAnswers AnswerObject)
 	{
-		// "5+3=8" splits into ["5","3","8"]. "/" is not a separator here, so "6/2=3" splits into
-		// ["6/2","3"] and int.Parse throws on the first entry.
-		splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "*", "-", "+" , "=" }, System.StringSplitOptions.RemoveEmptyEntries);
+		// "5+3=8" splits into ["5","3","8"]. "/" is a separator too, so "6/2=3" splits into
+		// ["6","2","3"].
+		splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "/", "*", "-", "+" , "=" }, System.StringSplitOptions.RemoveEmptyEntries);
 
 		// "+" is checked before "-", so only the first matching sign is shown.
 		if (AnswerObject.answerText.Contains("+"))
