@@ -71,6 +71,13 @@ public class FriendPlanetPageContoller : MonoBehaviour, WebService.JSONInterface
     {
         if (jsonObject != "[]")
         {
+            // The service answers an expired session with this literal text, which sends the user
+            // back to login.
+            if (jsonObject == "Invalid Token")
+            {
+                SceneLoader.LoadScene("LogIn");
+                return;
+            }
             List<PlanetRewardsEntityData> response = JsonConvert.DeserializeObject<List<PlanetRewardsEntityData>>(jsonObject);
 
             foreach (PlanetRewardsEntityData item in response)

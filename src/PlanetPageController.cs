@@ -169,6 +169,13 @@ public class PlanetPageController : MonoBehaviour , WebService.JSONInterface
     {
         if (flag == "Assignments" && jsonObject != "[]")
         {
+            // The service answers an expired session with this literal text, which sends the user
+            // back to login.
+            if (jsonObject == "Invalid Token")
+            {
+                SceneLoader.LoadScene("LogIn");
+                return;
+            }
             assignmentEntities = new List<Assignment>();
             assignmentEntities = JsonConvert.DeserializeObject<List<Assignment>>(jsonObject);
             foreach (var assignment in assignmentEntities)
