@@ -45,6 +45,11 @@ public class Player_Script : MonoBehaviour
 
     void Update()
     {
+        if (!SharedValues_Script.gameover && Input.GetKeyUp("space"))
+        {
+            ShotPressed(false);
+        }
+
         if (Time.time > nextFire && shotPressed)
         {
             nextFire = Time.time + fireRate;
