@@ -57,9 +57,14 @@ public class PracticeLogDetails : IdeaEntity
     public override string toQuery()
     {
         // Dates go out quoted as yyyyMMddHHmmss numbers, while QUESTION_ID and SKILL_ID go
-        // unquoted and a fixed 0 sits after QUESTION_TEXT. Quoted values are inserted as they are,
-        // so a value holding a single quote changes the list. Keep this order.
-        return "?" + base.toQuery() + COMMA + QUESTION_ID + COMMA + SINGLE_QOUTE + IdeaEntity.getStartDateFormat(PRACTICE_DATE) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + IdeaEntity.getStartDateFormat(PRACTICE_END) + SINGLE_QOUTE + COMMA + SUBJECT_ID + COMMA + ANSWER + COMMA + SINGLE_QOUTE + INTERACTIVITY + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + STUDENT_ANSWER + SINGLE_QOUTE + COMMA + ASSIGNMENTID + COMMA + STUDENT_ID + COMMA + SKILL_ID + COMMA + SINGLE_QOUTE + SKILL_DESC + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + QUESTION_TEXT + SINGLE_QOUTE + COMMA + 0 + COMMA + SINGLE_QOUTE + TIMER + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + STUDENT_ANSWER_DETAILS + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + SCRATCH + SINGLE_QOUTE + COMMA + ASSIGNMENT_MODE + COMMA + COINS;
+        // unquoted and a fixed 0 sits after QUESTION_TEXT. Single quotes inside quoted values are
+        // doubled so they stay within their value. Keep this order.
+        return "?" + base.toQuery() + COMMA + QUESTION_ID + COMMA + SINGLE_QOUTE + IdeaEntity.getStartDateFormat(PRACTICE_DATE) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + IdeaEntity.getStartDateFormat(PRACTICE_END) + SINGLE_QOUTE + COMMA + SUBJECT_ID + COMMA + ANSWER + COMMA + SINGLE_QOUTE + EscapeQuotes(INTERACTIVITY) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + EscapeQuotes(STUDENT_ANSWER) + SINGLE_QOUTE + COMMA + ASSIGNMENTID + COMMA + STUDENT_ID + COMMA + SKILL_ID + COMMA + SINGLE_QOUTE + EscapeQuotes(SKILL_DESC) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + EscapeQuotes(QUESTION_TEXT) + SINGLE_QOUTE + COMMA + 0 + COMMA + SINGLE_QOUTE + EscapeQuotes(TIMER) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + EscapeQuotes(STUDENT_ANSWER_DETAILS) + SINGLE_QOUTE + COMMA + SINGLE_QOUTE + EscapeQuotes(SCRATCH) + SINGLE_QOUTE + COMMA + ASSIGNMENT_MODE + COMMA + COINS;
+    }
+
+    private static string EscapeQuotes(string value)
+    {
+        return value == null ? value : value.Replace(SINGLE_QOUTE, SINGLE_QOUTE + SINGLE_QOUTE);
     }
 
  
