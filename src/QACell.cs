@@ -29,6 +29,8 @@ public class QACell : MonoBehaviour
             {
                 if (cell != this)
                 {
+                    if (color && cell.isSelected)
+                        SwitchTabAnswer.instance.WrongButton.Remove(cell.gameObject.transform.GetChild(0).gameObject);
                     cell.isSelected = false;
                     // Digit comparison and ordering questions keep their borders and manage them
                     // themselves.
