@@ -32,9 +32,10 @@ public class ReadFreezeObjectController : MonoBehaviour
     }
     IEnumerator waitDelay(List<AudioClip> audioClip)
     {
-        for (int i = 0; i < freezeGameObject.Count; i++)
+        for (int i = 0; i < freezeGameObject.Count && i < audioClip.Count; i++)
         {
-            HighLight = freezeGameObject[i].transform.Find("HighLight").gameObject;
+            Transform highLightTransform = freezeGameObject[i].transform.Find("HighLight");
+            HighLight = highLightTransform != null ? highLightTransform.gameObject : null;
             if (HighLight != null)
             {
                 HighLight.SetActive(true);
