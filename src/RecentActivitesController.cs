@@ -84,6 +84,10 @@ public class RecentActivitesController : MonoBehaviour
                 }
             }
 
+            if (mRecentActives.Count == 0)
+            {
+                HideLoadMore();
+            }
         }
     }
 

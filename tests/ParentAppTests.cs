@@ -399,6 +399,8 @@ public class ParentAppTests : GameTest, System.IDisposable
         Assert.Equal(5, activity.Length);
         Assert.Equal("Star : <Color=#36ACE0> " + ArabicFixer.Fix("Practice star") + " </color>", activity[0].GetChild(0).GetComponent<Text>().text);
         Assert.Equal("Practice : <Color=#36ACE0> " + ArabicFixer.Fix("4 correct of 5") + " </color>", activity[3].GetChild(0).GetComponent<Text>().text);
+        // All five are shown: the load-more button has turned into the collapse toggle (arrow down).
+        Assert.Equal(180, dashboard.recentActivity.LoadMoreObject.transform.rotation.eulerAngles.z, 1);
         Assert.Equal(new[] { "Reading star", "Practice star" },
             dashboard.collectedAchievement.ContentCollectedAchievemnt.GetComponentsInChildren<AchievmentCell>().Select(c => c.starName.text));
         AssignmentOverviewPage assignments = dashboard.assignmentOverview;
