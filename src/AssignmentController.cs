@@ -135,9 +135,8 @@ public class AssignmentController : MonoBehaviour, JSONInterface
                 var json = Encoding.UTF8.GetString(webRequest.downloadHandler.data);
                 Debug.Log(json);
                 assignmentEntities = new List<Assignment>();
-                assignmentEntities = JsonConvert.DeserializeObject<List<Assignment>>(json);
-                // A null result from deserializing (for example a "null" body) would throw here
-                // rather than show the no-data popup.
+                // A null result (an empty or "null" body) counts as no assignments.
+                assignmentEntities = JsonConvert.DeserializeObject<List<Assignment>>(json) ?? new List<Assignment>();
                 if (assignmentEntities.Count == 0)
                 {
                     loadingPopup.SetActive(false);

@@ -171,7 +171,7 @@ public class RefreshData : MonoBehaviour
                     // The list is replaced outright on every poll, so other code must not keep
                     // references to the old list expecting updates.
                     assignment.assignmentEntities = new List<Assignment>();
-                    assignment.assignmentEntities = JsonConvert.DeserializeObject<List<Assignment>>(result);
+                    assignment.assignmentEntities = JsonConvert.DeserializeObject<List<Assignment>>(result) ?? new List<Assignment>();
                     // Only assignments with assignmentMode 1 are counted for the satellite badge;
                     // the rest are still kept in assignmentEntities.
                     assignmentsCounter.SetValues(assignment.assignmentEntities.Count(s => s.assignmentMode == 1));
