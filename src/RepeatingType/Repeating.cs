@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -139,7 +140,7 @@ namespace RepeatingType
                     // Sprites are looked up by the answer's position in the full answer list, so
                     // answersImages must line up with sceneObject.answers.
                     answers.GetComponent<Image>().sprite = questionTypeController.answersImages[index];
-                    answers.AddComponent<DragToContainer>().valueOfObject = float.Parse(answerObject.answerText.Trim());
+                    answers.AddComponent<DragToContainer>().valueOfObject = float.Parse(answerObject.answerText.Trim(), CultureInfo.InvariantCulture);
                     answers.GetComponent<DragToContainer>().DragAndDropSound = DragAndDropSound;
 
                 }
@@ -147,7 +148,7 @@ namespace RepeatingType
             else if (stateAnswer == AnswerType.NOT_CORRECT_ANSWER.GetHashCode())
             {
                 // If there are several not-correct answers, the last one decides the target total.
-                ContainerDrop.GetComponent<DropToContainer>().TotalContainer = float.Parse(answerObject.answerText.Trim());
+                ContainerDrop.GetComponent<DropToContainer>().TotalContainer = float.Parse(answerObject.answerText.Trim(), CultureInfo.InvariantCulture);
                 ContainerDrop.GetComponent<DropToContainer>().solver = this;
             }
         }
