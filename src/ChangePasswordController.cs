@@ -55,7 +55,8 @@ public class ChangePasswordController : MonoBehaviour
             else
             {
                 Debug.Log("Password changed! : " + www.downloadHandler.text);
-                goBackevent.Invoke();
+                if (www.downloadHandler.text.Trim() != "-1")
+                    goBackevent.Invoke();
             }
         }
     }

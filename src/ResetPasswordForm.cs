@@ -133,8 +133,11 @@ public class ResetPasswordForm : MonoBehaviour
                 Debug.Log("Parent Reset password completed! : " + www.downloadHandler.text);
                 var res = int.Parse(www.downloadHandler.text);
                 resetPasswordBtn.SetActive(true);
-                success.SetActive(true);
-                gameObject.SetActive(false);
+                if (res != -1)
+                {
+                    success.SetActive(true);
+                    gameObject.SetActive(false);
+                }
             }
         }
     }
