@@ -240,6 +240,8 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Loop.Run(1);
         slots = Show("F10").GetComponent<ShowCorrectAnswerSequence>().Answers;
         Assert.False(Answer(() => Pointer.Click(Slot("5"))));
+        // Taking 5 back after tapping 2 does not move the sequence on, so 9 is still out of order.
+        Assert.False(Answer(() => { Pointer.Click(Slot("2")); Pointer.Click(Slot("5")); Pointer.Click(Slot("9")); }));
     }
 
     // ---------------------------------------------------------------- Q5 drag and drop

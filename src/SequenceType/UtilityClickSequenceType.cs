@@ -96,15 +96,15 @@ namespace SequenceType
                 SwitchTabAnswer.instance.WrongButton.Remove(gameObject);
  
             }
-            // A correct answer advances the sequence only when its correctAnswerText equals the
-            // expected position. For example, count 2 with text "2" moves count to 3. MultiAnswer
-            // counts the remaining correct steps, and the status turns correct only when it
-            // reaches 1.
+            // A correct answer advances the sequence only when this click selects it and its
+            // correctAnswerText equals the expected position. For example, count 2 with text "2"
+            // moves count to 3. MultiAnswer counts the remaining correct steps, and the status
+            // turns correct only when it reaches 1.
             if (AnswerObject.isCorrect == 1)
             {
                 CheckOnClick();
                 solver.SetCorrectStatus(false, true);
-                if (AnswerObject.correctAnswerText == count.ToString())
+                if (TextSelected.activeSelf && AnswerObject.correctAnswerText == count.ToString())
                 {
  
                     if (SequenceController.MultiAnswer == 1)
