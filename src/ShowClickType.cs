@@ -48,9 +48,8 @@ public class ShowClickType : MonoBehaviour
             {
                 if (item != null)
                 {
-                    // Items in the correct list get the wrong sprite here. Only ShowCorrect gives
-                    // them SpriteCorrect.
-                    item.GetComponent<Image>().sprite = spriteButton.SpriteWrong;
+                    // Items in the correct list get SpriteCorrect here, as in ShowCorrect.
+                    item.GetComponent<Image>().sprite = spriteButton.SpriteCorrect;
                     item.GetComponent<Button>().interactable = false;
 
                 }
