@@ -107,7 +107,7 @@ public class ShowOrderType : MonoBehaviour
                 this.gameObject.GetComponent<RectTransform>().anchorMax = new Vector2(0.5f, 0.5f);
                 this.gameObject.GetComponent<RectTransform>().anchorMin = new Vector2(0.5f, 0.5f);
                 this.gameObject.GetComponent<Image>().color = HexColorManager.HexToColor("#BF0909");
-                cloneQuestion.transform.SetParent(this.gameObject.transform.parent);
+                cloneQuestion.transform.SetParent(this.gameObject.transform.parent, false);
 
                 cloneQuestion.GetComponent<RectTransform>().anchoredPosition = new Vector3(352f, 0);
                 cloneQuestion.GetComponent<RectTransform>().sizeDelta = new Vector2(704f, 548f);
