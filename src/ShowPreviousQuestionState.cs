@@ -87,6 +87,11 @@ public class ShowPreviousQuestionState : MonoBehaviour, IState
 
     void GoToNextQuestion()
     {
+        // Ignore the click until the slide has placed the question in the question parent.
+        if (ParentQuestion.transform.childCount == 0)
+        {
+            return;
+        }
         manager.ChangeState(GetComponent<ShowingQuestionState>());
     }
 }
