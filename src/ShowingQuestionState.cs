@@ -45,7 +45,8 @@ public class ShowingQuestionState : MonoBehaviour, IState
                     centerPositionMovable.transform.GetChild(0).SetParent(oldPosition.transform);
                     // Destroys the question that was in the old slot to make room for the one that
                     // just slid out, so only one past question is kept.
-                    Destroy(oldPosition.transform.GetChild(0).gameObject);
+                    if (oldPosition.transform.childCount > 1)
+                        Destroy(oldPosition.transform.GetChild(0).gameObject);
                     // Holders return to their starting slots, empty and ready for the next slide.
                     centerPositionMovable.anchoredPosition = centerPosition.anchoredPosition;
                     newPositionMovable.anchoredPosition = newPosition.anchoredPosition;

@@ -134,6 +134,10 @@ public class QuestionPageTests : GameTest
 
         Q.AnswerAndCheck("4");
         Q.WaitForQuestion("102");
+        // The question that slid out is kept in the old slot, for the slide back to it.
+        Transform old = Page.GetComponent<ShowingQuestionState>().oldPosition;
+        Assert.Equal(1, old.childCount);
+        Assert.Equal("101", old.GetChild(0).GetComponent<ShortClickObjectController>().sceneObject.question.no);
         Assert.Equal(1, Page.mActivityTriggers); // one of the CALL_ACTIVITY right answers before a game is offered (job 74)
         var detail = Log("PRACTICE_LOG_DETAILS").Single();
         Assert.Equal("101", GameServer.Str(detail, "QUESTION_ID"));
