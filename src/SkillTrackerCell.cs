@@ -109,8 +109,11 @@ public class SkillTrackerCell : MonoBehaviour
             }
             if (ControllerPages.instance.currentPage.name == "DomainPage")
             {
-                domainSkillParentPage.isLeveldReading = true;
-                Debug.Log("is leveld redaing onclick :  " + domainSkillParentPage.isLeveldReading);
+                if (domainSkillParentPage != null)
+                {
+                    domainSkillParentPage.isLeveldReading = true;
+                    Debug.Log("is leveld redaing onclick :  " + domainSkillParentPage.isLeveldReading);
+                }
 
                 ControllerPages.instance.SlidePage("DomainSkillPage");
             }
