@@ -103,9 +103,8 @@ public class SplitDragCharManager : MonoBehaviour
     {
         if (txt != null)
         {
-            // Trim returns a new string that is discarded here, so leading or trailing spaces
-            // still give empty pieces.
-            txt.Trim();
+            // Leading and trailing spaces are removed so they give no empty pieces.
+            txt = txt.Trim();
             spliteText = txt.Split(" "[0]);
             
                 switch (InformationSubscriber.SUBJECT_ID)
@@ -127,11 +126,11 @@ public class SplitDragCharManager : MonoBehaviour
                             newText.GetComponent<UnityEngine.UI.ContentSizeFitter>().horizontalFit = UnityEngine.UI.ContentSizeFitter.FitMode.PreferredSize;
 
                             // answersText lists correct indices each followed by a comma, e.g.
-                            // "1,3,"; a plain Contains also matches "1," inside "11,".
-                            if (answersText.Contains(i.ToString() + ","))
+                            // "1,3,"; a leading comma is added so "1," does not match inside "11,".
+                            if (("," + answersText).Contains("," + i.ToString() + ","))
                             {
                                 ColorClickChar.countCorrectAnswers++;
-                                newText.AddComponent<DragSplitChar>();
+                                newText.AddComponent<SplitCorrectAnswer>();
                             }
                             newText.AddComponent<DragSplitChar>();
                         }
@@ -154,7 +153,7 @@ public class SplitDragCharManager : MonoBehaviour
 
                             // Only marked words get a DragSplitChar in this branch, so unmarked
                             // words cannot be dragged.
-                            if (answersText.Contains(i.ToString() + ","))
+                            if (("," + answersText).Contains("," + i.ToString() + ","))
                             {
                                 ColorClickChar.countCorrectAnswers++;
                                 newText.AddComponent<DragSplitChar>();
@@ -175,7 +174,7 @@ public class SplitDragCharManager : MonoBehaviour
     {
         if (txt != null)
         {
-            txt.Trim();
+            txt = txt.Trim();
             spliteText = txt.Split(" "[0]);
             for (int i = 0; i < spliteText.Length; i++)
             {
@@ -188,7 +187,7 @@ public class SplitDragCharManager : MonoBehaviour
                 newText.GetComponent<Text>().font = Resources.Load<Font>("Font/timesbd");
                 newText.AddComponent<UnityEngine.UI.ContentSizeFitter>().verticalFit = UnityEngine.UI.ContentSizeFitter.FitMode.PreferredSize;
                 newText.GetComponent<UnityEngine.UI.ContentSizeFitter>().horizontalFit = UnityEngine.UI.ContentSizeFitter.FitMode.PreferredSize;
-                if (answersText.Contains(i.ToString() + ","))
+                if (("," + answersText).Contains("," + i.ToString() + ","))
                 {
                     ColorClickChar.countCorrectAnswers++;
                     // Correct numbers get a SplitCorrectAnswer marker in addition to the
