@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json.Nodes;
 using BalanceType;
 using RepeatingType;
 using SequenceType;
+using ServerStandIn;
 using SplitDragDropType;
 using SplitType;
 using TimeType;
@@ -349,6 +351,23 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
     // ---------------------------------------------------------------- Q6 split
 
+    /// <summary>
+    /// Saves a copy of a family question as question no, with one more answer entry, a wrong one
+    /// (isCorrect 2) for the word answerText.
+    /// </summary>
+    static void WithWrongAnswer(string from, string no, string answerText, string correctAnswerText)
+    {
+        JsonObject copy = Server.Rows("QUESTIONS_FAMILIES").First(q => GameServer.Str(q["question"].AsObject(), "no") == from).DeepClone().AsObject();
+        copy["question"]["no"] = no;
+        JsonNode wrong = copy["answers"][0].DeepClone();
+        wrong["id"] = GameServer.Int(wrong.AsObject(), "id") + 1;
+        wrong["answerText"] = answerText;
+        wrong["isCorrect"] = 2;
+        wrong["correctAnswerText"] = correctAnswerText;
+        copy["answers"].AsArray().Add(wrong);
+        Server.Insert("QUESTIONS_FAMILIES", copy);
+    }
+
     [Fact]
     public void Q06_SplitChar_StudentPicksTheLetter_ReportedRightThenWrong_CorrectViewColoursLetters()
     {
@@ -378,8 +397,8 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
     // ---------------------------------------------------------------- Q7 split drag and drop
 
-    [Fact]
-    public void Q07_SplitCharDragDrop_StudentDropsTheLetter_ReportedRightThenWrong_CorrectViewShowsIt()
+    /// <summary>The split-char drag-and-drop question page; its correct view shows the dropped letter.</summary>
+    void BuildSplitCharDragDrop()
     {
         GameObject question = Asset("SplitDrag", typeof(Canvas));
         var controller = question.AddComponent<SplitCharDragDropController>();
@@ -399,7 +418,12 @@ public class QuestionFamilies1Tests : QuestionPageTest
             qtc.splitDragDropTemplate.prefabTemplate = At(0, question);
             qtc.splitDragDropTemplate.CorrectTemplate = At(0, correct);
         });
+    }
 
+    [Fact]
+    public void Q07_SplitCharDragDrop_StudentDropsTheLetter_ReportedRightThenWrong_CorrectViewShowsIt()
+    {
+        BuildSplitCharDragDrop();
         var shown = Show("F17").GetComponent<SplitCharDragDropController>();
         Place(shown.freezObject, 500, 500);
         Assert.True(Answer(() => Pointer.Drag(Child(shown.answerParent, "u"), new Vector2(500, 500))));
@@ -409,6 +433,17 @@ public class QuestionFamilies1Tests : QuestionPageTest
         var built = ShowCorrect().GetComponent<CorrectSplitCharDragDropTemplate>();
         Assert.Equal("u", TextOf(built.freezObject.transform));
         Assert.Same(Sprites.SpriteCorrect, built.freezObject.GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void Q07_SplitCharDragDrop_SecondAnswerWord_RightLetterStillReportedRight()
+    {
+        WithWrongAnswer("F17", "F17X", "bat", "");
+        BuildSplitCharDragDrop();
+        var shown = Show("F17X").GetComponent<SplitCharDragDropController>();
+        Place(shown.freezObject, 500, 500);
+        // The box judges a drop by the right word only; the wrong word just adds letters to pick from.
+        Assert.True(Answer(() => Pointer.Drag(Child(shown.answerParent, "u"), new Vector2(500, 500))));
     }
 
     [Fact]

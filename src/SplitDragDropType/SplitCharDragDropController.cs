@@ -69,14 +69,14 @@ namespace SplitDragDropType
         {
             for (int i = 0; i < mAnswerObject.Count; i++)
             {
-                // Runs for every entry whatever its isCorrect value, so freezObject gains one
-                // DropSplitChar per answer.
-                freezObject.AddComponent<DropSplitChar>().correctAnswerText = mAnswerObject[i].correctAnswerText;
-                freezObject.GetComponent<DropSplitChar>().solver = this;
                 // CORRECT_ANSWER and NOT_CORRECT_ANSWER entries are split into letters. Other
-                // entries only supply audio and images.
+                // entries only supply audio and images. Only a CORRECT_ANSWER entry adds a
+                // DropSplitChar, with its accepted ids and the solver, so only it judges a drop.
                 if (mAnswerObject[i].isCorrect == (int)AnswerType.CORRECT_ANSWER)
                 {
+                    DropSplitChar dropSplitChar = freezObject.AddComponent<DropSplitChar>();
+                    dropSplitChar.correctAnswerText = mAnswerObject[i].correctAnswerText;
+                    dropSplitChar.solver = this;
                     ChcekComponent(mAnswerObject[i]);
                 }
                 else if (mAnswerObject[i].isCorrect == (int)AnswerType.NOT_CORRECT_ANSWER)
