@@ -103,8 +103,8 @@ namespace SplitDragDropType
         {
             if (txt != null)
             {
-                // string.Trim returns a new string, so txt itself is not trimmed here.
-                txt.Trim();
+                // string.Trim returns a new string, so it is assigned back to txt.
+                txt = txt.Trim();
 
                 spliteText = txt.Split(" "[0]);
 
@@ -119,9 +119,9 @@ namespace SplitDragDropType
                     childObj.GetComponent<Text>().font = Resources.Load<Font>("Font/NassimArabic-Bold");
                     childObj.AddComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
                     childObj.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-                    // A piece is correct when answersText contains it followed by a comma. This is
-                    // a substring test, so "1," also matches inside "11,".
-                    if (answersText.Contains(spliteText[cnt].ToString()+","))
+                    // A piece is correct when answersText contains it followed by a comma and
+                    // preceded by a comma or the start of the text, so "1," does not match inside "11,".
+                    if (("," + answersText).Contains("," + spliteText[cnt].ToString()+","))
                     {
                         // This adds to the shared static counter that ColorClickChar later counts
                         // back down.
