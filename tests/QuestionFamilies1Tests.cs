@@ -368,8 +368,8 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Server.Insert("QUESTIONS_FAMILIES", copy);
     }
 
-    [Fact]
-    public void Q06_SplitChar_StudentPicksTheLetter_ReportedRightThenWrong_CorrectViewColoursLetters()
+    /// <summary>The split-char question page; its correct view colours the letters.</summary>
+    void BuildSplitChar()
     {
         GameObject question = Asset("SplitChar");
         var controller = question.AddComponent<SplitCharController>();
@@ -384,7 +384,12 @@ public class QuestionFamilies1Tests : QuestionPageTest
             qtc.splitTypeManager.prefabTemplate = At(0, question);
             qtc.splitTypeManager.CorrectTemplate = At(0, correct);
         });
+    }
 
+    [Fact]
+    public void Q06_SplitChar_StudentPicksTheLetter_ReportedRightThenWrong_CorrectViewColoursLetters()
+    {
+        BuildSplitChar();
         GameObject letters = Show("F11").GetComponent<SplitCharController>().answerParent;
         Assert.Equal(new[] { "c", "a", "t" }, Children(letters).Select(t => t.GetComponent<Text>().text));
         Assert.True(Answer(() => Pointer.Click(Child(letters, "c"))));
@@ -393,6 +398,17 @@ public class QuestionFamilies1Tests : QuestionPageTest
         var shown = ShowCorrect().GetComponent<CorrectAnswerSplitTemplate>().answerParent;
         Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), Child(shown, "c").GetComponent<Text>().color);
         Assert.Equal(ManagerAnswerButton.WrongColorAnswer(), Child(shown, "a").GetComponent<Text>().color);
+    }
+
+    [Fact]
+    public void Q06_SplitChar_SecondAnswerWord_ItsLettersAreCheckedToo()
+    {
+        WithWrongAnswer("F11", "F11X", "dog", ",1,");
+        BuildSplitChar();
+        GameObject letters = Show("F11X").GetComponent<SplitCharController>().answerParent;
+        Assert.Equal(new[] { "c", "a", "t", "d", "o", "g" }, Children(letters).Select(t => t.GetComponent<Text>().text));
+        // A letter of the second word reports to the question like the first word's letters.
+        Assert.False(Answer(() => Pointer.Click(Child(letters, "d"))));
     }
 
     // ---------------------------------------------------------------- Q7 split drag and drop

@@ -66,10 +66,10 @@ namespace SplitType
                     mAnswerObject[e].isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode())
                 {
                     // Every correct or wrong answer adds another UtilitySplitChar to the same
-                    // parent. GetComponent then returns the first one, so with several answers
-                    // solver is set only on that first one.
-                    answerParent.AddComponent<UtilitySplitChar>().AnswerObject = mAnswerObject[e];
-                    answerParent.GetComponent<UtilitySplitChar>().solver=this;
+                    // parent. Each new one receives its answer and the solver directly.
+                    UtilitySplitChar splitter = answerParent.AddComponent<UtilitySplitChar>();
+                    splitter.AnswerObject = mAnswerObject[e];
+                    splitter.solver=this;
 
                     //if images answers, show the answer image
                     if (questionTypeController.answersImages[e] != null)
