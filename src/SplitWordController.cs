@@ -60,10 +60,10 @@ public class SplitWordController : ISolver
             if (mAnswerObject[e].isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode() ||
                 mAnswerObject[e].isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode())
             {
-                // AddComponent runs once per answer, but solver is set through GetComponent, so it
-                // always lands on the first UtilitySplitWord.
-                answerParent.AddComponent<UtilitySplitWord>().AnswerObject = mAnswerObject[e];
-                answerParent.GetComponent<UtilitySplitWord>().solver = this;
+                // AddComponent runs once per answer, and each new UtilitySplitWord gets this solver.
+                UtilitySplitWord splitWord = answerParent.AddComponent<UtilitySplitWord>();
+                splitWord.AnswerObject = mAnswerObject[e];
+                splitWord.solver = this;
                 // Audio is registered only when the answer has an audio path.
                 if (!string.IsNullOrEmpty(mAnswerObject[e].answerTextAudio))
                 {
