@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using System.Text;
+using System.Globalization;
 using Newtonsoft.Json;
 using UnityEngine.UI;
 using WebService;
@@ -95,10 +96,10 @@ public class StatisticsPracticeController : MonoBehaviour,JSONInterface
                         }
                         // Running the value through float.Parse cuts off trailing zeros, so "5.0"
                         // shows as "5". A string that is not a number throws here.
-                        coins.text = float.Parse(entities[0].COINS).ToString();
+                        coins.text = float.Parse(entities[0].COINS, CultureInfo.InvariantCulture).ToString();
                         time.text = entities[0].PRACTICE_TIME;
-                        correct.text = float.Parse(entities[0].CORRECT).ToString();
-                        wrong.text = float.Parse(entities[0].WRONG).ToString();
+                        correct.text = float.Parse(entities[0].CORRECT, CultureInfo.InvariantCulture).ToString();
+                        wrong.text = float.Parse(entities[0].WRONG, CultureInfo.InvariantCulture).ToString();
                     }
                     else
                     {
@@ -149,9 +150,7 @@ public class StatisticsPracticeController : MonoBehaviour,JSONInterface
             }
             else
             {
-                // On a "[]" reply the service is called again, so if it keeps answering "[]" this
-                // keeps repeating.
-                FetchStatisticsAssignementData();
+                // On a "[]" reply every label shows zero.
                 coins.text = "0";
                 time.text = "0";
                 correct.text = "0";
@@ -161,8 +160,11 @@ public class StatisticsPracticeController : MonoBehaviour,JSONInterface
         }
         else
         {
-            // On an empty or null reply the service is also called again.
-            FetchStatisticsAssignementData();
+            // On an empty or null reply every label also shows zero.
+            coins.text = "0";
+            time.text = "0";
+            correct.text = "0";
+            wrong.text = "0";
         }
     }
 
@@ -221,10 +223,10 @@ public class StatisticsPracticeController : MonoBehaviour,JSONInterface
         // If entities holds fewer than two items, index 1 is out of range.
         if (entities != null)
         {
-            coins.text = float.Parse(entities[index].COINS).ToString();
+            coins.text = float.Parse(entities[index].COINS, CultureInfo.InvariantCulture).ToString();
             time.text = entities[index].PRACTICE_TIME;
-            correct.text = float.Parse(entities[index].CORRECT).ToString();
-            wrong.text = float.Parse(entities[index].WRONG).ToString();
+            correct.text = float.Parse(entities[index].CORRECT, CultureInfo.InvariantCulture).ToString();
+            wrong.text = float.Parse(entities[index].WRONG, CultureInfo.InvariantCulture).ToString();
         }
         else
         {
