@@ -26,7 +26,8 @@ public class StoreItemsCells : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        initialWidth = barRT.sizeDelta.x;
+        if (initialWidth == 0f)
+            initialWidth = barRT.sizeDelta.x;
     }
 
     //To be set per item
@@ -120,7 +121,9 @@ public class StoreItemsCells : MonoBehaviour
         transform.GetComponent<Button>().enabled = true;
 
         // The bar scales with level out of three, so level 2 gives two thirds of the width read in
-        // Start. Start must run before this, or initialWidth is still zero.
+        // Start. If Start has not run yet, the width is read here instead.
+        if (initialWidth == 0f)
+            initialWidth = barRT.sizeDelta.x;
         barRT.sizeDelta = new Vector2(initialWidth * (mLevel / 3f), barRT.sizeDelta.y);
     }
 
