@@ -76,18 +76,18 @@ public class SubmitStoryProgressState : MonoBehaviour, IState
         {
             yield return www.SendWebRequest();
 
-            // On failure the error is only logged and no state change happens, so the flow stays
-            // in this state.
+            // On failure the error is logged and the flow moves on to NoQuestionState.
             if (www.isNetworkError || www.isHttpError)
             {
                 Debug.Log(www.error);
+                manager.ChangeState(gameObject.GetComponent<NoQuestionState>());
             }
             else
             {
                 Debug.Log(manager.numberOfCorrect);
                 Debug.Log(manager.numberOfWrong);
                 Debug.Log("post answer form upload complete! : " + www.downloadHandler.text);
-                // Moves on only after the server accepted the post.
+                // Moves on after the server accepted the post.
                 manager.ChangeState(gameObject.GetComponent<NoQuestionState>());
             }
         }
