@@ -54,6 +54,10 @@ public class SymmetricalController : ISolver
                 {
                     Initialize(questionTypeController.answersImagesAsObjectSound[i],
                         int.Parse(mAnswerObject[i].answerText.Trim()));
+                    if (mAnswerObject[i].isCorrect == (int)AnswerType.CORRECT_ANSWER)
+                    {
+                        break;
+                    }
                 }
             }
            

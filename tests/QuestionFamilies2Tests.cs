@@ -742,6 +742,32 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.NotEqual(Vector3.zero, view.Points[0].Line.localScale);
     }
 
+    [Fact]
+    public void Q27_Symmetrical_AWrongAnswerListedAfterTheRightOne_TheRightAnswersLineIsStillReportedRight()
+    {
+        BuildController((qtc, go) =>
+        {
+            qtc.moneyTypeManager = go.AddComponent<MoneyTypeManager>();
+            qtc.moneyTypeManager.prefabTemplate = At(2, Symmetry("Symmetry", false));
+            qtc.moneyTypeManager.CorrectTemplate = At(2, Symmetry("SymmetryCorrect", true));
+        });
+        // The question also lists the wrong answer 3 (points 6 and 7) after the right answer 1.
+        JsonObject copy = CopyOfSeed("F1054", "F1054W");
+        JsonNode wrong = copy["answers"][0].DeepClone();
+        wrong["answerText"] = "3";
+        wrong["isCorrect"] = 2;
+        copy["answers"].AsArray().Add(wrong);
+
+        var shown = Show("F1054W").GetComponent<SymmetricalController>();
+        for (int i = 2; i < 4; i++)
+        {
+            DragDropUILine point = shown.Points[i];
+            Place(point.gameObject, 100 + 100 * i, 300, 50);
+            point.gameObject.AddComponent<DropTrigger>().drop = () => { point.Drop(); shown.CheckAnswer(); };
+        }
+        Assert.True(Answer(() => Pointer.Drag(shown.Points[2].gameObject, new Vector2(400, 300))));
+    }
+
     // ---------------------------------------------------------------- Q28 measuring tools
 
     [Fact]
