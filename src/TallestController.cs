@@ -11,8 +11,8 @@ using UnityEngine.UI;
 public class TallestController : ISolver
 {
     /// <summary>
-    /// These statics carry the layout chosen by the question copy to the correct-answer copy. They
-    /// are never reset here, so isVertical, once true, stays true for later questions.
+    /// These statics carry the layout chosen by the question copy to the correct-answer copy.
+    /// isVertical is set again for each question.
     /// </summary>
     public static bool isVertical = false;
     public static int[] arrange = new int[3];
@@ -56,9 +56,9 @@ public class TallestController : ISolver
             {
                 if (mAnswerObject[i].isCorrect == (int)AnswerType.CORRECT_ANSWER)
                 {
-                    // correctAnswerText "1" selects the vertical layout; any other value leaves
-                    // the orientation as it already was.
-                    isVertical |= mAnswerObject[i].correctAnswerText == "1";
+                    // correctAnswerText "1" selects the vertical layout; any other value selects
+                    // the horizontal layout.
+                    isVertical = mAnswerObject[i].correctAnswerText == "1";
                     // The correct answer's answerText gives the rank (0 to 2) of the size the
                     // student must pick, and objectSound is the image file name.
                     Initialize(int.Parse(mAnswerObject[i].answerText.Trim()), AppConstantServices.LOAD_MEDIA_URL_Image + mAnswerObject[i].objectSound.Trim() + ".png");
@@ -162,7 +162,7 @@ public class TallestController : ISolver
                 i++;
                 img.rectTransform.sizeDelta = new Vector2(HorizontalTalls[arrangeCell][0], img.rectTransform.sizeDelta.y);
                 img.transform.parent.GetComponent<RectTransform>().sizeDelta = img.GetComponent<RectTransform>().sizeDelta;
-                if (correctAnswer == HorizontalTalls[arrangeCell][1])
+                if (correctAnswer != HorizontalTalls[arrangeCell][1])
                 {
                     img.color = Color.white;
                     img.transform.parent.GetComponent<Image>().enabled = false;
