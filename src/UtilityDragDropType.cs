@@ -26,7 +26,7 @@ public class UtilityDragDropType : MonoBehaviour
     //function to check user is correct or not and change sprite isCorrect is 1 or 2
     public void OnClickAnswer()
     {
-        // Either branch toggles the sprite and calls SetCorrectStatus(true, true).
+        // Either branch toggles the sprite; only a correct answer being selected reports SetCorrectStatus(true, true).
         if (answerObject.isCorrect == "1" && GetComponent<Image>().sprite == mOldSprite)
         {
             CheckOnClick();
@@ -35,7 +35,7 @@ public class UtilityDragDropType : MonoBehaviour
         else
         {
             CheckOnClick();
-            solver.SetCorrectStatus(true, true);
+            solver.SetCorrectStatus(false, true);
         }
         
     }
