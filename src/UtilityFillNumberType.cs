@@ -84,7 +84,7 @@ public class UtilityFillNumberType : MonoBehaviour
 		{
 			if (question_type_id == 97)
 			{
-				NumFillAnswerString = mCorrectAnswer.text;
+				NumFillAnswerString = mCorrectAnswer.text.Replace('*', 'x').Replace('X', 'x');
 				CorrectAnswer = CorrectAnswer.ToString();
 			}
 			else if (question_type_id == 91 && !string.IsNullOrEmpty(mCorrectAnswer.text))
@@ -108,8 +108,9 @@ public class UtilityFillNumberType : MonoBehaviour
 				else
 				{
 					// Parsing both sides as floats makes "5.0" and "5" compare equal, since both
-					// print as "5". Typed text that does not parse is caught below, leaving the
-					// last value that parsed.
+					// print as "5". Typed text that does not parse is caught below, leaving NaN,
+					// which matches no answer.
+					NumFillAnswer = float.NaN;
 					NumFillAnswer = float.Parse(mCorrectAnswer.text);
 					CorrectAnswer = float.Parse(CorrectAnswer).ToString();
 				}
@@ -202,15 +203,16 @@ public class UtilityFillNumberType : MonoBehaviour
 
     public void CorrectTimeFimeFillAnswer()
 	{
-		bool anyMatch = false;
+		bool anyMatch = SwitchTabAnswer.instance.WrongButton.Count > 0;
 		print("count of WrongButton " + SwitchTabAnswer.instance.WrongButton.Count);
 		foreach (GameObject temp in SwitchTabAnswer.instance.WrongButton)
 		{
 			if (!string.IsNullOrEmpty(temp.GetComponent<InputField>().text) && !string.IsNullOrEmpty(temp.GetComponent<UtilityFillNumberType>().CorrectAnswer))
 			{
-				// anyMatch is reassigned on each pass, so only the last field in WrongButton
-				// decides the result.
-				anyMatch = int.Parse(temp.GetComponent<InputField>().text.Trim()) == int.Parse(temp.GetComponent<UtilityFillNumberType>().CorrectAnswer.Trim());
+				// anyMatch stays true only while every field in WrongButton holds a number that
+				// matches; typed text that is not a number matches nothing.
+				int typed;
+				anyMatch = anyMatch && int.TryParse(temp.GetComponent<InputField>().text.Trim(), out typed) && typed == int.Parse(temp.GetComponent<UtilityFillNumberType>().CorrectAnswer.Trim());
 			}
 			else
 			{

@@ -188,6 +188,8 @@ public class QuestionFamilies1Tests : QuestionPageTest
 
         InputField field = Show("F9").GetComponent<OneFillController>().AnswerParent.GetComponentInChildren<InputField>();
         Assert.True(Answer(() => field.text = "7"));
+        // A letter typed after the right number makes it no number at all: reported wrong.
+        Assert.False(Answer(() => field.text = "7a"));
         Assert.False(Answer(() => field.text = "8"));
         AssertFillCorrectView(ShowCorrect(), "7");
     }
