@@ -102,9 +102,9 @@ public class UtilityOperationVerticalFill : MonoBehaviour
 		}
 		else if (AnswerObject.answerText.Contains("÷") || AnswerObject.answerText.Contains("/"))
 		{
-			// A "/" is accepted as division but is not one of the split separators, so "8/2="
-			// stays a single part and neither layout branch runs.
-			splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "=" }, System.StringSplitOptions.RemoveEmptyEntries);
+			// A "/" is accepted as division and is one of the split separators, so "8/2="
+			// gives two parts like "8÷2=".
+			splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "/", "=" }, System.StringSplitOptions.RemoveEmptyEntries);
 			Operation.text = "÷";
 			if (splitAnswer.Length == 2)
 			{
@@ -215,7 +215,7 @@ public class UtilityOperationVerticalFill : MonoBehaviour
 		}
 		else if (AnswerObject.answerText.Contains("÷") || AnswerObject.answerText.Contains("/"))
 		{
-			splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "=" }, System.StringSplitOptions.RemoveEmptyEntries);
+			splitAnswer = AnswerObject.answerText.Split(new string[] { "÷", "/", "=" }, System.StringSplitOptions.RemoveEmptyEntries);
 			Operation.text = "÷";
 			if (splitAnswer.Length == 2)
 			{
