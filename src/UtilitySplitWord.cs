@@ -39,8 +39,8 @@ public class UtilitySplitWord : MonoBehaviour
     }
     private void SplitWordEnglish(string txt, GameObject cointaner,bool showCorrect)
     {
-        // Trim's result is thrown away, so spaces at the ends still produce empty words.
-        txt.Trim();
+        // Spaces at the ends are trimmed so they produce no empty words.
+        txt = txt.Trim();
         string[] words = txt.Split(" "[0]);
         // cnt counts down from the word count, so words[words.Length-cnt] walks the words in
         // order, but the id checked in correctAnswerText is cnt. With 3 words, the first word is
@@ -66,8 +66,8 @@ public class UtilitySplitWord : MonoBehaviour
             childObj.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
             childObj.AddComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
             childObj.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-            // A substring match, so "1," also matches inside "11,".
-            if (AnswerObject.correctAnswerText.Contains(cnt.ToString()+","))
+            // Each comma-terminated entry is compared as a whole id.
+            if (IsCorrectWord(cnt))
             {
                 // Counted only so that clicks can bring the total back down to 0.
                 ColorClickChar.countCorrectAnswers++;
@@ -75,12 +75,12 @@ public class UtilitySplitWord : MonoBehaviour
             }
             if (!showCorrect)
             {
-                childObj.AddComponent<ColorClickChar>().answerText = AnswerObject.correctAnswerText.Contains(cnt.ToString()+",");
+                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(cnt);
                 childObj.GetComponent<ColorClickChar>().solver = solver;
             }
             else
             {
-                if(AnswerObject.correctAnswerText.Contains(cnt.ToString() + ","))
+                if(IsCorrectWord(cnt))
                 {
                     childObj.GetComponent<Text>().color = HexColorManager.HexToColor("#008b3b");
                 }
@@ -91,9 +91,21 @@ public class UtilitySplitWord : MonoBehaviour
             }
         }
     }
+    private bool IsCorrectWord(int id)
+    {
+        string[] parts = AnswerObject.correctAnswerText.Split(',');
+        for (int i = 0; i < parts.Length - 1; i++)
+        {
+            if (parts[i].Trim() == id.ToString())
+            {
+                return true;
+            }
+        }
+        return false;
+    }
     private void SplitWordArabic(string txt, GameObject cointaner, bool showCorrect)
     {
-        txt.Trim();
+        txt = txt.Trim();
         txt = ArabicFixer.Fix(txt, true, true, true);
         string[] words = txt.Split(" "[0]);
         // Arabic pieces are stretched to fill the row. The English path leaves the layout as it
@@ -121,20 +133,20 @@ public class UtilitySplitWord : MonoBehaviour
             childObj.GetComponent<Text>().alignment = TextAnchor.MiddleCenter;
             childObj.AddComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
             childObj.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
-            if (AnswerObject.correctAnswerText.Contains(cnt.ToString()+","))
+            if (IsCorrectWord(cnt))
             {
                 ColorClickChar.countCorrectAnswers++;
                 childObj.AddComponent<SplitCorrectAnswer>();
             }
             if (!showCorrect)
             {
-                childObj.AddComponent<ColorClickChar>().answerText = AnswerObject.correctAnswerText.Contains(cnt.ToString()+",");
+                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(cnt);
                 childObj.GetComponent<ColorClickChar>().solver = solver;
 
             }
             else
             {
-                if (AnswerObject.correctAnswerText.Contains(cnt.ToString() + ","))
+                if (IsCorrectWord(cnt))
                 {
                     childObj.GetComponent<Text>().color = HexColorManager.HexToColor("#008b3b");
                 }
