@@ -82,7 +82,7 @@ public class RegionStoreController : MonoBehaviour, JSONInterface
         Services connection = new Services(this, AppConstantServices.Update_DataV3, "buy");
         connection.addKeyValue("nTableName", "student_store_items");
         connection.addKeyValue("studentId", InformationSubscriber.id.ToString());
-        connection.addKeyValue("deviceToken", "InformationSubscriber.DeviceToken");
+        connection.addKeyValue("deviceToken", InformationSubscriber.DeviceToken);
         connection.addKeyValue("nSetValues", "ITEM_STATUS=1");
         connection.addKeyValue("nCondition", "length(ITEM) = 3 and STUDENT_ID =" + InformationSubscriber.id + " and SUBJECT_ID = " + ((int)InformationSubscriber.SelectedStore) + " and REGION = " + region);
         connection.addKeyValue("strID", SecurityEncryption.CreateSignatureInsertUpdateGetALL());

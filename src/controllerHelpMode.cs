@@ -78,7 +78,7 @@ public class controllerHelpMode : MonoBehaviour, WebService.JSONInterface{
         buyingCaller.addKeyValue("nCondition", "length(ITEM) = 3 and STUDENT_ID =" + InformationSubscriber.id + " and SUBJECT_ID =1 and REGION = 1");
         buyingCaller.addKeyValue("strID", SecurityEncryption.CreateSignatureInsertUpdateGetALL());
         buyingCaller.addKeyValue("studentId", InformationSubscriber.id.ToString());
-        buyingCaller.addKeyValue("deviceToken", "InformationSubscriber.DeviceToken");
+        buyingCaller.addKeyValue("deviceToken", InformationSubscriber.DeviceToken);
         yield return StartCoroutine(buyingCaller.CallSevicePOST());
     }
 
@@ -89,7 +89,7 @@ public class controllerHelpMode : MonoBehaviour, WebService.JSONInterface{
         buyingCaller.addKeyValue("nTableName", "student_store_items");
         buyingCaller.addKeyValue("nSetValues", "ITEM_STATUS=1");
         buyingCaller.addKeyValue("studentId", InformationSubscriber.id.ToString());
-        buyingCaller.addKeyValue("deviceToken", "InformationSubscriber.DeviceToken");
+        buyingCaller.addKeyValue("deviceToken", InformationSubscriber.DeviceToken);
 
         buyingCaller.addKeyValue("nCondition", "STUDENT_ID =" + InformationSubscriber.id + " and SUBJECT_ID =1 and REGION = 1 and ITEM_NO= 1 and ITEM_LEVEL= 1");
 
@@ -103,7 +103,7 @@ public class controllerHelpMode : MonoBehaviour, WebService.JSONInterface{
         changeSubscriberStatus.addKeyValue("nTableName", "SUBSCRIBERS");
         changeSubscriberStatus.addKeyValue("nSetValues", "ISFIRSTLOGIN=1");
         changeSubscriberStatus.addKeyValue("studentId", InformationSubscriber.id.ToString());
-        changeSubscriberStatus.addKeyValue("deviceToken", "InformationSubscriber.DeviceToken");
+        changeSubscriberStatus.addKeyValue("deviceToken", InformationSubscriber.DeviceToken);
 
         UnityEngine.Debug.Log("Subscriber Id : " + InformationSubscriber.id);
 
@@ -117,7 +117,7 @@ public class controllerHelpMode : MonoBehaviour, WebService.JSONInterface{
     {
         Services ChangeCoins = new Services(this, AppConstantServices.Update_DataV3, "ChangeCoins");
         ChangeCoins.addKeyValue("studentId", InformationSubscriber.id.ToString());
-        ChangeCoins.addKeyValue("deviceToken", "InformationSubscriber.DeviceToken");
+        ChangeCoins.addKeyValue("deviceToken", InformationSubscriber.DeviceToken);
         ChangeCoins.addKeyValue("nTableName", "SUBSCRIBERS");
         ChangeCoins.addKeyValue("nSetValues", "COINS=10");
         ChangeCoins.addKeyValue("nCondition", "ID =" + InformationSubscriber.id);
