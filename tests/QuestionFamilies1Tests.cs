@@ -359,15 +359,13 @@ public class QuestionFamilies1Tests : QuestionPageTest
     /// </summary>
     static void WithWrongAnswer(string from, string no, string answerText, string correctAnswerText)
     {
-        JsonObject copy = Server.Rows("QUESTIONS_FAMILIES").First(q => GameServer.Str(q["question"].AsObject(), "no") == from).DeepClone().AsObject();
-        copy["question"]["no"] = no;
+        JsonObject copy = CopyOfSeed(from, no);
         JsonNode wrong = copy["answers"][0].DeepClone();
         wrong["id"] = GameServer.Int(wrong.AsObject(), "id") + 1;
         wrong["answerText"] = answerText;
         wrong["isCorrect"] = 2;
         wrong["correctAnswerText"] = correctAnswerText;
         copy["answers"].AsArray().Add(wrong);
-        Server.Insert("QUESTIONS_FAMILIES", copy);
     }
 
     /// <summary>The split-char question page; its correct view colours the letters.</summary>

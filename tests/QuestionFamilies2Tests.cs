@@ -839,14 +839,6 @@ public class QuestionFamilies2Tests : QuestionPageTest
         Assert.NotEqual(ManagerAnswerButton.CorrectColorAnswer(), built[2].GetComponent<Image>().color);
     }
 
-    /// <summary>A copy of a family seed question under another number, kept by the server for this test.</summary>
-    static JsonObject CopyOfSeed(string no, string copyNo)
-    {
-        JsonObject copy = Server.Rows("QUESTIONS_FAMILIES").First(q => (string)q["question"]["no"] == no).DeepClone().AsObject();
-        copy["question"]["no"] = copyNo;
-        return Server.Insert("QUESTIONS_FAMILIES", copy);
-    }
-
     [Fact]
     public void Q23_GridSymbolLocation_StudentPressesTheNameOfThePicture_ReportedRightThenWrong()
     {

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Text.Json.Nodes;
 using Newtonsoft.Json;
 using UnityEngine;
 using UnityEngine.UI;
@@ -109,5 +110,13 @@ public abstract class QuestionPageTest : GameTest
         GameObject[] array = new GameObject[length];
         array[index] = prefab;
         return array;
+    }
+
+    /// <summary>A copy of a family seed question under another number, kept by the server for this test.</summary>
+    protected static JsonObject CopyOfSeed(string no, string copyNo)
+    {
+        JsonObject copy = Server.Rows("QUESTIONS_FAMILIES").First(q => (string)q["question"]["no"] == no).DeepClone().AsObject();
+        copy["question"]["no"] = copyNo;
+        return Server.Insert("QUESTIONS_FAMILIES", copy);
     }
 }
