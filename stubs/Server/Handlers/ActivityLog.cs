@@ -1,4 +1,4 @@
-// Stand-in for the server's student activity log path (job 5): BackGroundMusic calls
+// Stand-in for the server's student activity log path: BackGroundMusic calls
 // api/Subscribers/InsertStudentActivityLog2?studentId=&activityDesc= every 30 s and only logs the
 // answer. Each call adds a row {ID, STUDENT_ID, ACTIVITY_DESC, ACTIVITY_DATE} to
 // STUDENT_ACTIVITY_LOG (no seed) and answers the new row's ID.

@@ -1,8 +1,8 @@
-// Stand-in for the server's mini-game paths (jobs 75-78): the questions of the space shooter and
+// Stand-in for the server's mini-game paths: the questions of the space shooter and
 // cut the rope (GetInterActivityQuestions; each question's package then comes from GetQuestionV4),
 // the game result screen's highest score and its silent re-login (Get_SUBSCRIBERS); its score insert
 // (InsertDataV3) is General.cs's generic insert. The coins go through UpdateDataV3. Also the
-// picture the ImportSprite test scene downloads (job 79).
+// picture the ImportSprite test scene downloads.
 //
 // Game questions are the subject practice questions of QUESTIONS of the asked skill (the question
 // page sets SKILL_ID from the practised question's scopeSequenceId); a game is a

@@ -1,5 +1,5 @@
 // Stand-in for the server's general paths: app settings and question types (REST and legacy),
-// and the legacy generic insert (jobs 1-3, 7).
+// and the legacy generic insert.
 //
 // Legacy calls: AppConstantServices.X is SERVICE_GENERICE ("https://legacyservice.example/ServiceApp.asmx/")
 // + "<Op>?"; src posts them through Services (form pairs, "strID" = SecurityEncryption's signature,

@@ -1,4 +1,4 @@
-// Stand-in for the server's home-account paths (jobs 11, 16-24): the sign-up wizard
+// Stand-in for the server's home-account paths: the sign-up wizard
 // (isusernameunique, AddNewBCSubscriber, InsertSignupSteps, UpdateB2CParent, Countries/GetCountries,
 // GetAreasInCountry, BCStudentSetup), the subscription end date (BCsubscription/
 // updateBCParentSubscriptionById), the password paths (sendresetpasswordcode, resetparentpassword,

@@ -1,4 +1,4 @@
-// Stand-in for the server's parent-app paths (jobs 65-71): a child's dashboard panels, skills by
+// Stand-in for the server's parent-app paths: a child's dashboard panels, skills by
 // domain and their questions, assignments with their skills and questions, and the leveled-reading
 // skills, stories and assignments. The ParentAppConstant paths answer under both of its endpoints,
 // "api/parent/<Op>" (school parents) and "api/b2c/parent/<Op>" (home parents); the leveled-reading
@@ -24,7 +24,7 @@ namespace ServerStandIn
 {
     public partial class GameServer
     {
-        // ---- dashboard (job 66) ----------------------------------------------------------------
+        // ---- dashboard ----------------------------------------------------------------
 
         /// <summary>SkillProgressEntity: the share (%) of the subject's skills the child has started and mastered.</summary>
         [Route("api/parent/GetSkillsProgress")]
@@ -159,7 +159,7 @@ namespace ServerStandIn
             };
         }
 
-        // ---- skills by domain (job 67) ---------------------------------------------------------
+        // ---- skills by domain ---------------------------------------------------------
 
         /// <summary>
         /// List&lt;ScopeSequenceStudentSkill&gt;: the skills under a domain (or the sub-skills of a skill,
@@ -212,7 +212,7 @@ namespace ServerStandIn
                 && Int(q, "SUBJECT_ID") == r.Int("subjectID"))));
         }
 
-        // ---- assignments (job 68) --------------------------------------------------------------
+        // ---- assignments --------------------------------------------------------------
 
         /// <summary>List&lt;StudentAssignmentMaster&gt;: the child's assignments in the subject, newest first, with the child's score.</summary>
         [Route("api/parent/GetAssignmentsByStudent")]
@@ -259,7 +259,7 @@ namespace ServerStandIn
                 && Int(q, "SKILL_ID") == r.Int("skillId"))));
         }
 
-        // ---- leveled reading (jobs 67, 68) -----------------------------------------------------
+        // ---- leveled reading -----------------------------------------------------
 
         /// <summary>
         /// List&lt;LevelReadingStudentSkill&gt;: the reading skills of the child's story answers, with the

@@ -1,4 +1,4 @@
-// Stand-in for the server's question-page paths (jobs 33-46): picking and fetching questions for
+// Stand-in for the server's question-page paths: picking and fetching questions for
 // the practice, assignment, worksheet, placement, demo and approval sessions, the practice and
 // placement logs, the question media (images and sounds) and the screenshot upload.
 //

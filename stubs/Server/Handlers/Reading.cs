@@ -1,4 +1,4 @@
-// Stand-in for the server's leveled-reading paths (jobs 48-52): the student's reading level, the
+// Stand-in for the server's leveled-reading paths: the student's reading level, the
 // bookshelf's stories by level and the demo stories, the story page pictures and narration, the
 // story questions, the posted answers and progress, the recorded-reading submission and the reading
 // placement stories. (The assigned stories, the moon, the diamonds and the statistics are in
@@ -24,7 +24,7 @@ namespace ServerStandIn
 {
     public partial class GameServer
     {
-        // ---- bookshelf (job 48) ------------------------------------------------------------------
+        // ---- bookshelf ------------------------------------------------------------------
 
         /// <summary>The student's reading level {parentLevelID, subLevelID}; null when the student has none.</summary>
         [Route("api/LeveledReading/GetStudentLevel")]
@@ -69,7 +69,7 @@ namespace ServerStandIn
             return book;
         }
 
-        // ---- pages and narration (job 49) ----------------------------------------------------------
+        // ---- pages and narration ----------------------------------------------------------
 
         /// <summary>
         /// A page picture ("cover" or 1..NumberOfPages) of a story: a small PNG, 60x80, filled with a
@@ -171,7 +171,7 @@ namespace ServerStandIn
             return ~crc;
         }
 
-        // ---- story questions, answers and progress (jobs 50, 52) ------------------------------------
+        // ---- story questions, answers and progress ------------------------------------
 
         /// <summary>The ids of the story's own questions (a JSON array of ints).</summary>
         [Route("api/LeveledReading/GetStoryQuestions")]
@@ -241,7 +241,7 @@ namespace ServerStandIn
             return Json(Int(Insert("STORY_PROGRESS", row), "ID"));
         }
 
-        // ---- recorded reading (job 51) -------------------------------------------------------------
+        // ---- recorded reading -------------------------------------------------------------
 
         /// <summary>Marks the student's recorded-reading assignment submitted; 404 when it is not the student's.</summary>
         [Route("api/leveledreading/StudentSubmitAudioAssignment")]
@@ -255,7 +255,7 @@ namespace ServerStandIn
             return Json(true);
         }
 
-        // ---- reading placement test (job 52) ---------------------------------------------------------
+        // ---- reading placement test ---------------------------------------------------------
 
         /// <summary>
         /// The next placement story {StoryId, NumberOfPages}: the first one (by PlacementOrder) of

@@ -1,4 +1,4 @@
-// Stand-in for the server's student-home paths (jobs 25-32, 47, 53-64, 72-73): the planet page
+// Stand-in for the server's student-home paths: the planet page
 // (collected diamonds, homeroom language setting, moon, assigned stories, store status), the
 // assignments list, the activity log and statistics, achievements, game scores, the profile, the
 // notifications, the region and item store, and the legacy generic update (UpdateDataV3) that the
@@ -29,7 +29,7 @@ namespace ServerStandIn
             return Rows(table).Where(row => Int(row, column) == studentId).ToList();
         }
 
-        // ---- planet page (jobs 25, 26, 28) --------------------------------------------------
+        // ---- planet page --------------------------------------------------
 
         /// <summary>The diamonds of the student's marked audio assignments (List&lt;CollectedDiamonds&gt;).</summary>
         [Route("api/LeveledReading/GetStudentAudioAssignmentDiamond")]
@@ -63,7 +63,7 @@ namespace ServerStandIn
             return Json(StudentRows("STUDENT_ASSIGNMENT_STORIES", "StudentId", r.Int("studentId")));
         }
 
-        // ---- assignments (jobs 28, 31, 47) ----------------------------------------------------
+        // ---- assignments ----------------------------------------------------
 
         /// <summary>
         /// The student's assignments and worksheets (List&lt;Assignment&gt;), newest first, each with
@@ -88,7 +88,7 @@ namespace ServerStandIn
             return Json(list);
         }
 
-        // ---- activity log and statistics (jobs 57-61) -----------------------------------------
+        // ---- activity log and statistics -----------------------------------------
 
         /// <summary>The student's activity log (List&lt;DashBoardEntity&gt;).</summary>
         [Route("api/studentlogs/GetB2CStudentLogs")]
@@ -207,7 +207,7 @@ namespace ServerStandIn
                 .Where(s => string.Equals(Str(s, "INTERACTIVITY_NAME"), r["Name_Interactivity"], StringComparison.OrdinalIgnoreCase)));
         }
 
-        // ---- achievements (jobs 55, 56) ------------------------------------------------------
+        // ---- achievements ------------------------------------------------------
 
         /// <summary>The student's stars (List&lt;Achievement_Student_Star&gt;).</summary>
         [Route("ServiceApp.asmx/v_student_stars")]
@@ -223,7 +223,7 @@ namespace ServerStandIn
             return Json(Rows("STARS_DESCRIPTION").Where(s => string.Equals(Str(s, "ICON"), r["ICON"], StringComparison.OrdinalIgnoreCase)));
         }
 
-        // ---- profile and notifications (jobs 62, 64) ------------------------------------------
+        // ---- profile and notifications ------------------------------------------
 
         /// <summary>
         /// The student's profile card (SubscriberProfileEntity) from SUBSCRIBERS: names, homeroom,
@@ -274,7 +274,7 @@ namespace ServerStandIn
             return Json("Done");
         }
 
-        // ---- store (jobs 29, 30, 53, 54) -------------------------------------------------------
+        // ---- store -------------------------------------------------------
 
         static bool IsRegionRow(JsonObject row)
         {

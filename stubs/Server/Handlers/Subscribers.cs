@@ -1,4 +1,4 @@
-// Stand-in for the server's sign-in paths (jobs 8-10): api/subscribers/GetSubscribersV3, GetSubscribersV2,
+// Stand-in for the server's sign-in paths: api/subscribers/GetSubscribersV3, GetSubscribersV2,
 // GetSignupSteps and IsUserTimeExpired, as B2CLogin, ChooseUser and SelectPlanets call them.
 // Accounts live in SUBSCRIBERS (Subscriber's fields, plus PARENT_ID linking a child to its parent);
 // wizard progress in SIGNUP_STEPS ({ParentId, StepNumber, Details}).
