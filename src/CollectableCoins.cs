@@ -27,7 +27,7 @@ public class CollectableCoins : MonoBehaviour
     }
     public void AnimatinoCoins()
     {
-        GameObject anim = Instantiate(PrefabAnimation) as GameObject;
+        GameObject anim = Instantiate(PrefabAnimation);
         anim.transform.position = this.transform.position;
     }//end animation
 

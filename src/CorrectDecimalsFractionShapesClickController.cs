@@ -36,7 +36,7 @@ public class CorrectDecimalsFractionShapesClickController : MonoBehaviour {
         // have run first.
         if (DecimalsFractionShapesClickController.fractionOrDecimalAnswers == 0)
         {
-            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform) as GameObject;
+            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform);
             answerGameobject.GetComponent<DecimalsFractionShapesClickAnswerFraction>().CreateAnswer(answerObject.id, answerObject.answerText, null, false, true);
             // Buttons are disabled so the displayed correct answers cannot be toggled.
             answerGameobject.GetComponent<Button>().enabled = false;
@@ -45,7 +45,7 @@ public class CorrectDecimalsFractionShapesClickController : MonoBehaviour {
         {
             // Both branches instantiate the fraction prefab; this branch expects a
             // WholeFractionClickAnswer component on it.
-            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform) as GameObject;
+            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform);
             answerGameobject.GetComponent<WholeFractionClickAnswer>().CreateAnswer(answerObject.id, answerObject.answerText, null, false, true);
             answerGameobject.GetComponent<Button>().enabled = false;
         }

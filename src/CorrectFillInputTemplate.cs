@@ -116,7 +116,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
             {
                 if (ClockTime != null)
                 {
-                    GameObject ClockObject = Instantiate(ClockTime, Vector2.zero, Quaternion.identity) as GameObject;
+                    GameObject ClockObject = Instantiate(ClockTime, Vector2.zero, Quaternion.identity);
                     
                     // Leading zeros are trimmed, so "09:30" becomes "9:30".
                     ClockObject.GetComponent<ArrowClock>().timeFormate = answerObject.correctAnswerText.TrimStart('0');

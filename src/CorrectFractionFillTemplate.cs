@@ -94,7 +94,7 @@ public class CorrectFractionFillTemplate : MonoBehaviour
                     _Operation = "=";
                     break;
             }
-            GameObject _fractionAnswers = Instantiate(MultiFeildFraction, Vector2.zero, Quaternion.identity) as GameObject;
+            GameObject _fractionAnswers = Instantiate(MultiFeildFraction, Vector2.zero, Quaternion.identity);
             _fractionAnswers.transform.SetParent(answerParent.transform, false);
             // Every operand must contain '/', because temp1[1] is read as the denominator without
             // a check.

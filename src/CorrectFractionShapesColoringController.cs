@@ -48,7 +48,7 @@ public class CorrectFractionShapesColoringController : ISolver
 
                 for (int i = 1; i <= countNameImage; i++)
                 {
-                    GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform) as GameObject;
+                    GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform);
                     answerGameobject.transform.localPosition = new Vector3(0, 0, 0);
                     answerGameobject.transform.localScale = new Vector3(1f, 1f, 1);
                     // Sprites are looked up by the name "count-index", for example "4-2". If none

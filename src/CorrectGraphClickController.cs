@@ -32,7 +32,7 @@ public class CorrectGraphClickController : MonoBehaviour {
 
     public void InitiateCorrectAnswers(EntityAnswers answerObject, int index, QuestionTypeController qtc)
     {
-        GameObject GraphItem = Instantiate(answerPrefab.gameObject, answersParent.transform) as GameObject;
+        GameObject GraphItem = Instantiate(answerPrefab.gameObject, answersParent.transform);
         // Each item is created with green and 10 as its colour and value, then given the
         // correct-answer colour below.
         GraphItem.GetComponent<GraphItem>().CreateItem(answerObject.id,qtc.answersImagesAsObjectSound[index], null, Color.green, 10, answerObject.answerText,false);

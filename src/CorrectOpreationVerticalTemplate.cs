@@ -51,11 +51,11 @@ public class CorrectOpreationVerticalTemplate : MonoBehaviour
             // config prefab arabic or english prefab
             if (InformationSubscriber.SUBJECT_ID != 3)
             {
-                answerFill = Instantiate(AnswerPrefabArabic, Vector2.zero, Quaternion.identity) as GameObject;
+                answerFill = Instantiate(AnswerPrefabArabic, Vector2.zero, Quaternion.identity);
             }
             else
             {
-                answerFill = Instantiate(AnswerPrefabEnglish, Vector2.zero, Quaternion.identity) as GameObject;
+                answerFill = Instantiate(AnswerPrefabEnglish, Vector2.zero, Quaternion.identity);
             }
             answerFill.transform.SetParent(AnswerPernt.transform, false);
             // The prefab must carry UtilityOperationVerticalFill with its answerFill assigned.

@@ -31,7 +31,7 @@ public class CorrectTimeFillTemplate : MonoBehaviour
                 // 15.
                 if (i == 1)
                 {
-                    GameObject timespace = Instantiate(timePoint, Vector2.zero, Quaternion.identity) as GameObject;
+                    GameObject timespace = Instantiate(timePoint, Vector2.zero, Quaternion.identity);
                     timespace.GetComponent<Text>().text = " : ";
                     timespace.transform.SetParent(AnswerParent.transform, false);
                 }

@@ -24,7 +24,7 @@ public class CorrectWholeFractionClickController : MonoBehaviour {
 
     private void GenerateAnswer(EntityAnswers answerObject)
     {
-        GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform) as GameObject;
+        GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform);
         answerGameobject.GetComponent<WholeFractionClickAnswer>().CreateAnswer(answerObject.id, answerObject.answerText, null, false, true);
         answerGameobject.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
     }

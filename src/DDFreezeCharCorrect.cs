@@ -109,7 +109,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
                
                     if (stringat[i] != "*")
                     {
-                        GameObject drop = (GameObject)Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
+                        GameObject drop = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
                         drop.GetComponent<Image>().color = new Color(0, 0, 0, 0);
                         ArabicFixer.CheckLanguage(drop.GetComponentInChildren<Text>(), stringat[i], InformationSubscriber.SUBJECT_ID);
                         drop.transform.SetParent(freezObjcetParent.transform, false);
@@ -123,7 +123,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
                         // MULTIANSWERS is static and only ever incremented here, so the count
                         // keeps growing across every instance that runs.
                         DropComparisonContainer.MULTIANSWERS += 1;
-                        GameObject drop = (GameObject)Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
+                        GameObject drop = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                         drop.name = "Image";
                         drop.transform.SetParent(freezObjcetParent.transform, false);
                         drop.transform.SetAsFirstSibling();
@@ -193,7 +193,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
             {
                 if (listSpilt[i] != string.Empty)
                 {
-                    GameObject drop = (GameObject)Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
+                    GameObject drop = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
                     drop.GetComponent<Image>().color = new Color(0, 0, 0, 0);
                     ArabicFixer.CheckLanguage(drop.GetComponentInChildren<Text>(), listSpilt[i], InformationSubscriber.SUBJECT_ID);
                     drop.transform.SetParent(freezObjcetParent.transform, false);
@@ -202,7 +202,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
                 else if (splitCorrectAnswer.Length > 0)
                 {
                     DropComparisonContainer.MULTIANSWERS += 1;
-                    GameObject drop = (GameObject)Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
+                    GameObject drop = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                     drop.name = "Image";
                     drop.transform.SetParent(freezObjcetParent.transform, false);
                     drop.transform.SetAsFirstSibling();

@@ -28,7 +28,7 @@ public class DDFreezeCorrectAnswer : MonoBehaviour {
         {
             if (mAnswer.isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode())
             {
-                GameObject freezObject = (GameObject)Instantiate(freezObjcetTemplate, freezObjcetParent.transform);
+                GameObject freezObject = Instantiate(freezObjcetTemplate, freezObjcetParent.transform);
                 freezObject .transform.localScale =new Vector3 (1,1,1);
                 // Adds one per freeze entry, not one per blank.
                 DropComparisonContainer.MULTIANSWERS += 1;
@@ -40,7 +40,7 @@ public class DDFreezeCorrectAnswer : MonoBehaviour {
                 {
                     if (spilt != string.Empty)
                     {
-                        GameObject drop = (GameObject)Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
+                        GameObject drop = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
                         drop.GetComponent<Image>().color = new Color(0, 0, 0, 0);
                         drop.GetComponentInChildren<Text>().color = HexColorManager.HexToColor("#323232");
                         ArabicFixer.CheckLanguage(drop.GetComponentInChildren<Text>(), spilt, InformationSubscriber.SUBJECT_ID);
@@ -58,7 +58,7 @@ public class DDFreezeCorrectAnswer : MonoBehaviour {
                     }
                     else
                     {
-                        GameObject drop = (GameObject)Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
+                        GameObject drop = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                         drop.name = "Image";
                         drop.transform.SetParent(freezObject.transform, false);
                         if (sceneObject.question.subject == "Math")
@@ -95,7 +95,7 @@ public class DDFreezeCorrectAnswer : MonoBehaviour {
                 {
                     if (Drops[j].GetComponent<SignValueDD>().value == eAnswer.correctAnswerText)
                     {
-                        GameObject answer = (GameObject)Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
+                        GameObject answer = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
                         ArabicFixer.CheckLanguage(answer.GetComponentInChildren<Text>(), eAnswer.answerText, InformationSubscriber.SUBJECT_ID);
                         answer.GetComponentInChildren<Text>().color = Color.white;
                         answer.GetComponentInChildren<Text>().alignment = TextAnchor.MiddleCenter;

@@ -32,10 +32,10 @@ public class DDFristCorrectAnswer : MonoBehaviour
                 // Subject 3 uses the standard container prefab; every other subject uses the
                 // Arabic layout prefab.
                 if (InformationSubscriber.SUBJECT_ID == 3) {
-                   drop = (GameObject)Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
+                   drop = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                 }
                 else {
-                    drop = (GameObject)Instantiate(dropContainerPrefabArabic, Vector2.zero, Quaternion.identity);
+                    drop = Instantiate(dropContainerPrefabArabic, Vector2.zero, Quaternion.identity);
                 }
                 ArabicFixer.CheckLanguage(drop.GetComponentInChildren<Text>(), mAnswer.answerText, InformationSubscriber.SUBJECT_ID);
                 // Disables the template's drop handling so the solution cannot be changed.

@@ -24,14 +24,14 @@ public class DDTImeCorrectAnswer : MonoBehaviour {
           
             if (mAnswer.isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode())
             {
-                  GameObject clockIndia = (GameObject)Instantiate(clockPrefab, Vector2.zero, Quaternion.identity);
+                  GameObject clockIndia = Instantiate(clockPrefab, Vector2.zero, Quaternion.identity);
                   // The trimmed answerText is the time format given to ArrowClock, while the label
                   // below shows the untrimmed text.
                   clockIndia.GetComponent<ArrowClock>().timeFormate = mAnswer.answerText.Trim();
                   clockIndia.GetComponentInChildren<DropTimeContainer>().correctAnswer = mAnswer.correctAnswerText;
                   clockIndia.transform.SetParent(freezTimeParent.transform, false);
 
-                  GameObject button2 = (GameObject)Instantiate(DragObjectPrefab, Vector2.zero, Quaternion.identity);
+                  GameObject button2 = Instantiate(DragObjectPrefab, Vector2.zero, Quaternion.identity);
                   // Removing DragableUI keeps the placed answer fixed in its slot.
                   Destroy(button2.GetComponent<DragableUI>());
                   button2.GetComponentInChildren<Text>().text = mAnswer.answerText;

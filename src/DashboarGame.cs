@@ -141,7 +141,7 @@ public class DashboarGame : MonoBehaviour, JSONInterface
     public void logoutGameAnimation(GameObject logout)
     {
         InformationSubscriber.NAME_SCENE_INTERACTIVITY = "ManagerTemplate";
-        GameObject o = Instantiate(logout) as GameObject;
+        GameObject o = Instantiate(logout);
         o.SetActive(true);
         o.GetComponent<Animator>().Play("OutSpaceLogoAnim");
         Destroy(this.transform.parent.gameObject);

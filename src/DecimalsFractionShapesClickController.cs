@@ -82,13 +82,13 @@ public class DecimalsFractionShapesClickController : ISolver
         GameObject answerGameobject;
         if (fractionOrDecimalAnswers == 0)
         {
-            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform) as GameObject;
+            answerGameobject = Instantiate(answerPrefabFraction.gameObject, answersParent.transform);
             answerGameobject.GetComponent<DecimalsFractionShapesClickAnswerFraction>().CreateAnswer(id, num, this, isCorrect, false);
             ManagerAnswerButton.ChangeColorAnswer(answerGameobject.GetComponent<Image>());
         }
         else
         {
-            answerGameobject = Instantiate(answerPrefabDecimal.gameObject, answersParent.transform) as GameObject;
+            answerGameobject = Instantiate(answerPrefabDecimal.gameObject, answersParent.transform);
             answerGameobject.GetComponent<DecimalsFractionShapesClickAnswerDecimal>().CreateAnswer(id, num, this, isCorrect, false);
             ManagerAnswerButton.ChangeColorAnswer(answerGameobject.GetComponent<Image>());
         }
@@ -107,7 +107,7 @@ public class DecimalsFractionShapesClickController : ISolver
         {
             for (int j = 0; j < 10; j++)
             {
-                GameObject cell = Instantiate(gridCellPrefab.gameObject, gridParent.transform) as GameObject;
+                GameObject cell = Instantiate(gridCellPrefab.gameObject, gridParent.transform);
                 cell.transform.localScale = new Vector3(1, 1, 1);
 
                 if (counter < fillGridCount)

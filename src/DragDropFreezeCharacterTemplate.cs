@@ -155,7 +155,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
             if (stringat[i] != "*")
             {
 
-                GameObject child = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity) as GameObject;
+                GameObject child = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
 
                 child.GetComponent<Image>().color = new Color(0, 0, 0, 0);
                 ArabicFixer.CheckLanguage(child.GetComponentInChildren<Text>(), stringat[i], InformationSubscriber.SUBJECT_ID, false, true, true);
@@ -168,7 +168,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
             else if (splitCorrectAnswer.Length > 0)
             {
 
-                GameObject imageparent = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity) as GameObject;
+                GameObject imageparent = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                 CheckCorrectFreezeObject.DropAnswer.Add(imageparent);
                 // The name has a trailing space, so it never equals "Image".
                 // DropComparisonContainer's Start layout and the "Image" branch of OnDrop do not
@@ -224,7 +224,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
             if (str != string.Empty)
             {
 
-                GameObject child = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity) as GameObject;
+                GameObject child = Instantiate(DragFreezeText, Vector2.zero, Quaternion.identity);
 
                 child.GetComponent<Image>().color = new Color(0, 0, 0, 0);
                 ArabicFixer.CheckLanguage(child.GetComponentInChildren<Text>(), str, InformationSubscriber.SUBJECT_ID, false, true, true);
@@ -235,7 +235,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
             else if (splitCorrectAnswer.Length > 0)
             {
 
-                GameObject imageparent = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity) as GameObject;
+                GameObject imageparent = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                 CheckCorrectFreezeObject.DropAnswer.Add(imageparent);
                 imageparent.name = "Image ";
                 imageparent.transform.SetParent(freezObjcetParent.transform, false);
@@ -314,7 +314,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
     void FrezeObjcet(EntityAnswers answerObject)
     {
         DropComparisonContainer.MULTIANSWERS++;
-        GameObject child = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity) as GameObject;
+        GameObject child = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
         child.transform.SetParent(answerDropParent.transform, false);
         child.AddComponent<DropComparisonContainer>().correctAnswer = answerObject.correctAnswerText;
         child.GetComponent<DropComparisonContainer>().solver = this;

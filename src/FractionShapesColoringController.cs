@@ -108,7 +108,7 @@ public class FractionShapesColoringController : ISolver
     {
         for (int i = 1; i <= numberOfDivisions; i++)
         {
-            GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform) as GameObject;
+            GameObject answerGameobject = Instantiate(answerPrefab.gameObject, answersParent.transform);
             answerGameobject.transform.localPosition = new Vector3(0, 0, 0);
             answerGameobject.transform.localScale = new Vector3(1f, 1f, 1);
             answerGameobject.GetComponent<Image>().sprite = questionTypeController.shpesStroks.Find(x => x.name == (numberOfDivisions + "-" + i));

@@ -61,7 +61,7 @@ public class LearnerPage : MonoBehaviour
             learnerButton.SetActive(true);
             foreach (Subscriber Child in InformationSubscriber.Children)
             {
-                GameObject child = Instantiate(childPrefab, ContentChildre.transform) as GameObject;
+                GameObject child = Instantiate(childPrefab, ContentChildre.transform);
                 
                 Debug.Log("Avatar is : " + Child.AVATAR);
 

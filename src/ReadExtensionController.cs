@@ -142,7 +142,7 @@ public class ReadExtensionController : MonoBehaviour
     {
         if (audioClipStatus == AudioClipStatus.None)
         {
-            GameObject loadingOjbect = Instantiate(LoadingIndicator.instance.audioLoadingPrefab) as GameObject;
+            GameObject loadingOjbect = Instantiate(LoadingIndicator.instance.audioLoadingPrefab);
             loadingOjbect.transform.SetParent(transform);
             // GetChild(0) is taken to be the spinner just parented here. That only holds while the
             // button has no other children.

@@ -60,7 +60,7 @@ public class ReadParagraphController : MonoBehaviour
     {
         if (audioClipStatus == AudioClipStatus.None)
         {
-            GameObject loadingOjbect = Instantiate(LoadingIndicator.instance.audioLoadingPrefab) as GameObject;
+            GameObject loadingOjbect = Instantiate(LoadingIndicator.instance.audioLoadingPrefab);
             // The spinner goes under the first child and is stretched to fill it.
             loadingOjbect.transform.SetParent(transform.GetChild(0));
             loadingOjbect.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);

@@ -40,7 +40,7 @@ public class SequenceCorrectAnswer : MonoBehaviour
                 {
                     // Instantiate adds "(Clone)" to the name, which UtilityClickSequenceType.Start
                     // checks so it leaves the clone's label as copied.
-                    GameObject x = (GameObject)Instantiate(answer);
+                    GameObject x = Instantiate(answer);
                     x.transform.SetParent(AnswerList.transform, false);
  
                     listAnswer.Add(x);

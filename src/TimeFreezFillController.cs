@@ -62,12 +62,12 @@ public class TimeFreezFillController : ISolver
                 // no colon in front of it.
                 if (i == 1)
                 {
-                    GameObject mPointTime = (GameObject)Instantiate(timePoint, Vector2.zero, Quaternion.identity);
+                    GameObject mPointTime = Instantiate(timePoint, Vector2.zero, Quaternion.identity);
                     mPointTime.GetComponent<Text>().text = " : ";
                     mPointTime.transform.SetParent(answerParent.transform, false);
                 }
 
-                GameObject mAnswer = (GameObject)Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
+                GameObject mAnswer = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
                 ShowFillType.Instance.AddFillGameObject(mAnswer.GetComponent<InputField>());
                 if (InformationSubscriber.SUBJECT_ID == ((int)LANGUAG_TYPE.ARABI) ||
                     InformationSubscriber.SUBJECT_ID == ((int)LANGUAG_TYPE.ARABI_ENG))
@@ -95,7 +95,7 @@ public class TimeFreezFillController : ISolver
                 mAnswer.transform.SetParent(answerParent.transform, false);
             }
 
-            GameObject mFreez = (GameObject)Instantiate(TimePrefab, Vector2.zero, Quaternion.identity);
+            GameObject mFreez = Instantiate(TimePrefab, Vector2.zero, Quaternion.identity);
             // The clock receives the full time text with only its leading zeros removed, e.g.
             // "07:30" becomes "7:30".
             mFreez.GetComponent<ArrowClock>().timeFormate = answerObject.correctAnswerText.TrimStart('0');

@@ -74,7 +74,7 @@ public class WholeFractionClickController : ISolver
 
     private void ShowAnswers(int id, string num, bool isCorrect)
     {
-        GameObject answerGameobject= Instantiate(answerPrefab.gameObject, answersParent.transform) as GameObject;
+        GameObject answerGameobject= Instantiate(answerPrefab.gameObject, answersParent.transform);
         answerGameobject.GetComponent<WholeFractionClickAnswer>().CreateAnswer(id, num, this, isCorrect,false);
         answerGameobject.transform.localScale = new Vector3(1, 1, 1);
         answerGameobject.transform.localPosition = new Vector3(1, 1, 1);
