@@ -50,7 +50,7 @@ public class ShowOrderType : MonoBehaviour
                 Answers.GetComponent<HorizontalLayoutGroup>().spacing = 0;
                 foreach (Transform list in Answers)
                 {
-                    GameObject obj = Instantiate(list.gameObject, (Vector2)Vector2.zero, Quaternion.identity);
+                    GameObject obj = Instantiate(list.gameObject, Vector2.zero, Quaternion.identity);
                     obj.transform.SetParent(this.gameObject.transform, false);
                     obj.GetComponent<LayoutElement>().preferredWidth = 301;
                     children.Add(obj);
