@@ -18,7 +18,7 @@ public class RegionImageSetter : MonoBehaviour
 
     private void OnEnable()
     {
-        image.sprite = regionImages[(int)InformationSubscriber.SelectedStore - 1];
+        image.sprite = regionImages[InformationSubscriber.SelectedStore - 1];
 
         if (opened)
         {
@@ -40,8 +40,8 @@ public class RegionImageSetter : MonoBehaviour
 
             englishText.SetActive(false);
             arabicText.SetActive(false);
-            regionNumberImage.sprite = regionsNumbersColored[(int)InformationSubscriber.SelectedStore - 1];
-            regionNumberImage2.sprite = regionsNumbersColored[(int)InformationSubscriber.SelectedStore - 1];
+            regionNumberImage.sprite = regionsNumbersColored[InformationSubscriber.SelectedStore - 1];
+            regionNumberImage2.sprite = regionsNumbersColored[InformationSubscriber.SelectedStore - 1];
             if (InformationSubscriber.Language == (int)LeveledReadingService.Language.ARABIC)
             {
                 arabicText.SetActive(true);
