@@ -231,7 +231,6 @@ public class CallPracticeLogState : MonoBehaviour, IState, JSONInterface
 
     protected long GetLongDateFormat(DateTime date)
     {
-        long result = long.Parse(date.ToString("yyyyMMddHHmmss"));
-        return result;
+        return long.Parse(date.ToString("yyyyMMddHHmmss"));
     }
 }

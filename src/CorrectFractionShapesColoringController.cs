@@ -41,8 +41,7 @@ public class CorrectFractionShapesColoringController : ISolver
         // Both texts must parse as integers or this throws. answerText gives the slice count and
         // correctAnswerText the number of coloured slices; for example 4 and 3 colour slices 1 to
         // 3 of 4.
-        int currentNumber = System.Int32.Parse(answerObject.correctAnswerText.Trim());
-        correctAnswerAsNumber = currentNumber;
+        correctAnswerAsNumber = System.Int32.Parse(answerObject.correctAnswerText.Trim());
        
             int countNameImage = System.Int32.Parse(answerObject.answerText.Trim());
 

@@ -49,10 +49,9 @@ public class DomainSkillPage : MonoBehaviour, WebService.JSONInterface {
         // True when the selected child, the subject or the domain differs from the stored values,
         // so a true result means the skill list must be fetched again. The stored values are only
         // read here; nothing shown assigns them.
-        bool flag = mChildID != InfoData.SelectedChild.ID ||
-                    mSubjectID != InfoData.SUBJECT_ID ||
-                    domainSkillIDPrevious != scopeSequenceDomain.DomaiID;
-        return flag;
+        return mChildID != InfoData.SelectedChild.ID ||
+               mSubjectID != InfoData.SUBJECT_ID ||
+               domainSkillIDPrevious != scopeSequenceDomain.DomaiID;
     }
     void Update()
     {

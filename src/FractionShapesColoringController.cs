@@ -56,8 +56,7 @@ public class FractionShapesColoringController : ISolver
     /// </summary>
     private void GenerateAnswer(EntityAnswers answerObject)
     {
-        int currentNumber = System.Int32.Parse(answerObject.correctAnswerText.Trim());
-        correctAnswersCount = currentNumber;
+        correctAnswersCount = System.Int32.Parse(answerObject.correctAnswerText.Trim());
         studentAnswers = 0;
         InitiateShape(System.Int32.Parse(answerObject.answerText.Trim()));
     }

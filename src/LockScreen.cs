@@ -11,9 +11,7 @@ public class LockScreen : MonoBehaviour {
 
 	void Start()
     {
-		string name = PlayerPrefs.GetString("enfirstname");
-
-		nameLabel.text = name; 
+		nameLabel.text = PlayerPrefs.GetString("enfirstname");
 	}
 	
 	public void CheckCredentials()

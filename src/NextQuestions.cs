@@ -59,9 +59,7 @@ public class NextQuestions : MonoBehaviour {
 
     static bool ChcekInternet()
     {
-        bool IsInternet = Application.internetReachability != NetworkReachability.NotReachable;
-
-        return IsInternet;
+        return Application.internetReachability != NetworkReachability.NotReachable;
 
     }
 

@@ -67,7 +67,6 @@ public class SliderBarAudio : MonoBehaviour {
     string ConvertTime(float miliSeconds)
     {
         var ts = System.TimeSpan.FromSeconds(miliSeconds);
-         var ss  =string.Format("{0:00}:{1:00}", ts.Minutes, ts.Seconds);
-        return ss;
+        return string.Format("{0:00}:{1:00}", ts.Minutes, ts.Seconds);
     }
 }
