@@ -30,9 +30,9 @@ public class AssignmentSkillPage : MonoBehaviour, JSONInterface
         TopInfoController.instance.SetData("AssignmentPage",true);
         ClearChildre();
         Debug.Log("IS LR " + isLeveledReading);
-        // Despite its name, isSameData returns true when the child, subject or assignment changed,
+        // HasSelectionChanged returns true when the child, subject or assignment changed,
         // and that is when a fresh fetch is made.
-        if (isSameData())
+        if (HasSelectionChanged())
         {
             if(!isLeveledReading)
             CallGetDomainSskillByStudent();
@@ -48,7 +48,7 @@ public class AssignmentSkillPage : MonoBehaviour, JSONInterface
     /// <summary>
     /// Also records the current keys, so a second call with the same keys returns false.
     /// </summary>
-    private bool isSameData()
+    private bool HasSelectionChanged()
     {
         bool change = ((this.mChildID != InfoData.SelectedChild.ID) || (this.mSubjectID != InfoData.SUBJECT_ID) || this.domainSkillIDPrevice != domainAssignment.AssignmentID);
         this.mChildID = InfoData.SelectedChild.ID;

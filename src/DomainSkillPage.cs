@@ -34,7 +34,7 @@ public class DomainSkillPage : MonoBehaviour, WebService.JSONInterface {
             isLeveldReading = false;
             Debug.Log("isLeveldReading leveld reading : " + isLeveldReading);
         }
-        else if (isSameData())
+        else if (HasSelectionChanged())
         {
             CallGetDomainSkillByStudent();
         }
@@ -44,7 +44,7 @@ public class DomainSkillPage : MonoBehaviour, WebService.JSONInterface {
         }
         
     }
-    bool isSameData()
+    bool HasSelectionChanged()
     {
         // True when the selected child, the subject or the domain differs from the stored values,
         // so a true result means the skill list must be fetched again. The stored values are only
