@@ -64,9 +64,9 @@ public class SliderBarAudio : MonoBehaviour {
         audio.Play();
         TimeLineOnDrag = false;
     }
-    string ConvertTime(float miliSeconds)
+    string ConvertTime(float seconds)
     {
-        var ts = System.TimeSpan.FromSeconds(miliSeconds);
+        var ts = System.TimeSpan.FromSeconds(seconds);
         return string.Format("{0:00}:{1:00}", ts.Minutes, ts.Seconds);
     }
 }
