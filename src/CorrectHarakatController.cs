@@ -61,11 +61,11 @@ public class CorrectHarakatController : MonoBehaviour
 				pos.x += CInfs[i].charWidth * 0.5f;
 				pos.y = 0f;
 				pos /= 0.36f;
-				GameObject gameObject = Object.Instantiate(HarakatBox.gameObject, HarakatBox.transform.parent);
-				gameObject.transform.localPosition = pos;
-				gameObject.SetActive(value: true);
-				gameObject.GetComponent<HarakatBox>().CorrectHarakahIndex = int.Parse(QuestionItems[i]);
-				gameObject.GetComponent<HarakatBox>().CreateHarakah(Harakats[int.Parse(QuestionItems[i])]);
+				GameObject box = Object.Instantiate(HarakatBox.gameObject, HarakatBox.transform.parent);
+				box.transform.localPosition = pos;
+				box.SetActive(value: true);
+				box.GetComponent<HarakatBox>().CorrectHarakahIndex = int.Parse(QuestionItems[i]);
+				box.GetComponent<HarakatBox>().CreateHarakah(Harakats[int.Parse(QuestionItems[i])]);
 			}
 		}
 	}

@@ -27,10 +27,10 @@ public class DragDropSlot : MonoBehaviour, IDropHandler, IEventSystemHandler
 	{
 		if (!item)
 		{
-			GameObject gameObject = DragHandler.itemBeingDragged;
-			gameObject.transform.SetParent(base.transform);
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			gameObject.GetComponent<DragHandler>().enabled = true;
+			GameObject draggedItem = DragHandler.itemBeingDragged;
+			draggedItem.transform.SetParent(base.transform);
+			draggedItem.transform.localScale = new Vector3(1f, 1f, 1f);
+			draggedItem.GetComponent<DragHandler>().enabled = true;
 			base.transform.GetComponent<GridDragDropCell>().OnClick();
 		}
 	}

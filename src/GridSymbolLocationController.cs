@@ -117,25 +117,25 @@ public class GridSymbolLocationController : ISolver
 		{
 			for (int j = 0; j < columns; j++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(cellPrefab.gameObject, Vector2.zero, Quaternion.identity);
+				GameObject cell = UnityEngine.Object.Instantiate(cellPrefab.gameObject, Vector2.zero, Quaternion.identity);
 				if (sprites.ContainsKey(new Vector2(i, j)))
 				{
-					gameObject.GetComponent<GridSymbolCell>().CreateCell(new Vector2(i, j), sprites[new Vector2(i, j)], this);
+					cell.GetComponent<GridSymbolCell>().CreateCell(new Vector2(i, j), sprites[new Vector2(i, j)], this);
 				}
 				else
 				{
-					gameObject.GetComponent<GridSymbolCell>().CreateCell(new Vector2(i, j), null, this);
+					cell.GetComponent<GridSymbolCell>().CreateCell(new Vector2(i, j), null, this);
 				}
-				gameObject.transform.parent = cellsParent.transform;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+				cell.transform.parent = cellsParent.transform;
+				cell.transform.localScale = new Vector3(1f, 1f, 1f);
 			}
 		}
 		for (int k = 0; k < mAnswerCount; k++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate(answerPrefab.gameObject, answersParent.transform);
-			ManagerAnswerButton.ChangeColorAnswer(gameObject2.GetComponent<Image>());
-			gameObject2.GetComponent<GridSymbolAnswer>().CreateAnswer(mAllAnswers[k], multipleChoices[k], this, false);
-			gameObject2.transform.localScale = new Vector3(1f, 1f, 1f);
+			GameObject answer = UnityEngine.Object.Instantiate(answerPrefab.gameObject, answersParent.transform);
+			ManagerAnswerButton.ChangeColorAnswer(answer.GetComponent<Image>());
+			answer.GetComponent<GridSymbolAnswer>().CreateAnswer(mAllAnswers[k], multipleChoices[k], this, false);
+			answer.transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 	}
 

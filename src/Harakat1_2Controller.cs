@@ -143,11 +143,11 @@ public class Harakat1_2Controller : ISolver
 				pos = CInfs[i].cursorPos;
 				pos.x += CInfs[i].charWidth * 0.5f;
 				pos.y = 0f;
-				GameObject gameObject = Object.Instantiate(HarakatBox.gameObject, HarakatBox.transform.parent);
-				gameObject.transform.localPosition = pos;
-				gameObject.SetActive(value: true);
-				cellsObject.Add(gameObject.GetComponent<HarakatBox>());
-				gameObject.GetComponent<HarakatBox>().CorrectHarakahIndex = QuestionsItems[i];
+				GameObject box = Object.Instantiate(HarakatBox.gameObject, HarakatBox.transform.parent);
+				box.transform.localPosition = pos;
+				box.SetActive(value: true);
+				cellsObject.Add(box.GetComponent<HarakatBox>());
+				box.GetComponent<HarakatBox>().CorrectHarakahIndex = QuestionsItems[i];
 			}
 		}
 	}

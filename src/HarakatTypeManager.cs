@@ -14,29 +14,29 @@ public class HarakatTypeManager : GenerateType
 	{
 		if (sceneObject.question.questionTypeId == QuestionType.HARAKAT_DIRECTION.GetHashCode())
 		{
-			GameObject gameObject = FetchQuestion(prefabTemplate[0]);
-			gameObject.GetComponent<HarakatController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+			GameObject question = FetchQuestion(prefabTemplate[0]);
+			question.GetComponent<HarakatController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
 			FetchCorrect(CorrectTemplate[0]);
 		}
 		else if (sceneObject.question.questionTypeId == QuestionType.HARAKAT_DRAG_DROP_LOCATION.GetHashCode())
 		{
-			GameObject gameObject2 = FetchQuestion(prefabTemplate[1]);
-			gameObject2.GetComponent<Harakat2Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+			GameObject question = FetchQuestion(prefabTemplate[1]);
+			question.GetComponent<Harakat2Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
 			FetchCorrect(CorrectTemplate[0]);
 		}
 		else if (sceneObject.question.questionTypeId == QuestionType.Harakat_1_2.GetHashCode())
 		{
-			GameObject gameObject3 = FetchQuestion(prefabTemplate[2]);
-			gameObject3.GetComponent<Harakat1_2Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+			GameObject question = FetchQuestion(prefabTemplate[2]);
+			question.GetComponent<Harakat1_2Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
 			// InstantiateQuestion runs after SetQuestionController because it reads sceneObject.
-			gameObject3.GetComponent<Harakat1_2Controller>().InstantiateQuestion();
+			question.GetComponent<Harakat1_2Controller>().InstantiateQuestion();
 			FetchCorrect(CorrectTemplate[0]);
 		}
 		else if (sceneObject.question.questionTypeId == QuestionType.Harakat_3.GetHashCode())
 		{
-			GameObject gameObject4 = FetchQuestion(prefabTemplate[3]);
-			gameObject4.GetComponent<Harakat3Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
-			gameObject4.GetComponent<Harakat3Controller>().InstantiateQuestion();
+			GameObject question = FetchQuestion(prefabTemplate[3]);
+			question.GetComponent<Harakat3Controller>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+			question.GetComponent<Harakat3Controller>().InstantiateQuestion();
 			FetchCorrect(CorrectTemplate[0]);
 		}
 	}

@@ -86,35 +86,35 @@ public class ShortClickCorrectAnswer : MonoBehaviour
 
 	private void GenerateAnswer(EntityAnswers answerObject, int stateAnswer, int index)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(answerPrefab.gameObject, Vector2.zero, Quaternion.identity);
-		ArabicFixer.CheckLanguage(gameObject.GetComponentInChildren<Text>(), answerObject.answerText, InformationSubscriber.SUBJECT_ID, true, true, true);
+		GameObject answer = UnityEngine.Object.Instantiate(answerPrefab.gameObject, Vector2.zero, Quaternion.identity);
+		ArabicFixer.CheckLanguage(answer.GetComponentInChildren<Text>(), answerObject.answerText, InformationSubscriber.SUBJECT_ID, true, true, true);
 		if (this.sceneObject.question.fractions == 1 && answerObject.answerText.Contains("\\frac"))
 		{
-			ManagerFractions.FractionContoller(gameObject.GetComponentInChildren<Text>());
+			ManagerFractions.FractionContoller(answer.GetComponentInChildren<Text>());
 		}
 		if (isNoNeedSrpite)
 		{
-			this.GetImage(gameObject, answerObject.objectImg, index);
+			this.GetImage(answer, answerObject.objectImg, index);
 			// A negative bottom padding draws the grid past its lower edge, to fit the taller
 			// media buttons.
 			answerParent.GetComponent<GridLayoutGroup>().padding.bottom = -300;
 		}
 		if (isNoNeedAduio)
 		{
-			this.GetAudio(gameObject, answerObject.objectSound, index);
+			this.GetAudio(answer, answerObject.objectSound, index);
 			answerParent.GetComponent<GridLayoutGroup>().padding.bottom = -300;
 		}
-		gameObject.transform.SetParent(this.answerParent.transform, false);
+		answer.transform.SetParent(this.answerParent.transform, false);
 		if (stateAnswer == 1)
 		{
-			ManagerAnswerButton.CorrectAnswer(gameObject.gameObject.GetComponent<Image>(), spriteButton.SpriteCorrect);
+			ManagerAnswerButton.CorrectAnswer(answer.gameObject.GetComponent<Image>(), spriteButton.SpriteCorrect);
 		}
 
 		// Sets a wide sliced cell for this type, so long vertical operations fit on one row.
 		if (sceneObject.question.questionTypeId == (int)QuestionType.OPERATION_VERTICAL_CLICK_Repeting)
 		{
 			answerParent.GetComponent<GridLayoutGroup>().cellSize = new Vector2(1000, 200);
-			gameObject.GetComponent<Image>().type = Image.Type.Sliced;
+			answer.GetComponent<Image>().type = Image.Type.Sliced;
 		}
 	}
 

@@ -15,8 +15,8 @@ namespace BalanceType
             // Only the one-weight type is handled; any other type id creates nothing.
             if (sceneObject.question.questionTypeId == QuestionType.BALANCE_ONE_WEIGHT.GetHashCode())
             {
-                GameObject gameObject = FetchQuestion(prefabTemplate[0]);
-                gameObject.GetComponent<BalanceOneWeightController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
+                GameObject question = FetchQuestion(prefabTemplate[0]);
+                question.GetComponent<BalanceOneWeightController>().SetQuestionController(solveQuestionState, qtc, sceneObject);
                 GameObject correctGameobject = FetchCorrect(CorrectAnswerTemplate[0]);
 
                 // The correct-answer copy only receives the question data; it is not wired to the
