@@ -15,7 +15,7 @@ public class StudentGivenAnswer
     /// Returns null when SwitchTabAnswer has no WrongButton collection; otherwise items are joined
     /// with "#@#" and pairs inside an item with "$@$", e.g. "12$@$0#@#7$@$1".
     /// </summary>
-    public static string GivenAnswer(int QuestionType)
+    public static string GivenAnswer(int questionTypeId)
     {
 
         List<string> answer = new List<string>();
@@ -23,7 +23,7 @@ public class StudentGivenAnswer
         if (SwitchTabAnswer.instance.WrongButton != null)
         {
 
-            switch (QuestionType)
+            switch (questionTypeId)
             {
                 // Ordering types send each answer id with its position under the answer parent, so
                 // the sibling order is the student's chosen order.
@@ -74,7 +74,7 @@ public class StudentGivenAnswer
                         {
                             if (objects != null)
                             {
-                                switch (QuestionType)
+                                switch (questionTypeId)
                                 {
                                     case 51:
                                     case 52:
