@@ -9,8 +9,8 @@ public class CollectableCoins : MonoBehaviour
     void Start()
     {
 
-        float float_v = UnityEngine.Random.Range(-1.5f, 1.5f);
-        GetComponent<Rigidbody2D>().velocity = 0.5f * transform.up * float_v;
+        float randomSpeed = UnityEngine.Random.Range(-1.5f, 1.5f);
+        GetComponent<Rigidbody2D>().velocity = 0.5f * transform.up * randomSpeed;
     }
 
     //affect player

@@ -202,16 +202,16 @@ public class DragDropSyllableController : ISolver
             }
             else if (mAnswerObject[i].isCorrect == (int)AnswerType.NOT_CORRECT_ANSWER)
             {
-                GameObject Objecter = Instantiate(answerDropPrefab, answerDropParent.transform);
+                GameObject dropTarget = Instantiate(answerDropPrefab, answerDropParent.transform);
                  
                 // Each target gets its own DropSplitSyllable that reports to this solver, with
                 // answerId holding the expected comma-separated pieces.
-                Objecter.AddComponent<DropSplitSyllable>().solver = this;
-                Objecter.GetComponent<DropSplitSyllable>().answerId = mAnswerObject[i].correctAnswerText;
+                dropTarget.AddComponent<DropSplitSyllable>().solver = this;
+                dropTarget.GetComponent<DropSplitSyllable>().answerId = mAnswerObject[i].correctAnswerText;
                 // Putting each target first reverses the sorted order, matching the order used by
                 // CorrectDragDropSyllableTemplate.
-                Objecter.transform.SetAsFirstSibling();
-                Objecter.transform.localScale = new Vector3(1, 1, 1);
+                dropTarget.transform.SetAsFirstSibling();
+                dropTarget.transform.localScale = new Vector3(1, 1, 1);
             }
         }
  

@@ -55,38 +55,38 @@ public class UtilitySplitChar : MonoBehaviour {
                 // A single char never yields an empty string, so every character, spaces included,
                 // gets its own child.
                 if (!string.IsNullOrEmpty (value[i].ToString ())) {
-                    GameObject gameada = new GameObject ("Child" + i);
-                    gameada.AddComponent<RectTransform> ().SetParent (cointaner.transform, false);
-                    gameada.AddComponent<Text> ().text = value[i].ToString ();
+                    GameObject charObject = new GameObject ("Child" + i);
+                    charObject.AddComponent<RectTransform> ().SetParent (cointaner.transform, false);
+                    charObject.AddComponent<Text> ().text = value[i].ToString ();
                     // Integer division runs first: for 5 characters on a large screen 220/5=44,
                     // times 40 is 1760, over 200, so 180 is used; only words longer than 44
                     // characters (large) or 38 (small) get the computed size.
                     if (checkSize)
-                        gameada.GetComponent<Text> ().fontSize = 220 / value.Length * 40 <= 200 ? 220 / value.Length * 40 : 180;
+                        charObject.GetComponent<Text> ().fontSize = 220 / value.Length * 40 <= 200 ? 220 / value.Length * 40 : 180;
                     else
-                        gameada.GetComponent<Text> ().fontSize = 190 / value.Length * 40 <= 200 ? 190 / value.Length * 40 : 110;
-                    gameada.GetComponent<Text> ().color = Color.black;
-                    gameada.GetComponent<Text> ().font = Resources.Load<Font> ("Font/NassimArabic_Regular");
-                    gameada.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
-                    gameada.AddComponent<ContentSizeFitter> ().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
-                    gameada.GetComponent<ContentSizeFitter> ().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+                        charObject.GetComponent<Text> ().fontSize = 190 / value.Length * 40 <= 200 ? 190 / value.Length * 40 : 110;
+                    charObject.GetComponent<Text> ().color = Color.black;
+                    charObject.GetComponent<Text> ().font = Resources.Load<Font> ("Font/NassimArabic_Regular");
+                    charObject.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
+                    charObject.AddComponent<ContentSizeFitter> ().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+                    charObject.GetComponent<ContentSizeFitter> ().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
                     // Only characters matching an index count toward countCorrectAnswers, which
                     // ColorClickChar uses as the target.
                     if (this.AnswerObject.correctAnswerText.Contains ("," + i + ",")) {
                         ColorClickChar.countCorrectAnswers++;
-                        gameada.AddComponent<SplitCorrectAnswer> ();
-                        ShowSplitType.Instance.AddCorrecAnswers (gameada.GetComponent<Text> ());
+                        charObject.AddComponent<SplitCorrectAnswer> ();
+                        ShowSplitType.Instance.AddCorrecAnswers (charObject.GetComponent<Text> ());
                     } else {
-                        ShowSplitType.Instance.AddWrongAnswers (gameada.GetComponent<Text> ());
+                        ShowSplitType.Instance.AddWrongAnswers (charObject.GetComponent<Text> ());
                     }
 
                     // In answer mode nothing is clickable; correct letters turn green and the rest
                     // red.
                     if (!showCorrect) {
-                        gameada.AddComponent<ColorClickChar> ().answerText = this.AnswerObject.correctAnswerText.Contains ("," + i + ",") ? true : false;
-                        gameada.GetComponent<ColorClickChar> ().solver = solver;
+                        charObject.AddComponent<ColorClickChar> ().answerText = this.AnswerObject.correctAnswerText.Contains ("," + i + ",") ? true : false;
+                        charObject.GetComponent<ColorClickChar> ().solver = solver;
                     } else {
-                        gameada.GetComponent<Text> ().color = this.AnswerObject.correctAnswerText.Contains ("," + i + ",") ? HexColorManager.HexToColor ("#008b3b") : HexColorManager.HexToColor ("#bf0909");
+                        charObject.GetComponent<Text> ().color = this.AnswerObject.correctAnswerText.Contains ("," + i + ",") ? HexColorManager.HexToColor ("#008b3b") : HexColorManager.HexToColor ("#bf0909");
                     }
                 }
                 splitCharString = null;
@@ -297,30 +297,30 @@ public class UtilitySplitChar : MonoBehaviour {
             // correctAnswerText like any other position.
             for (int j = 0; j < ValueManager.Count; j++) {
                 if (!string.IsNullOrEmpty (ValueManager[j].ToString ())) {
-                    GameObject gameada = new GameObject ("Child" + j);
-                    gameada.AddComponent<RectTransform> ().SetParent (cointaner.transform, false);
-                    gameada.AddComponent<Text> ().text = ValueManager[j].ToString ();
+                    GameObject charObject = new GameObject ("Child" + j);
+                    charObject.AddComponent<RectTransform> ().SetParent (cointaner.transform, false);
+                    charObject.AddComponent<Text> ().text = ValueManager[j].ToString ();
                     if (checkSize)
-                        gameada.GetComponent<Text> ().fontSize = 220 / ValueManager.Count * 40 <= 200 ? 220 / ValueManager.Count * 40 : 180;
+                        charObject.GetComponent<Text> ().fontSize = 220 / ValueManager.Count * 40 <= 200 ? 220 / ValueManager.Count * 40 : 180;
                     else
-                        gameada.GetComponent<Text> ().fontSize = 180 / ValueManager.Count * 40 <= 200 ? 180 / ValueManager.Count * 40 : 120;
-                    gameada.GetComponent<Text> ().color = Color.black;
-                    gameada.GetComponent<Text> ().font = Resources.Load<Font> ("Font/NassimArabic_Regular");
-                    gameada.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
-                    gameada.AddComponent<ContentSizeFitter> ().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
-                    gameada.GetComponent<ContentSizeFitter> ().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
+                        charObject.GetComponent<Text> ().fontSize = 180 / ValueManager.Count * 40 <= 200 ? 180 / ValueManager.Count * 40 : 120;
+                    charObject.GetComponent<Text> ().color = Color.black;
+                    charObject.GetComponent<Text> ().font = Resources.Load<Font> ("Font/NassimArabic_Regular");
+                    charObject.GetComponent<Text> ().alignment = TextAnchor.MiddleCenter;
+                    charObject.AddComponent<ContentSizeFitter> ().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
+                    charObject.GetComponent<ContentSizeFitter> ().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
                     if (this.AnswerObject.correctAnswerText.Contains ("," + j + ",")) {
                         ColorClickChar.countCorrectAnswers++;
-                        gameada.AddComponent<SplitCorrectAnswer> ();
-                        ShowSplitType.Instance.AddCorrecAnswers (gameada.GetComponent<Text> ());
+                        charObject.AddComponent<SplitCorrectAnswer> ();
+                        ShowSplitType.Instance.AddCorrecAnswers (charObject.GetComponent<Text> ());
                     } else {
-                        ShowSplitType.Instance.AddWrongAnswers (gameada.GetComponent<Text> ());
+                        ShowSplitType.Instance.AddWrongAnswers (charObject.GetComponent<Text> ());
                     }
                     if (!showCorrect) {
-                        gameada.AddComponent<ColorClickChar> ().answerText = this.AnswerObject.correctAnswerText.Contains ("," + j + ",") ? true : false;
-                        gameada.GetComponent<ColorClickChar> ().solver = solver;
+                        charObject.AddComponent<ColorClickChar> ().answerText = this.AnswerObject.correctAnswerText.Contains ("," + j + ",") ? true : false;
+                        charObject.GetComponent<ColorClickChar> ().solver = solver;
                     } else {
-                        gameada.GetComponent<Text> ().color = this.AnswerObject.correctAnswerText.Contains ("," + j.ToString () + ",") ? HexColorManager.HexToColor ("#008b3b") : HexColorManager.HexToColor ("#bf0909");
+                        charObject.GetComponent<Text> ().color = this.AnswerObject.correctAnswerText.Contains ("," + j.ToString () + ",") ? HexColorManager.HexToColor ("#008b3b") : HexColorManager.HexToColor ("#bf0909");
                     }
                 }
                 splitCharString = null;
