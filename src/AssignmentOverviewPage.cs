@@ -14,7 +14,7 @@ public class AssignmentOverviewPage : MonoBehaviour
     /// Keeps the last formatted score, so a reply with no avgScore shows the previous value instead
     /// of zero.
     /// </summary>
-    string temp = "0";
+    string avgScoreText = "0";
 
     void Start()
     {
@@ -53,24 +53,24 @@ public class AssignmentOverviewPage : MonoBehaviour
                 // float.Parse reads the dot-decimal text with the invariant culture and throws on
                 // text it cannot read. "##.#"
                 // drops leading zeros, so 85.25 shows "85.3" and 0 shows an empty string.
-                float x = float.Parse(assignmentOverview.avgScore, System.Globalization.CultureInfo.InvariantCulture);
-                temp = x.ToString("##.#");
+                float avgScore = float.Parse(assignmentOverview.avgScore, System.Globalization.CultureInfo.InvariantCulture);
+                avgScoreText = avgScore.ToString("##.#");
             }
 
             if (Translater.IsArabic)
             {
                 // The Arabic line puts the number before each fixed label so it reads correctly
                 // once the text is reversed for right-to-left display.
-                AvgScore.text = temp + "%" + ArabicFixer.Fix("   معدل العلامات ") + assignmentOverview.avgTime + ArabicFixer.Fix("      معدل الوقت ");
+                AvgScore.text = avgScoreText + "%" + ArabicFixer.Fix("   معدل العلامات ") + assignmentOverview.avgTime + ArabicFixer.Fix("      معدل الوقت ");
             }
             else
             {
                 // English shows at most the first four characters of avgTime, so "12.345" becomes
                 // "12.3".
                 if (assignmentOverview.avgTime.Length > 4)
-                    AvgScore.text = "Avg. Time " + assignmentOverview.avgTime.Substring(0, 4) + "   Avg. Score " + temp + "%";
+                    AvgScore.text = "Avg. Time " + assignmentOverview.avgTime.Substring(0, 4) + "   Avg. Score " + avgScoreText + "%";
                 else
-                    AvgScore.text = "Avg. Time " + assignmentOverview.avgTime + "   Avg. Score " + temp + "%";
+                    AvgScore.text = "Avg. Time " + assignmentOverview.avgTime + "   Avg. Score " + avgScoreText + "%";
             }
 
             LayoutRebuilder.ForceRebuildLayoutImmediate(GetComponent<RectTransform>());

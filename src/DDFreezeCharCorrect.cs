@@ -22,7 +22,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
     public GameObject DragFreezeText;
     public List<string> stringat;
     bool isCharacter;
-    private int temp;
+    private int longestAnswerLength;
     private void Start()
     {
         CorrectAnswers();
@@ -37,15 +37,15 @@ public class DDFreezeCharCorrect : MonoBehaviour
         {
             // Finds the longest answerText among entries whose isCorrect is 1. It is used only to
             // choose between character-sized and word-sized blanks.
-            if (mAnswer.isCorrect == 1 && temp < mAnswer.answerText.Length)
+            if (mAnswer.isCorrect == 1 && longestAnswerLength < mAnswer.answerText.Length)
             {
-                temp = mAnswer.answerText.Length;
+                longestAnswerLength = mAnswer.answerText.Length;
             }
         }
         // Answers shorter than 3 characters count as single characters and get square 180x180
         // blanks; anything longer gets 352-wide blanks. For example, "ab" gives 2 (character) and
         // "cat" gives 3 (word).
-        isCharacter = temp < 3;
+        isCharacter = longestAnswerLength < 3;
 
 
         // Blanks must exist before GenerateDragObject runs, because that method fills them by

@@ -27,7 +27,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
     public string[] splitCorrectAnswer2 = new string[]{ };
     public GameObject freezeExtentionIamge;
     bool isCharacter;
-    int temp;
+    int longestAnswerLength;
     // Start is called before the first frame update
     void Start()
     {
@@ -40,14 +40,14 @@ public class DragDropFreezeCharacterTemplate : ISolver
         {
             if (entityAnswers.isCorrect==1)
             {
-               if(temp< entityAnswers.answerText.Length)
-                    temp = entityAnswers.answerText.Length;
+               if(longestAnswerLength< entityAnswers.answerText.Length)
+                    longestAnswerLength = entityAnswers.answerText.Length;
             }
          
         }
         // Longest correct answer text decides tile size. Lengths 1 and 2 give character tiles
         // (180×180); length 3 or more gives word tiles (352 wide).
-        isCharacter = temp < 3;
+        isCharacter = longestAnswerLength < 3;
 
         switch (sceneObject.question.questionMediaId)
         {
