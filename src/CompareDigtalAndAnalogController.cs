@@ -69,18 +69,18 @@ public class CompareDigtalAndAnalogController : ISolver
 				}
 				if (mAnswer.correctAnswerText == "0")
 				{
-					GameObject obj = UnityEngine.Object.Instantiate(analogPrefab, answerFreezeAnalogParent.transform);
-					obj.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != 3) ? clockDesign[0] : clockDesign[1]);
-					obj.name = "Aswer Button";
-					obj.GetComponent<ArrowClock>().timeFormate = mAnswer.answerText;
-					obj.transform.localScale = new Vector3(1f, 1f, 1f);
+					GameObject analogAnswer = UnityEngine.Object.Instantiate(analogPrefab, answerFreezeAnalogParent.transform);
+					analogAnswer.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != 3) ? clockDesign[0] : clockDesign[1]);
+					analogAnswer.name = "Aswer Button";
+					analogAnswer.GetComponent<ArrowClock>().timeFormate = mAnswer.answerText;
+					analogAnswer.transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 				else
 				{
-					GameObject obj2 = UnityEngine.Object.Instantiate(digitalPrefab, answerFreezeDigitalParent.transform);
-					obj2.name = "Aswer Button";
-					obj2.GetComponentInChildren<Text>().text = mAnswer.answerText;
-					obj2.transform.localScale = new Vector3(1f, 1f, 1f);
+					GameObject digitalAnswer = UnityEngine.Object.Instantiate(digitalPrefab, answerFreezeDigitalParent.transform);
+					digitalAnswer.name = "Aswer Button";
+					digitalAnswer.GetComponentInChildren<Text>().text = mAnswer.answerText;
+					digitalAnswer.transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 			}
 		}

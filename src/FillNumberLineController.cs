@@ -42,12 +42,12 @@ public class FillNumberLineController : MonoBehaviour
 			}
 		}
 	}
-	private void SamePostion (RectTransform Object1, RectTransform Object2)
+	private void SamePostion (RectTransform target, RectTransform source)
 	{
-		Object1.anchoredPosition = Object2.anchoredPosition;
+		target.anchoredPosition = source.anchoredPosition;
 		// The input field always gets a fixed 145 by 82 size, whatever the label's size.
-		Object1.sizeDelta = new Vector2 (145, 82);
-		Object1.anchorMax = Object2.anchorMax;
-		Object1.anchorMin = Object2.anchorMin;
+		target.sizeDelta = new Vector2 (145, 82);
+		target.anchorMax = source.anchorMax;
+		target.anchorMin = source.anchorMin;
 	}
 }

@@ -88,11 +88,11 @@ public class FractionShapesColoringController : ISolver
 
                         // Converts the tap to a texel in the sprite's full texture. Mathf.Clamp
                         // takes (value, min, max), so the arguments here are in a different order.
-                        int horX = (int)Mathf.Clamp(0, (localPoint.x - rect.x) * tex.width / rect.width, tex.width);
-                        int horY = (int)Mathf.Clamp(0, (localPoint.y - rect.y) * tex.height / rect.height, tex.height);
+                        int pixelX = (int)Mathf.Clamp(0, (localPoint.x - rect.x) * tex.width / rect.width, tex.width);
+                        int pixelY = (int)Mathf.Clamp(0, (localPoint.y - rect.y) * tex.height / rect.height, tex.height);
                         // Slices overlap in one rect, so only a slice with a non-transparent pixel
                         // at the tap point toggles.
-                        if (((Color32)tex.GetPixel(horX, horY)).a > 0)
+                        if (((Color32)tex.GetPixel(pixelX, pixelY)).a > 0)
                         {
                             result.gameObject.GetComponent<shapeDivisionController>().shapeTapped();
                         }

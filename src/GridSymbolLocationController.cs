@@ -100,17 +100,17 @@ public class GridSymbolLocationController : ISolver
 	{
 		mGridLayoutGroup = cellsParent.GetComponent<GridLayoutGroup>();
 		mGridLayoutGroup.constraintCount = rows;
-		RectTransform component = cellsParent.GetComponent<RectTransform>();
-		GridLayoutGroup component2 = cellsParent.GetComponent<GridLayoutGroup>();
+		RectTransform cellsRect = cellsParent.GetComponent<RectTransform>();
+		GridLayoutGroup cellsGrid = cellsParent.GetComponent<GridLayoutGroup>();
 		// Cells are square and sized from the longer side. For example, a width of 400 with 5
 		// columns and 3 rows gives 80x80 cells.
 		if (columns > rows)
 		{
-			component2.cellSize = new Vector2(component.rect.width / (float)columns, component.rect.width / (float)columns);
+			cellsGrid.cellSize = new Vector2(cellsRect.rect.width / (float)columns, cellsRect.rect.width / (float)columns);
 		}
 		else
 		{
-			component2.cellSize = new Vector2(component.rect.height / (float)rows, component.rect.height / (float)rows);
+			cellsGrid.cellSize = new Vector2(cellsRect.rect.height / (float)rows, cellsRect.rect.height / (float)rows);
 		}
 		cellsParent.GetComponent<ContentSizeFitter>().enabled = true;
 		for (int i = 0; i < rows; i++)

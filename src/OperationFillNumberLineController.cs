@@ -62,11 +62,11 @@ public class OperationFillNumberLineController : MonoBehaviour
     /// <summary>
     /// Lays the input over the label using its anchors and position. The size is fixed at 145x82.
     /// </summary>
-    void SamePostion(RectTransform Object1, RectTransform Object2)
+    void SamePostion(RectTransform target, RectTransform source)
     {
-        Object1.anchoredPosition = Object2.anchoredPosition;
-        Object1.sizeDelta = new Vector2(145, 82);
-        Object1.anchorMax = Object2.anchorMax;
-        Object1.anchorMin = Object2.anchorMin;
+        target.anchoredPosition = source.anchoredPosition;
+        target.sizeDelta = new Vector2(145, 82);
+        target.anchorMax = source.anchorMax;
+        target.anchorMin = source.anchorMin;
     }
 }
