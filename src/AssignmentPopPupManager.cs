@@ -68,8 +68,8 @@ public class AssignmentPopPupManager : MonoBehaviour
                     entities = new StatisticsAssignmentEntity();
 
                     entities = JsonConvert.DeserializeObject<StatisticsAssignmentEntity>(txt);
-                    float x = (float)InformationSubscriber.CorrectAssignmentQuestion / InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS * 100;
-                    Total.text = x.ToString("00") + "%";
+                    float correctPercent = (float)InformationSubscriber.CorrectAssignmentQuestion / InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS * 100;
+                    Total.text = correctPercent.ToString("00") + "%";
                     Time.text = entities.ASSIGNMENT_TIME;
                     QuestionCount.text = ASSIGNMENT_DATA.QUESTIONS_COUNT;
                     if (ASSIGNMENT_DATA.COINS != 0)

@@ -77,8 +77,8 @@ public class RefreshData : MonoBehaviour
                     {
                         // A body that is not a StudentMoon object makes DeserializeObject throw,
                         // which ends this coroutine without updating the moon.
-                        StudentMoon stresult = JsonConvert.DeserializeObject<StudentMoon>(result);
-                        moon.SetMoon(stresult.MoonStatus);
+                        StudentMoon studentMoon = JsonConvert.DeserializeObject<StudentMoon>(result);
+                        moon.SetMoon(studentMoon.MoonStatus);
                     }
 
                 }

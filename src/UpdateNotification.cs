@@ -35,14 +35,14 @@ public class UpdateNotification : MonoBehaviour, JSONInterface
     {
         if (notificationContoller.mNotificationEntity.HasValue())
         {
-            List<int> temp = new List<int>();
+            List<int> notificationIds = new List<int>();
             foreach (var i in notificationContoller.mNotificationEntity)
             {
                 // Ids are narrowed from long to int; the request body is a JSON array such as
                 // [12,15].
-                temp.Add((int)i.notificationId);
+                notificationIds.Add((int)i.notificationId);
             }
-            string Query = JsonConvert.SerializeObject(temp);
+            string Query = JsonConvert.SerializeObject(notificationIds);
             print("query ==> " + Query);
             Services s = new Services(this, AppConstantServices.SetNotificationsSeen, "NotificationSeen");
             StartCoroutine(s.CallSevicePOSTList(Query));
