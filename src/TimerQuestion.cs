@@ -51,9 +51,9 @@ public class TimerQuestion : MonoBehaviour
         return TimerDuration.ToString();
     }
 
-    private string ConvertTime(int miliSeconds)
+    private string ConvertTime(int seconds)
     {
-        TimeSpan t = TimeSpan.FromSeconds(miliSeconds);
+        TimeSpan t = TimeSpan.FromSeconds(seconds);
         string answer = string.Format("{0:00}:{1:00}:{2:00}",
                         t.Hours,
                         t.Minutes,
