@@ -10,7 +10,7 @@ public class CorrectGraphFillController : MonoBehaviour {
     public string correctAnswer;
     // Use this for initialization
     void Start () {
-        correctAnswer = sceneObject.answers.FindLast(a => a.isCorrect == 1).answerText;
+        correctAnswer = sceneObject.answers.FindLast(a => a.isCorrect == (int)AnswerType.CORRECT_ANSWER).answerText;
         GetComponent<Text>().text = correctAnswer;
     }
 	

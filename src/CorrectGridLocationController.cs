@@ -67,7 +67,7 @@ public class CorrectGridLocationController : ISolver
                 // Adding the same cell twice throws, so each location may appear only once across
                 // the answers.
                 mSprites.Add(new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])), questionTypeController.answersImagesAsObjectSound[index]);
-                if(answerObject.isCorrect == 1) {
+                if(answerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER) {
                     mCorrectAnswers.Add (new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])));
                 }
             }

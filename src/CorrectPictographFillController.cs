@@ -17,7 +17,7 @@ public class CorrectPictographFillController : MonoBehaviour
         mAnswerObject = sceneObject.answers;
         foreach (var answer in mAnswerObject)
         {
-            if (answer.isCorrect == 1)
+            if (answer.isCorrect == (int)AnswerType.CORRECT_ANSWER)
             {
                 GetComponent<Text>().text = answer.answerText;
             }

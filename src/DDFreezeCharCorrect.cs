@@ -37,7 +37,7 @@ public class DDFreezeCharCorrect : MonoBehaviour
         {
             // Finds the longest answerText among entries whose isCorrect is 1. It is used only to
             // choose between character-sized and word-sized blanks.
-            if (mAnswer.isCorrect == 1 && longestAnswerLength < mAnswer.answerText.Length)
+            if (mAnswer.isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode() && longestAnswerLength < mAnswer.answerText.Length)
             {
                 longestAnswerLength = mAnswer.answerText.Length;
             }

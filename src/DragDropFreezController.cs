@@ -60,7 +60,7 @@ public class DragDropFreezController : ISolver
         // extension and stops the loop.
         foreach (EntityAnswers item in mAnswerObject)
         {
-            if (item.isCorrect == -1)
+            if (item.isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode())
             {
                 if (!string.IsNullOrEmpty(item.answerTextAudio))
                 {

@@ -64,7 +64,7 @@ public class DragDropFreezEndController : ISolver
         // ReadExtension is left as it is.
         foreach (EntityAnswers item in mAnswerObject)
         {
-            if (item.isCorrect == -1)
+            if (item.isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode())
             {
                 if (!string.IsNullOrEmpty(item.answerTextAudio))
                 {

@@ -38,7 +38,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
         DropComparisonContainer.MULTIANSWERS = 0;
         foreach (EntityAnswers entityAnswers in mAnswerObject)
         {
-            if (entityAnswers.isCorrect==1)
+            if (entityAnswers.isCorrect==AnswerType.CORRECT_ANSWER.GetHashCode())
             {
                if(longestAnswerLength< entityAnswers.answerText.Length)
                     longestAnswerLength = entityAnswers.answerText.Length;
@@ -76,7 +76,7 @@ public class DragDropFreezeCharacterTemplate : ISolver
         // ReadExtenion. Any later answer no longer changes its state.
         foreach (EntityAnswers entityAnswers in mAnswerObject)
         {
-            if (entityAnswers.isCorrect == -1)
+            if (entityAnswers.isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode())
             {
 
                 if (!String.IsNullOrEmpty(entityAnswers.answerTextAudio))

@@ -146,7 +146,7 @@ public class DragDropSyllableController : ISolver
         {
             // Read-aloud stays enabled while entries with isCorrect -1 have audio. The first such
             // entry without audio disables it and ends the loop.
-            if (_answer.isCorrect == -1)
+            if (_answer.isCorrect == (int)AnswerType.FREEZE_ANSWER)
             {
                 if (!string.IsNullOrEmpty(_answer.answerTextAudio))
                 {

@@ -71,7 +71,7 @@ public class GridLocationController : ISolver
             if(answerLocation.Length > 1) {
                 // Each location may appear once only, since a second Add with the same key throws.
                 mSprites.Add(new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])), questionTypeController.answersImagesAsObjectSound[index]);
-                if(answerObject.isCorrect == 1) {
+                if(answerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER) {
                     mCorrectAnswers.Add (new Vector2 (int.Parse (answerLocation [0]), int.Parse (answerLocation [1])));
                 }
             }

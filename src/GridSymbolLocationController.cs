@@ -68,7 +68,7 @@ public class GridSymbolLocationController : ISolver
 	/// </summary>
 	private void GenerateAnswer(EntityAnswers answerObject, int index)
 	{
-		if (answerObject.isCorrect == 1)
+		if (answerObject.isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode())
 		{
 			string[] array = answerObject.correctAnswerText.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
 			if (array.Length > 1)

@@ -61,7 +61,7 @@ public class ItemsDB_CutTheRope : ItemsDB
             {
                 // If several answers are marked correct, the last non-null one wins; if none are,
                 // the text stays unset.
-                if (ManagerCutTheRope.Instance.questions[i].mGetQuestion.answers[j].isCorrect == 1)
+                if (ManagerCutTheRope.Instance.questions[i].mGetQuestion.answers[j].isCorrect == (int)AnswerType.CORRECT_ANSWER)
                 {
                     if (InformationSubscriber.SUBJECT_ID == 3)
                     {

@@ -60,7 +60,7 @@ public class ItemsDB_SpaceShipShooting : ItemsDB
                         DummyQuestions[i].Answers[j].text = ArabicFixer.Fix(ManagerSpaceShipShooting.Instance.questions[i].mGetQuestion.answers[j].answerText, true, true);
                     }
 
-                    DummyQuestions[i].Answers[j].AnswerNum = ManagerSpaceShipShooting.Instance.questions[i].mGetQuestion.answers[j].isCorrect == 1 ? 1 : 0;
+                    DummyQuestions[i].Answers[j].AnswerNum = ManagerSpaceShipShooting.Instance.questions[i].mGetQuestion.answers[j].isCorrect == (int)AnswerType.CORRECT_ANSWER ? 1 : 0;
                 }
                 catch (System.ArgumentOutOfRangeException ex)
                 {

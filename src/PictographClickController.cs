@@ -77,7 +77,7 @@ public class PictographClickController : ISolver {
         occurences.Add(int.Parse(answerObject.correctAnswerText));
         rowImageSprites.Add(questionTypeController.answersImagesAsObjectSound[index]);
         multipleChoices.Add("" + answerObject.id);
-        statusAnswer.Add(answerObject.isCorrect == 1);
+        statusAnswer.Add(answerObject.isCorrect == AnswerType.CORRECT_ANSWER.GetHashCode());
     }
 
     void GenerateFreezeAnswer(EntityAnswers answerObject) {

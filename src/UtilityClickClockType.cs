@@ -37,7 +37,7 @@ public class UtilityClickClockType : MonoBehaviour
 		BackGroundMusic.CheckAudio(base.gameObject);
 		if (gotClicked)
 		{
-			if (AnswerObject.isCorrect == 1)
+			if (AnswerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 			{
 				answeredCorrectly = true;
 				leftAnswers--;
@@ -48,7 +48,7 @@ public class UtilityClickClockType : MonoBehaviour
 				leftAnswers++;
 			}
 		}
-		else if (AnswerObject.isCorrect == 1)
+		else if (AnswerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 		{
 			answeredCorrectly = false;
 			leftAnswers++;

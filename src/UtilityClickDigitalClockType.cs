@@ -31,7 +31,7 @@ public class UtilityClickDigitalClockType : MonoBehaviour
 		BackGroundMusic.CheckAudio(base.gameObject);
 		if (gotClicked)
 		{
-			if (AnswerObject.isCorrect == 1)
+			if (AnswerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 			{
 				leftAnswers--;
 			}
@@ -40,7 +40,7 @@ public class UtilityClickDigitalClockType : MonoBehaviour
 				leftAnswers++;
 			}
 		}
-		else if (AnswerObject.isCorrect == 1)
+		else if (AnswerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 		{
 			leftAnswers++;
 		}

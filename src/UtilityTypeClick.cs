@@ -117,7 +117,7 @@ public class UtilityTypeClick : MonoBehaviour
 		if (gotClicked)
 		{
 			gotAnswered++;
-			if (answerObject.isCorrect == 1)
+			if (answerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 			{
 				answeredCorrectly = true;
 				leftAnswers--;
@@ -131,7 +131,7 @@ public class UtilityTypeClick : MonoBehaviour
 		else
 		{
 			gotAnswered--;
-			if (answerObject.isCorrect == 1)
+			if (answerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
 			{
 				answeredCorrectly = false;
 				leftAnswers++;

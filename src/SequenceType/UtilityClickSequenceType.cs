@@ -100,7 +100,7 @@ namespace SequenceType
             // correctAnswerText equals the expected position. For example, count 2 with text "2"
             // moves count to 3. MultiAnswer counts the remaining correct steps, and the status
             // turns correct only when it reaches 1.
-            if (AnswerObject.isCorrect == 1)
+            if (AnswerObject.isCorrect == (int)AnswerType.CORRECT_ANSWER)
             {
                 CheckOnClick();
                 solver.SetCorrectStatus(false, true);
