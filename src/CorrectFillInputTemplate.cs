@@ -32,7 +32,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
             }
             // Type 29: correctAnswerText is a comma list and only its last entry is shown, so
             // "4,9" shows 9.
-            if (SceneObject.question.questionTypeId == 29)
+            if (SceneObject.question.questionTypeId == (int)QuestionType.OPERATION_FILL_NUMBER_LINE)
             {
                 UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
                 // RemoveEmptyEntries drops empty pieces, so "4,9," still shows 9.
@@ -55,7 +55,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
                 AnswerInputField.GetComponent<CheckInputFieldText>().EnglishPlaceHolder.gameObject.SetActive(false);
             }
 
-            else if (SceneObject.question.questionTypeId != 97)
+            else if (SceneObject.question.questionTypeId != (int)QuestionType.EQUEATION_FILL)
             {
                 //istantiate prefab inputfiled
                 UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
@@ -79,7 +79,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
                 AnswerInputField.GetComponent<CheckInputFieldText>().AraibcPlaceHolder.gameObject.SetActive(false);
                 AnswerInputField.GetComponent<CheckInputFieldText>().EnglishPlaceHolder.gameObject.SetActive(false);
             }
-            else if (SceneObject.question.questionTypeId == 97)
+            else if (SceneObject.question.questionTypeId == (int)QuestionType.EQUEATION_FILL)
             {
                 // Type 97: only the first '#'-separated entry is shown, trimmed, so " 12 #5" shows
                 // "12". A blank first entry adds no field.
@@ -112,7 +112,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
             
             // This check is separate from the branches above, so type 54 gets the input field and
             // a clock as well.
-            if (SceneObject.question.questionTypeId == 54)
+            if (SceneObject.question.questionTypeId == (int)QuestionType.TIME_CLICK)
             {
                 if (ClockTime != null)
                 {

@@ -387,17 +387,17 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
     {
         if (checkSize)
         {
-            if (question_type_id == 106)
+            if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT)
             {
                 gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(450, 177);
                 gameObject.GetComponent<GridLayoutGroup>().padding = new RectOffset(0, 0, 0, 0);
             }
-            else if (question_type_id == 108)
+            else if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_LONG_OBJECT)
             {
                 gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(555, 180);
                 gameObject.GetComponent<GridLayoutGroup>().padding = new RectOffset(0, 0, 0, 0);
             }
-            else if (question_type_id == 107)
+            else if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_FIRST_OBJECT)
             {
                 gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(352, 140);
                 gameObject.GetComponent<GridLayoutGroup>().padding = new RectOffset(0, 0, 0, 0);
@@ -417,12 +417,12 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
         }
         else
         {
-            if (question_type_id == 106|| question_type_id == 107)
+            if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT|| question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_FIRST_OBJECT)
             {
                 gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(331, 130);
                 gameObject.GetComponent<GridLayoutGroup>().padding = new RectOffset(0, 0, 0, 0);
             }
-            else if (question_type_id == 108)
+            else if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_LONG_OBJECT)
             {
                 gameObject.GetComponent<GridLayoutGroup>().cellSize = new Vector2(555, 180);
                 gameObject.GetComponent<GridLayoutGroup>().padding = new RectOffset(0, 0, 0, 0);
@@ -486,9 +486,9 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
         if (mDragbleObject.transform.parent.name != "AnswerDrag")
         {
           
-            if (question_type_id != 105 && question_type_id != 109 && question_type_id!=108)
+            if (question_type_id != (int)QuestionType.DRAG_DROP_FREEZE_OBJCET && question_type_id != (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET && question_type_id!=(int)QuestionType.DRAG_DROP_FREEZE_END_LONG_OBJECT)
             {
-                if (question_type_id != 104)
+                if (question_type_id != (int)QuestionType.DRAG_DROP_COMPARISON)
                 {
                     ShowDragDropType.Instance.CheckCorrectDrag();
                     if (!SwitchTabAnswer.instance.WrongButton.Contains(mDragbleObject))
@@ -501,7 +501,7 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
                     if (correctAnswer == mDragbleObject.GetComponent<DragComparsion>().correctAnswer)
 
                     {
-                        if ((solver != null) && question_type_id != 109)
+                        if ((solver != null) && question_type_id != (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET)
                         {
 
                             solver.SetCorrectStatus(true, true);
@@ -511,7 +511,7 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
                     }
                     else
                     {
-                        if ((solver != null) && question_type_id != 109)
+                        if ((solver != null) && question_type_id != (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET)
                         {
 
                             solver.SetCorrectStatus(false, true);
@@ -522,7 +522,7 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
                 }
           
             }
-            if (question_type_id == 105 || question_type_id == 109 || question_type_id == 108 || question_type_id == 106 || question_type_id == 107)
+            if (question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_OBJCET || question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET || question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_LONG_OBJECT || question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT || question_type_id == (int)QuestionType.DRAG_DROP_FREEZE_FIRST_OBJECT)
             {
                 // These types check every freeze slot together before this tile is filed as
                 // correct or wrong.
@@ -551,7 +551,7 @@ public class DropComparisonContainer : MonoBehaviour, IDropHandler
 
         
         // For type 104, WrongButton ends up holding only the most recent dropped tile.
-        if (question_type_id == 104)
+        if (question_type_id == (int)QuestionType.DRAG_DROP_COMPARISON)
         {
           
             SwitchTabAnswer.instance.WrongButton.Clear();
@@ -731,7 +731,7 @@ public class DropContainer : MonoBehaviour, IDropHandler
         sceneObject = InformationSubscriber.practiceEntity;
         // For type 102, this counts the pool tiles that share this container's answer. That count
         // is how many more right drops are reported as not yet complete.
-        if (sceneObject.question.questionTypeId == 102)
+        if (sceneObject.question.questionTypeId == (int)QuestionType.DRAG_DROP_DESTIANTION)
         {
             foreach (Transform children in answerDrag.transform)
             {
@@ -751,7 +751,7 @@ public class DropContainer : MonoBehaviour, IDropHandler
     {
         mDragbleObject = data.pointerDrag.gameObject;
 
-        if (sceneObject.question.questionTypeId != 102 && sceneObject.question.questionTypeId != 104)
+        if (sceneObject.question.questionTypeId != (int)QuestionType.DRAG_DROP_DESTIANTION && sceneObject.question.questionTypeId != (int)QuestionType.DRAG_DROP_COMPARISON)
         {
             mDragbleObject.transform.SetParent(gameObject.transform, false);
             if ((gameObject.name != "AnswerDrag") && (mDragbleObject != null))
@@ -786,7 +786,7 @@ public class DropContainer : MonoBehaviour, IDropHandler
                 }
             }
         }
-        else if (sceneObject.question.questionTypeId == 104)
+        else if (sceneObject.question.questionTypeId == (int)QuestionType.DRAG_DROP_COMPARISON)
         {
             if (SwitchTabAnswer.instance.WrongButton.Contains(mDragbleObject))
             {

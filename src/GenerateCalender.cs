@@ -38,7 +38,7 @@ public class GenerateCalender : MonoBehaviour {
 			{
 				// Question type 58 shows the day already marked instead of asking for a tap, so
 				// the click checker gets no correct answer for it.
-				if(InformationSubscriber.practiceEntity.question.questionTypeId==58){
+				if(InformationSubscriber.practiceEntity.question.questionTypeId==(int)QuestionType.Click_Calendar){
 					BoxsDays[i].GetComponent<Image>().color = HexColorManager.HexToColor("FF7936");
 					BoxsDays[i].GetComponentInChildren<Text>().color = HexColorManager.HexToColor("FFFFFF");
 				}else{

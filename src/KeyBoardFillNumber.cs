@@ -24,7 +24,7 @@ public class KeyBoardFillNumber : MonoBehaviour , IPointerClickHandler
         mObjectSelected = GameObject.FindGameObjectWithTag("InputField");
         // For question type 91 the AM and PM keys are enabled only when the clock text contains AM
         // or PM.
-        if(mPracticeEntity.question.questionTypeId == 91){
+        if(mPracticeEntity.question.questionTypeId == (int)QuestionType.TIME_FILL){
             if (TimeFreezFillController.ClockSatatus.Contains("PM") || TimeFreezFillController.ClockSatatus.Contains("AM"))
             {
                 // The key names begin with a space, and that name is what gets typed, so the

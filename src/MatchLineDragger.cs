@@ -179,7 +179,7 @@ public class MatchLineDragger : MonoBehaviour, IBeginDragHandler, IDragHandler, 
 
             // Question type 33 is graded by the text controller and every other type by the media
             // controller. The answer is rechecked after each drop.
-            if (InformationSubscriber.practiceEntity.question.questionTypeId == 33)
+            if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.MATCH_LINE)
             {
                 matchLineController.CheckAnswer(linesToEvaluate);
             }

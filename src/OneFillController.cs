@@ -50,7 +50,7 @@ public class OneFillController : ISolver
 		}
 
 		mAnswerObject = sceneObject.answers;
-		if (sceneObject.question.questionTypeId == 99) {
+		if (sceneObject.question.questionTypeId == (int)QuestionType.PARAGRAPH_FILL) {
 						// For type 99 the first line goes to questionTemp and the rest goes to
 						// Question. Text with no newline leaves array[1] out of range.
 						string [] array = sceneObject.question.questionText.Split (new char [] { '\n' }, 2);

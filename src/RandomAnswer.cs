@@ -21,8 +21,8 @@ public class RandomAnswer : MonoBehaviour {
 	        {
 		        col.SetSiblingIndex(Random.Range(0,transform.childCount));
 		        // For type 8, an answer that lands on its correct index is moved again.
-		        if (InformationSubscriber.practiceEntity.question.questionTypeId == 8 ||
-		            InformationSubscriber.practiceEntity.question.questionTypeId == 8)
+		        if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.ORDER_VERTICAL ||
+		            InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.ORDER_VERTICAL)
 		        {
 			        if (int.Parse(col.GetComponent<CheckOrderType>().indexCorrect) == col.GetSiblingIndex())
 			        {

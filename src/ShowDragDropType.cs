@@ -23,7 +23,7 @@ public class ShowDragDropType : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        if (practiceEntity.question.questionTypeId == 106)
+        if (practiceEntity.question.questionTypeId == (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT)
         {
             foreach (Transform container in this.gameObject.transform)
             {
@@ -60,7 +60,7 @@ public class ShowDragDropType : MonoBehaviour
     {
         switch (InformationSubscriber.practiceEntity.question.questionTypeId)
         {
-            case 106:
+            case (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT:
                 foreach (Transform compare in this.gameObject.transform)
                 {
                     // Type 106 places the answer panel to the left at x=-500 and colours the drop
@@ -83,7 +83,7 @@ public class ShowDragDropType : MonoBehaviour
                     }
                 }
                 break;
-            case 107:
+            case (int)QuestionType.DRAG_DROP_FREEZE_FIRST_OBJECT:
                 foreach (Transform compare in this.gameObject.transform)
                 {
                     GameObject obj = Instantiate(showDragPrefab.gameObject, new Vector2(385f, 0f), Quaternion.identity);
@@ -107,7 +107,7 @@ public class ShowDragDropType : MonoBehaviour
     public void CheckCorrectDrag()
     {
         // This test is true for every type id, so the loop always runs.
-        if (InformationSubscriber.practiceEntity.question.questionTypeId != 105 || InformationSubscriber.practiceEntity.question.questionTypeId != 109)
+        if (InformationSubscriber.practiceEntity.question.questionTypeId != (int)QuestionType.DRAG_DROP_FREEZE_OBJCET || InformationSubscriber.practiceEntity.question.questionTypeId != (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET)
         {
             foreach (Transform compares in this.gameObject.transform)
             {

@@ -70,7 +70,7 @@ public class SwitchTabAnswer : MonoBehaviour
         {
             // For question type 102 the wrong marks go on each child of a button rather than on
             // the button, and a button with no children gets no mark.
-            if (InformationSubscriber.practiceEntity.question.questionTypeId == 102)
+            if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.DRAG_DROP_DESTIANTION)
             {
                 foreach (var item in WrongButton)
                 {

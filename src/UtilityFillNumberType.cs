@@ -68,7 +68,7 @@ public class UtilityFillNumberType : MonoBehaviour
 		if (string.IsNullOrEmpty(mCorrectAnswer.text))
 		{
 			// Type 90 keeps its selected sprite even when the field is emptied.
-			if(question_type_id != 90 && OldSprite != null)
+			if(question_type_id != (int)QuestionType.MULTI_FILL && OldSprite != null)
 			{
 				GetComponent<Image>().sprite = OldSprite;
 			}
@@ -82,20 +82,20 @@ public class UtilityFillNumberType : MonoBehaviour
 		}
 		try
 		{
-			if (question_type_id == 97)
+			if (question_type_id == (int)QuestionType.EQUEATION_FILL)
 			{
 				NumFillAnswerString = mCorrectAnswer.text.Replace('*', 'x').Replace('X', 'x');
 				CorrectAnswer = CorrectAnswer.ToString();
 			}
-			else if (question_type_id == 91 && !string.IsNullOrEmpty(mCorrectAnswer.text))
+			else if (question_type_id == (int)QuestionType.TIME_FILL && !string.IsNullOrEmpty(mCorrectAnswer.text))
 			{
 				CorrectTimeFimeFillAnswer();
 			}
-			else if (question_type_id == 90 && !string.IsNullOrEmpty(mCorrectAnswer.text))
+			else if (question_type_id == (int)QuestionType.MULTI_FILL && !string.IsNullOrEmpty(mCorrectAnswer.text))
 			{
 				CorrectMulitFillAnswer();
 			}
-            else if (question_type_id == 92 && !string.IsNullOrEmpty(mCorrectAnswer.text))
+            else if (question_type_id == (int)QuestionType.ONE_AND_MULTI_FRACTION_FILL && !string.IsNullOrEmpty(mCorrectAnswer.text))
             {
                 CorrectMulitFillAnswer();
             }
@@ -127,15 +127,15 @@ public class UtilityFillNumberType : MonoBehaviour
 		// are in the branches below.
 		if (mCorrectAnswer.text != null || mCorrectAnswer.text != string.Empty)
 		{
-			if (question_type_id == 97)
+			if (question_type_id == (int)QuestionType.EQUEATION_FILL)
 			{
 				CheckMulitEqueationFillAnswer();
 			}
-			else if (question_type_id == 90)
+			else if (question_type_id == (int)QuestionType.MULTI_FILL)
 			{
 				CorrectMulitFillAnswer();
 			}
-            else if (question_type_id != 91 && !string.IsNullOrEmpty(mCorrectAnswer.text))
+            else if (question_type_id != (int)QuestionType.TIME_FILL && !string.IsNullOrEmpty(mCorrectAnswer.text))
 			{
 				if (CorrectAnswer.Contains(":"))
 				{

@@ -65,13 +65,13 @@ public class UtilityTypeClick : MonoBehaviour
 		// The shared click counter is reset whenever any answer wakes up.
 		gotAnswered = 0;
 
-		if (InformationSubscriber.practiceEntity.question.questionTypeId == 5)
+		if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.SHORT_CLICK)
 		{
 			// spriteChild and audioChild are static and never created here. They must be set
 			// before Awake runs, and they carry entries over from earlier questions.
 			spriteChild.Add(transform.GetChild(2).gameObject);
 		}
-		if (InformationSubscriber.practiceEntity.question.questionTypeId == 5)
+		if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.SHORT_CLICK)
 		{
 			audioChild.Add(transform.GetChild(3).gameObject);
 		}
@@ -209,7 +209,7 @@ public class UtilityTypeClick : MonoBehaviour
 	/// </summary>
 	public void ShowSprites()
 	{
-		if (InformationSubscriber.practiceEntity.question.questionTypeId == 5)
+		if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.SHORT_CLICK)
 		{
 			Debug.Log("count is inside showing : " + spriteChild.Count);
 
@@ -232,7 +232,7 @@ public class UtilityTypeClick : MonoBehaviour
 	/// </summary>
 	public void ShowAudio()
 	{
-		if (InformationSubscriber.practiceEntity.question.questionTypeId == 5)
+		if (InformationSubscriber.practiceEntity.question.questionTypeId == (int)QuestionType.SHORT_CLICK)
 		{
 			Debug.Log("count is inside showing : " + audioChild.Count);
 
