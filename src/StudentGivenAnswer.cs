@@ -27,7 +27,7 @@ public class StudentGivenAnswer
             {
                 // Ordering types send each answer id with its position under the answer parent, so
                 // the sibling order is the student's chosen order.
-                case 81:
+                case (int)QuestionType.ORDER_HORIZONTAL:
                     {
                         foreach (Transform objects in SwitchTabAnswer.instance.StudentAnswerd.GetComponent<OrderHorizontalController>().answerParent.transform)
                         {
@@ -37,7 +37,7 @@ public class StudentGivenAnswer
                         return string.Join("#@#", answer.ToArray());
                     }
 
-                case 8:
+                case (int)QuestionType.ORDER_VERTICAL:
                     {
                         foreach (Transform objects in SwitchTabAnswer.instance.StudentAnswerd.GetComponent<OrderVerticalController>().answerParent.transform)
                         {
@@ -47,7 +47,7 @@ public class StudentGivenAnswer
                         return string.Join("#@#", answer.ToArray());
                     }
                 // Repeating type sends only how many items were dropped into the box, e.g. "4".
-                case 15:
+                case (int)QuestionType.REPEATING:
                     {
                         int CountChildren = SwitchTabAnswer.instance.StudentAnswerd.GetComponent<RepeatingTypeController>().answerParent.GetComponent<RepeatingManager>().DropBox.transform.childCount;
 
@@ -56,12 +56,12 @@ public class StudentGivenAnswer
                     }
                 // Match-line types keep their answer in a static string filled by the controller,
                 // not in the WrongButton list.
-                case 33:
+                case (int)QuestionType.MATCH_LINE:
                     {
                         return MatchLineController.answerStudent.Trim();
                     }
 
-                case 32:
+                case (int)QuestionType.MEDIA_MATCH_LINE:
                     {
                         return MediaMatchLineController.answerStudent.Trim();
                     }
@@ -76,23 +76,23 @@ public class StudentGivenAnswer
                             {
                                 switch (questionTypeId)
                                 {
-                                    case 51:
-                                    case 52:
-                                    case 54:
-                                    case 57:
-                                    case 5:
+                                    case (int)QuestionType.LONG_CLICK:
+                                    case (int)QuestionType.VERY_LONG_CLICK:
+                                    case (int)QuestionType.TIME_CLICK:
+                                    case (int)QuestionType.OPERATION_REPEATING_PICTUERS:
+                                    case (int)QuestionType.SHORT_CLICK:
                                         {
                                             answer.Add(objects.GetComponent<UtilityTypeClick>()
                                                   .answerObject.id.ToString().Trim());
                                             break;
                                         }
-                                    case 90:
-                                    case 91:
-                                    case 95:
-                                    case 96:
-                                    case 97:
-                                    case 9:
-                                    case 29:
+                                    case (int)QuestionType.MULTI_FILL:
+                                    case (int)QuestionType.TIME_FILL:
+                                    case (int)QuestionType.REPEATING_FILL:
+                                    case (int)QuestionType.OPERATION_VERTICAL_FILL:
+                                    case (int)QuestionType.EQUEATION_FILL:
+                                    case (int)QuestionType.ONE_FILL:
+                                    case (int)QuestionType.OPERATION_FILL_NUMBER_LINE:
                                         {
                                             // Input types contribute only when the object has
                                             // children, so an empty slot adds nothing instead of
@@ -103,7 +103,7 @@ public class StudentGivenAnswer
                                             }
                                             break;
                                         }
-                                    case 93:
+                                    case (int)QuestionType.CLICK_CLOCK:
                                         {
                                             if (objects.transform.childCount > 0)
                                             {
@@ -111,7 +111,7 @@ public class StudentGivenAnswer
                                             }
                                             break;
                                         }
-                                    case 102:
+                                    case (int)QuestionType.DRAG_DROP_DESTIANTION:
                                         {
                                             if (objects.transform.childCount > 0)
                                             {
@@ -127,54 +127,54 @@ public class StudentGivenAnswer
                                         }
                                     // Types 11 and 12 fall through to 18 and send the object's
                                     // sibling index as the answer.
-                                    case 11:
-                                    case 12:
+                                    case (int)QuestionType.SPLIT_CHAR:
+                                    case (int)QuestionType.SPLIT_WORD:
 
 
 
-                                    case 18:
+                                    case (int)QuestionType.SPLIT_WORD_DRAG_DROP:
                                         {
                                             answer.Add(objects.transform.GetSiblingIndex().ToString().Trim());
                                             break;
                                         }
 
-                                    case 17:
+                                    case (int)QuestionType.SPLIT_CHAR_DRAG_DROP:
                                         {
                                             answer.Add(objects.GetComponent<DropSplitChar>().AnswerId.ToString().Trim());
                                             break;
                                         }
                                     // Comparison drags send the dragged id paired with the id of
                                     // the container it was dropped into.
-                                    case 105:
-                                    case 106:
-                                    case 107:
-                                    case 108:
+                                    case (int)QuestionType.DRAG_DROP_FREEZE_OBJCET:
+                                    case (int)QuestionType.DRAG_DROP_FREEZE_END_OBJECT:
+                                    case (int)QuestionType.DRAG_DROP_FREEZE_FIRST_OBJECT:
+                                    case (int)QuestionType.DRAG_DROP_FREEZE_END_LONG_OBJECT:
                                         {
                                             answer.Add(objects.GetComponent<DragComparsion>().AnswerId.ToString().Trim()
                                                 + "$@$" + objects.GetComponentInParent<DropComparisonContainer>().AnswerDropId.ToString().Trim());
                                             break;
                                         }
-                                    case 109:
+                                    case (int)QuestionType.DRAG_DROP_FREEZE_CHAR_OBJCET:
                                         {
                                             answer.Add(objects.GetComponent<DragComparsion>().AnswerId.ToString().Trim()
                                                 + "$@$" + objects.GetComponentInParent<DropComparisonContainer>().AnswerDropId.ToString().Trim());
                                             break;
                                         }
-                                    case 104:
+                                    case (int)QuestionType.DRAG_DROP_COMPARISON:
                                         {
                                             answer.Add(objects.GetComponent<DragComparsion>().AnswerId.ToString().Trim());                                           
                                             break;
                                         }
-                                    case 201:
-                                    case 202:
-                                    case 203:
-                                    case 204:
-                                    case 205:
+                                    case (int)QuestionType.AUDIO_CLICK_TYPE:
+                                    case (int)QuestionType.IMAGE_CLICK_MEDIA:
+                                    case (int)QuestionType.TEXT_CLICK_MEDIA:
+                                    case (int)QuestionType.IMAGE_VERTICAL_CLICK_MEDIA:
+                                    case (int)QuestionType.TEXT_EXTENSION_MEDIA:
                                         {
                                             answer.Add(objects.GetComponent<UtilityTypeClick>().answerObject.id.ToString().Trim());
                                             break;
                                         }
-                                    case 10:
+                                    case (int)QuestionType.SEQUENCE_TYPE:
                                         {
                                             answer.Add(objects.GetComponent<UtilityClickSequenceType>().AnswerId.ToString().Trim());
                                             break;
