@@ -39,13 +39,13 @@ public class AudioMediaController : ISolver
         {
             // The question's own media: 2 plays an audio clip, 3 shows an image; other ids add
             // nothing.
-            case 2:
+            case MediaType.SOUND:
                 GameObject AudioAnswer = Instantiate(AudioQuestions);
                 ManagerAnswerButton.ChangeColorAnswer(AudioAnswer.transform.GetChild(0).GetComponent<Image>());
                 AudioAnswer.transform.SetParent(ParentMeida.transform, false);
                 AudioAnswer.transform.GetChild(0).GetComponent<AudioSource>().clip = questionTypeController.questionAudioAsSupportDoc;
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 GameObject ImageAnswer = Instantiate(ImageMedia);
                 ImageAnswer.transform.SetParent(ParentMeida.transform, false);
                 ImageAnswer.GetComponent<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
@@ -85,7 +85,7 @@ public class AudioMediaController : ISolver
         UtilityTypeClick.leftAnswers += stateAnswer;
         switch (answerObject.answerMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 GameObject AudioAnswer = Instantiate(AudioQuestions);
                 AudioAnswer.transform.SetParent(answerParent.transform, false);
                 // The audio template here keeps its AudioSource on the first child, unlike the
@@ -93,14 +93,14 @@ public class AudioMediaController : ISolver
                 AudioAnswer.transform.GetChild(0).GetComponent<AudioSource>().clip = questionTypeController.answersAudioAsObjectSound[index];
                 UtilityClick(answerObject, stateAnswer, AudioAnswer, clickSound);
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 GameObject ImageAnswer = Instantiate(ImageMedia);
                 ImageAnswer.transform.SetParent(answerParent.transform, false);
                 ImageAnswer.transform.GetChild(0).GetComponent<Image>().sprite = questionTypeController.answersImagesAsObjectSound[index];
                 UtilityClick(answerObject, stateAnswer, ImageAnswer, clickSound);
                 break;
-            case 0:
-            case 4:
+            case MediaType.MISSING_NUMBER:
+            case MediaType.TEXT:
                 GameObject TextAnswer = Instantiate(TextMedia);
                 TextAnswer.transform.SetParent(answerParent.transform, false);
                 ArabicFixer.CheckLanguage(TextAnswer.GetComponentInChildren<Text>(), answerObject.answerText, InformationSubscriber.SUBJECT_ID, true, true, true);

@@ -59,11 +59,11 @@ public class CorrectAnswerHorzontalMediaController : MonoBehaviour
         // leaves the prefab's default content.
         switch (answerObject.answerMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 answer.transform.SetParent(answerParent.transform, false);
                 answer.transform.GetChild(0).gameObject.AddComponent<AudioSource>().clip = questionTypeController.answersAudioAsObjectSound[index];
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 answer.transform.SetParent(answerParent.transform, false);
                 answer.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = questionTypeController.answersImagesAsObjectSound[index];
                 break;

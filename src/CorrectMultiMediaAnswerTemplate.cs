@@ -25,14 +25,14 @@ public class CorrectMultiMediaAnswerTemplate : MonoBehaviour
                 switch (mAnswerObject[i].answerMediaId)
                 {
                     // Media id 3 is an image answer; 0 and 4 are text.
-                    case 3:
+                    case MediaType.IMAGE:
                         GameObject ImageAnswer = Instantiate(ImageMedia);
                         ImageAnswer.transform.SetParent(answerParent.transform, false);
                         ReptingAnswers(qtc.answersImagesAsObjectSound[i], mAnswerObject[i], ImageAnswer);
                         UtilityClick(1, ImageAnswer);
                         break;
-                    case 0:
-                    case 4:
+                    case MediaType.MISSING_NUMBER:
+                    case MediaType.TEXT:
                         GameObject TextAnswer = Instantiate(TextMedia);
                         TextAnswer.transform.SetParent(answerParent.transform, false);
                         ArabicFixer.CheckLanguage(TextAnswer.GetComponentInChildren<Text>(), mAnswerObject[i].answerText, InformationSubscriber.SUBJECT_ID, false, true, true);

@@ -34,14 +34,14 @@ public class CorrectMultiMediaTemplate : MonoBehaviour
         switch (answerObject.answerMediaId)
         {
             // Media id 2 is audio, 3 is image, 0 and 4 are text; other ids produce no view.
-            case 2:
+            case MediaType.SOUND:
                 GameObject AudioAnswer = Instantiate(AudioQuestions);
                 AudioAnswer.transform.SetParent(answerParent.transform, false);
                 // The AudioSource must sit on the third child of the audio template.
                 AudioAnswer.transform.GetChild(2).GetComponent<AudioSource>().clip = questionTypeController.answersAudioAsObjectSound[index];
                 UtilityClick(stateAnswer, AudioAnswer);
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 GameObject ImageAnswer = Instantiate(ImageMedia);
                 ImageAnswer.transform.SetParent(answerParent.transform, false);
                 // index is the position in the full answers list, so the image arrays must be
@@ -49,8 +49,8 @@ public class CorrectMultiMediaTemplate : MonoBehaviour
                 ImageAnswer.transform.GetChild(0).GetComponent<Image>().sprite = questionTypeController.answersImagesAsObjectSound[index];
                 UtilityClick(stateAnswer, ImageAnswer);
                 break;
-            case 0:
-            case 4:
+            case MediaType.MISSING_NUMBER:
+            case MediaType.TEXT:
                 GameObject TextAnswer = Instantiate(TextMedia);
                 TextAnswer.transform.SetParent(answerParent.transform, false);
                 ArabicFixer.CheckLanguage(TextAnswer.GetComponentInChildren<Text>(), answerObject.answerText, InformationSubscriber.SUBJECT_ID, true, true, true);

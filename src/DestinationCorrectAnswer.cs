@@ -55,8 +55,8 @@ public class DestinationCorrectAnswer : MonoBehaviour
                         // Cases 0 and 4 build text tiles, 2 an audio tile and 3 an image tile. Any
                         // other id adds nothing to the slot.
                         switch(mAnswerObject[i].answerMediaId){
-                            case 0:
-                            case 4:
+                            case MediaType.MISSING_NUMBER:
+                            case MediaType.TEXT:
                                 Button button = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
                                 ArabicFixer.CheckLanguage(button.GetComponentInChildren<Text>(), mAnswerObject[i].answerText, InformationSubscriber.SUBJECT_ID, true, true, true);
                                 button.GetComponentInChildren<Text>().resizeTextMinSize = 10;
@@ -65,7 +65,7 @@ public class DestinationCorrectAnswer : MonoBehaviour
                                 button.transform.SetParent(Drops[j].transform.GetChild(2), false);
                                     ManagerAnswerButton.CorrectAnswer(button.GetComponent<Image>(), spriteButton.SpriteCorrect);
                                 break;
-                            case 2:
+                            case MediaType.SOUND:
                                 // Only audio tiles stay interactable, with just their drag script
                                 // off, and the raycaster is turned on only in this case.
                                 GetComponent<GraphicRaycaster>().enabled = true;
@@ -81,7 +81,7 @@ public class DestinationCorrectAnswer : MonoBehaviour
                                 ManagerAnswerButton.CorrectAnswer(buttons.GetComponent<Image>(), spriteButton.SpriteCorrect);
                                 buttons.transform.SetParent(Drops[j].transform.GetChild(2), false);
                                 break;
-                            case 3:
+                            case MediaType.IMAGE:
                                 Button image = Instantiate(answerImagePrefab, Vector2.zero, Quaternion.identity);
                                 image.GetComponent<Image>().enabled = false;
                                 image.transform.GetChild(0).GetComponent<Image>().sprite = questionTypeController.answersImages[i];

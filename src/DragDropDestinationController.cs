@@ -45,11 +45,11 @@ public class DragDropDestinationController : ISolver
             case 1:
 
             break;
-            case 2:
+            case MediaType.SOUND:
                 soundObject.SetActive(true);
                 soundObject.transform.GetChild(2).GetComponent<AudioSource>().clip = questionTypeController.questionAudioAsSupportDoc;
             break;
-            case 3:
+            case MediaType.IMAGE:
                   freezeImage.SetActive(true);
                   freezeImage.GetComponentInChildren<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
             break;
@@ -64,8 +64,8 @@ public class DragDropDestinationController : ISolver
                 // Cases 0 and 4 build text tiles, 2 an audio tile and 3 an image tile. Any other
                 // id creates no tile, so that answer cannot be placed.
                 switch(mAnswerObject[i].answerMediaId){
-                    case 0:
-                    case 4:
+                    case MediaType.MISSING_NUMBER:
+                    case MediaType.TEXT:
                         Button answer = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
 
                         answer.GetComponent<DragableUI>().correctAnswer = mAnswerObject[i].correctAnswerText;
@@ -78,7 +78,7 @@ public class DragDropDestinationController : ISolver
                         
                         questionTypeController.GetAudioAnswer(new AudioAnswerEntity(answer.gameObject, mAnswerObject[i].answerTextAudio , null , null , i));
                     break;
-                    case 2:
+                    case MediaType.SOUND:
                         Button buttons = Instantiate(answerPrefab, Vector2.zero, Quaternion.identity);
 
                         buttons.GetComponent<DragableUI>().correctAnswer = mAnswerObject[i].correctAnswerText;
@@ -93,7 +93,7 @@ public class DragDropDestinationController : ISolver
                         buttons.transform.SetParent(answerDragParent.transform, false);
                         
                     break;
-                    case 3:
+                    case MediaType.IMAGE:
                         Button image = Instantiate(answerImagePrefab, Vector2.zero, Quaternion.identity);
 
                         // The tile's own image is hidden, and the picture shows on child 0.

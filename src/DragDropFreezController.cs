@@ -36,9 +36,9 @@ public class DragDropFreezController : ISolver
 
         switch (sceneObject.question.questionMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 freezeExtentionIamge.GetComponent<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
                 freezeExtentionIamge.SetActive(true);
                 break;

@@ -44,11 +44,11 @@ public class DragDropFreezEndController : ISolver
             case 1:
 
                 break;
-            case 2:
+            case MediaType.SOUND:
                 soundObject.SetActive(true);
                 soundObject.transform.GetChild(2).GetComponent<AudioSource>().clip = questionTypeController.questionAudioAsSupportDoc;
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 freezeExtentionIamge.GetComponent<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
                 freezeExtentionIamge.SetActive(true);
                 break;

@@ -51,10 +51,10 @@ public class DragDropFreezeCharacterTemplate : ISolver
 
         switch (sceneObject.question.questionMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
               
                 break;
-            case 3:
+            case MediaType.IMAGE:
            
                 freezeExtentionIamge.GetComponent<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
                 freezeExtentionIamge.SetActive(true);

@@ -43,7 +43,7 @@ public class DragDropHorizontalController : ISolver
             case 1:
 
                 break;
-            case 2:
+            case MediaType.SOUND:
                 soundObject.SetActive(true);
                 soundObject.transform.GetChild(2).GetComponent<AudioSource>().clip = questionTypeController.questionAudioAsSupportDoc;
                 break;

@@ -31,7 +31,7 @@ public class DragDropVerticalController : ISolver
         // Only media id 2 turns on the sound panel; every other id leaves it hidden.
         switch (sceneObject.question.questionMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 soundObject.SetActive(true);
                 // Takes the AudioSource from the third child, so the sound object's child order
                 // must not change.

@@ -48,8 +48,8 @@ public class LongClickObjectController : ISolver {
 				// media id shows nothing.
 				switch (mAnswerObject[i].answerMediaId) 
 				{
-				case 4:
-				case 0:
+				case MediaType.TEXT:
+				case MediaType.MISSING_NUMBER:
 					if (!string.IsNullOrEmpty(mAnswerObject[i].answerText))
 					{
 						FreezeObject.gameObject.SetActive(true);
@@ -63,7 +63,7 @@ public class LongClickObjectController : ISolver {
 					}
 					}
 			        break;
-				case 3:
+				case MediaType.IMAGE:
 					
 						spriteFreeze.gameObject.SetActive(true);
 						// The image list is indexed by position in the answers list, so both lists

@@ -36,10 +36,10 @@ public class OneFillController : ISolver
 			KeyBoard [1].SetActive (true);
 		}
 		switch (sceneObject.question.questionMediaId) {
-			case 2:
+			case MediaType.SOUND:
 
 				break;
-			case 3:
+			case MediaType.IMAGE:
 				
 				// Media id 3 shows the supporting image and keeps its aspect ratio.
 				freezeExtentionIamge.GetComponent<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
@@ -85,7 +85,7 @@ public class OneFillController : ISolver
 			}else if(mAnswerObject[i].isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode()){
 				// Media ids 0 and 4 mean a text freeze answer, and id 2 means an audio freeze
 				// answer.
-				if (mAnswerObject [i].answerMediaId == 0 || mAnswerObject [i].answerMediaId == 4) {
+				if (mAnswerObject [i].answerMediaId == MediaType.MISSING_NUMBER || mAnswerObject [i].answerMediaId == MediaType.TEXT) {
 					// Before the freeze text is shown, the question is moved into its fixed
 					// layout.
 					DynamicFillQuestion();
@@ -95,7 +95,7 @@ public class OneFillController : ISolver
 						// The answer index i is passed so the controller can link this text to its
 						// own answer audio.
 						questionTypeController.GetAudioAnswer(new AudioAnswerEntity(freezeAnswerTextType.gameObject, mAnswerObject[i].answerTextAudio, null, null, i));
-				} else if (mAnswerObject [i].answerMediaId == 2) {
+				} else if (mAnswerObject [i].answerMediaId == MediaType.SOUND) {
 					GameObject audioObj = Instantiate (audioPrefab, FreezeParent) as GameObject;
 					audioObj.GetComponent<RectTransform> ().localScale = new Vector3 (1f, 1f, 1f);
 					GetAudio(audioObj, mAnswerObject [i].objectSound, i);

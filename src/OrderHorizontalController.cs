@@ -30,9 +30,9 @@ public class OrderHorizontalController : ISolver
         // Media id 3 shows the supporting image; id 2 needs nothing here.
         switch (sceneObject.question.questionMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 freezeImage.SetActive(true);
                 freezeImage.GetComponentInChildren<Image>().sprite = questionTypeController.questionImageAsSupportDoc;
                 break;

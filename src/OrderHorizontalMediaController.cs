@@ -57,11 +57,11 @@ public class OrderHorizontalMediaController : ISolver
         GameObject answer = Instantiate(answerMediaPrefab, Vector2.zero, Quaternion.identity);
         switch (answerObject.answerMediaId)
         {
-            case 2:
+            case MediaType.SOUND:
                 answer.transform.GetChild(0).gameObject.AddComponent<AudioSource>().clip =
                     questionTypeController.answersAudioAsObjectSound[index];
                 break;
-            case 3:
+            case MediaType.IMAGE:
                 answer.transform.GetChild(0).GetComponent<Image>().sprite =
                     questionTypeController.answersImagesAsObjectSound[index];
                 break;

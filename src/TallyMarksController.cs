@@ -48,7 +48,7 @@ public class TallyMarksController : ISolver
      private void GenerateAnswer (EntityAnswers answerObject  , int index) {
         switch (answerObject.answerMediaId) {
             // Only media id 3 produces a tally row; others are ignored.
-            case 3:
+            case MediaType.IMAGE:
                 if (!string.IsNullOrEmpty (answerObject.answerText)) {
                     GameObject MarkLine = Instantiate (AnswerContainerPrefab);
                     MarkLine.transform.SetParent (answerFreezeParent.transform, false);
