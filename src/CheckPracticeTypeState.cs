@@ -29,7 +29,7 @@ public class CheckPracticeTypeState : MonoBehaviour, IState
             manager.practiceType = QuestionPageManager.PracticeType.Approval;
             manager.ChangeState(GetComponent<GetApprovalQuestionState>());
         }
-        else if (InformationSubscriber.PRACTICE_MODE == 1)
+        else if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
         {
             manager.isDemo = false;
             InformationSubscriber.isDemo = false;

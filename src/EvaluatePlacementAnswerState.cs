@@ -47,7 +47,7 @@ public class EvaluatePlacementAnswerState : MonoBehaviour, IState
             coinsToIncrease = int.Parse(AppSettings.Data_Settings["STORY_COINS"]);
         }
 
-        if (InformationSubscriber.PRACTICE_MODE == 1)
+        if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
         {
             ASSIGNMENT_DATA.COINS += int.Parse(AppSettings.Data_Settings["STORY_COINS"]);
         }

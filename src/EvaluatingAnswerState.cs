@@ -50,7 +50,7 @@ public class EvaluatingAnswerState : MonoBehaviour, IState,JSONInterface
                     coinsToIncrease = int.Parse(AppSettings.Data_Settings["PRACTICELAYER1"]);
                 }
 
-                if (InformationSubscriber.PRACTICE_MODE == 1)
+                if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
                 {
                     ASSIGNMENT_DATA.COINS += int.Parse(AppSettings.Data_Settings["PRACTICELAYER1"]);
                 }
@@ -62,7 +62,7 @@ public class EvaluatingAnswerState : MonoBehaviour, IState,JSONInterface
                     coinsToIncrease = int.Parse(AppSettings.Data_Settings["PRACTICELAYER2"]);
                 }
 
-                if (InformationSubscriber.PRACTICE_MODE == 1)
+                if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
                 {
                     ASSIGNMENT_DATA.COINS += int.Parse(AppSettings.Data_Settings["PRACTICELAYER2"]);
                 }
@@ -74,7 +74,7 @@ public class EvaluatingAnswerState : MonoBehaviour, IState,JSONInterface
                     coinsToIncrease = int.Parse(AppSettings.Data_Settings["PRACTICELAYER3"]);
                 }
 
-                if (InformationSubscriber.PRACTICE_MODE == 1)
+                if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
                 {
                     ASSIGNMENT_DATA.COINS += int.Parse(AppSettings.Data_Settings["PRACTICELAYER3"]);
                 }
@@ -135,7 +135,7 @@ public class EvaluatingAnswerState : MonoBehaviour, IState,JSONInterface
             GetComponent<AudioSource>().clip = clips[1];
             GetComponent<AudioSource>().Play();
 
-            if (InformationSubscriber.PRACTICE_MODE == 1 && InformationSubscriber.SHOW_CORRECT_ANSWERS == 0)
+            if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON && InformationSubscriber.SHOW_CORRECT_ANSWERS == 0)
             {
                 manager.ChangeState(GetComponent<CallPracticeLogState>());
             }

@@ -54,7 +54,7 @@ public class EvaluatingStoryQuestionState : MonoBehaviour, IState, JSONInterface
         }
 
         // Mode 1 also adds the coins to the assignment total.
-        if (InformationSubscriber.PRACTICE_MODE == 1)
+        if (InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
         {
             ASSIGNMENT_DATA.COINS += int.Parse(AppSettings.Data_Settings["STORY_COINS"]);
         }

@@ -44,7 +44,7 @@ public class GetAssignmentQuestionState : MonoBehaviour, IState, WebService.JSON
 
     void CheckDiamonds() {
        
-        if(InformationSubscriber.PRACTICE_MODE == 1)
+        if(InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
         {
             float percent = ((float)(InformationSubscriber.CorrectAssignmentQuestion) / (float)(InformationSubscriber.TOTAL_ASSIGNMENT_QUESTIONS)) * 100;
             if (percent >= int.Parse(AppSettings.Data_Settings["ASSIGNMENTSLAYER1"]) && percent < int.Parse(AppSettings.Data_Settings["ASSIGNMENTSLAYER2"]))

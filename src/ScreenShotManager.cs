@@ -48,7 +48,7 @@ public class ScreenShotManager : MonoBehaviour
 
     private void UploadFileCo(string localFileName)
     {
-        if(InformationSubscriber.PRACTICE_MODE == 1)
+        if(InformationSubscriber.PRACTICE_MODE == (int)InformationSubscriber.enumModePractice.LESSON)
         {
             ftpClient = new ftp("ftp://203.0.113.10");
             // The shared name is set before the upload starts, so readers see it even while the
