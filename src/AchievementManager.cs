@@ -98,7 +98,7 @@ public class AchievementManager : MonoBehaviour, JSONInterface
 				starImage.sprite = achievementSprite.achievementSprite;
 				// Language 1 takes STAR_DESCRIPTION as the title. Any other value uses the Arabic
 				// fields through ArabicFixer.
-				if (InformationSubscriber.Language == 1) 
+				if (InformationSubscriber.Language == Language.English) 
 				{
 					Achievement_Name.text = starDescription[0].STAR_DESCRIPTION;
 					Achievement_description.text = starDescription[0].STAR_EN_DESCRIPTION;

@@ -12,7 +12,7 @@ public class AchievementPopup : MonoBehaviour
     public void SetPopupDescription(string name, string desc, int progress , int level)
     {
         // Language 1 shows English text with argument 7; any other value shows Arabic with 5.
-        if (InformationSubscriber.Language == 1)
+        if (InformationSubscriber.Language == Language.English)
         {
             // Full progress at level 3 shows the top-level message, and the description prefix
             // even when desc is empty.

@@ -21,7 +21,7 @@ public class AchievmentCell : MonoBehaviour
     public void SetCellInfo(string description, DashboardItem item, Sprite sprite)
     {
         icon.sprite = sprite;
-        if (InformationSubscriber.Language == 1)
+        if (InformationSubscriber.Language == Language.English)
         {
             ArabicFixer.CheckLanguage(starName, item.mStarName, 4, false, false, false);
             ArabicFixer.CheckLanguage(starDescription, description, 4, false, false, false);

@@ -7,7 +7,7 @@ public class CheckLanguageHelpMode : MonoBehaviour {
     
     void OnEnable()
     {
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             englishHelpMode.SetActive(false);
             arabicHelpMode.SetActive(true);

@@ -32,7 +32,7 @@ public class ChooseUser : MonoBehaviour
     public void ChangeSpriteLanguage()
     {
         int lang;
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             lang = 1;
         }
@@ -42,7 +42,7 @@ public class ChooseUser : MonoBehaviour
         }
         InformationSubscriber.Language = lang;
         PlayerPrefs.SetInt("language", InformationSubscriber.Language);
-        imgLanguage.sprite = (InformationSubscriber.Language == 0) ? mLanguange[1] : mLanguange[0];
+        imgLanguage.sprite = (InformationSubscriber.Language == Language.Arabic) ? mLanguange[1] : mLanguange[0];
 
     }
 
@@ -53,7 +53,7 @@ public class ChooseUser : MonoBehaviour
     void OnEnable()
     {
         enterPasswordGO.SetActive(false);
-        imgLanguage.sprite = (InformationSubscriber.Language == 0) ? mLanguange[1] : mLanguange[0];
+        imgLanguage.sprite = (InformationSubscriber.Language == Language.Arabic) ? mLanguange[1] : mLanguange[0];
         mUserName = PlayerPrefs.GetString("username");
         mPassword = PlayerPrefs.GetString("password");
         Debug.Log("Username is : " + mUserName);

@@ -124,7 +124,7 @@ public class DashboardCell : MonoBehaviour
                     // Arabic counted nouns change form with the number: singular for 1, dual for
                     // 2, plural for 3 to 10, accusative singular for 11 to 99, and plain singular
                     // for everything else, including 0 and 100 or more.
-                    if (InformationSubscriber.Language == 0)
+                    if (InformationSubscriber.Language == Language.Arabic)
                     {
                         if (questionCount == 1)
                         {

@@ -35,7 +35,7 @@ public class GeneralSwitchLanguage : MonoBehaviour
     /// </summary>
     private void CheckByLanguage(AdaptivityText adaptivity)
     {
-        if (InformationSubscriber.Language == 1)
+        if (InformationSubscriber.Language == Language.English)
         {
             adaptivity.txtBox.text = adaptivity.EnglishText;
         }

@@ -70,12 +70,12 @@ public class LanguageQuestion : MonoBehaviour
     {
         // Flips and saves the language on each enable; any value other than 1 becomes 1. Two
         // isLanguage entries cancel each other out.
-        InformationSubscriber.Language = InformationSubscriber.Language == 1 ? 0 : 1;
+        InformationSubscriber.Language = InformationSubscriber.Language == Language.English ? 0 : 1;
         PlayerPrefs.SetInt("language", InformationSubscriber.Language);
         InformationSubscriber.SWITCH_LANGUAGE = true;
         // Both branches show the English text; only the font differs: 5 for language 0, otherwise
         // 4.
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             item.text.resizeTextForBestFit = false;
             ArabicFixer.CheckLanguage(item.text, item.english, 5);

@@ -14,12 +14,12 @@ public class ManagerLanguage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == 1 ? EnglishLanguage : ArabicLanguage;
+        gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == Language.English ? EnglishLanguage : ArabicLanguage;
     }
 
     private void OnEnable()
     {
-        gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == 1 ? EnglishLanguage : ArabicLanguage;
+        gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == Language.English ? EnglishLanguage : ArabicLanguage;
     }
 
 
@@ -32,7 +32,7 @@ public class ManagerLanguage : MonoBehaviour
         if (InformationSubscriber.SWITCH_LANGUAGE)
         {
 
-            gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == 1? EnglishLanguage : ArabicLanguage;
+            gameObject.GetComponent<Image>().sprite = InformationSubscriber.Language == Language.English? EnglishLanguage : ArabicLanguage;
 
             StartCoroutine(stop());
         }

@@ -83,7 +83,7 @@ public class NotificationContoller : MonoBehaviour, JSONInterface
             foreach (var i in mNotificationEntity)
             {
                 // Language 0 (Arabic) selects the Arabic prefab; any other value selects the English one.
-                GameObject cellObject = InformationSubscriber.Language == 0 ? Instantiate(notificationArabPrefab, notificationParent.transform) : Instantiate(notificationEnglishPrefab, notificationParent.transform);
+                GameObject cellObject = InformationSubscriber.Language == Language.Arabic ? Instantiate(notificationArabPrefab, notificationParent.transform) : Instantiate(notificationEnglishPrefab, notificationParent.transform);
                 cellObject.GetComponent<NotificationCell>().OnSetData(i);
                 // Resets scale after parenting, since instantiating under a scaled parent can
                 // leave a different local scale.

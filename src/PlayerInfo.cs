@@ -51,7 +51,7 @@ public class PlayerInfo : MonoBehaviour
         InformationSubscriber.SUBJECT_ID = 0;
         int photoIndex = int.Parse(InformationSubscriber.PhotoName) - 1;
         avatarImage.sprite = sprites[photoIndex];
-        if (InformationSubscriber.Language == 1)
+        if (InformationSubscriber.Language == Language.English)
         {
             if (!string.IsNullOrEmpty(InformationSubscriber.Name))
             {

@@ -29,7 +29,7 @@ public class ProfileCard : MonoBehaviour
     /// </summary>
     public void SetCardData(SubscriberProfileEntity info)
     {
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             ArabicFixer.CheckLanguage(userNameText, info.arabicName, 5, false, false, true);
             ArabicFixer.CheckLanguage(gradeText, info.homeroom, 5, false, false, true);
@@ -50,7 +50,7 @@ public class ProfileCard : MonoBehaviour
     public void SetB2CData(SubscriberProfileEntity info)
     {
         
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             ArabicFixer.CheckLanguage(userNameText, info.arabicName, 4, false, false, false);
             ArabicFixer.CheckLanguage(schoolNameText, info.schoolName, 4, false, false, false);

@@ -59,7 +59,7 @@ public class ProfileController : MonoBehaviour
                         // then by language 0 or other.
                         if (InformationSubscriber.IsB2C)
                         {
-                            if (InformationSubscriber.Language == 0)
+                            if (InformationSubscriber.Language == Language.Arabic)
                             {
                                 englishB2CCard.gameObject.SetActive(false);
                                 arabicB2CCard.gameObject.SetActive(true);
@@ -78,7 +78,7 @@ public class ProfileController : MonoBehaviour
                         }
                         else
                         {
-                            if (InformationSubscriber.Language == 0)
+                            if (InformationSubscriber.Language == Language.Arabic)
                             {
                                 englishCard.gameObject.SetActive(false);
                                 arabicCard.gameObject.SetActive(true);

@@ -119,7 +119,7 @@ public class QuestionHelpModeController : MonoBehaviour {
     public void SendText(string txt)
     {
         objectTxt.text = string.Empty;
-        if (InformationSubscriber.Language == 0)
+        if (InformationSubscriber.Language == Language.Arabic)
         {
             ArabicFixer.CheckLanguage(objectTxt, txt, 1, true, true, true);
         }

@@ -27,7 +27,7 @@ public class SettingsPageController : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        imgLanguage.sprite = (InformationSubscriber.Language == 0) ? mLanguange[1] : mLanguange[0];
+        imgLanguage.sprite = (InformationSubscriber.Language == Language.Arabic) ? mLanguange[1] : mLanguange[0];
     }
 
     /// <summary>
@@ -36,7 +36,7 @@ public class SettingsPageController : MonoBehaviour
     /// <param name="game">the image to be changed.</param>
     public void ChangeSpriteLanguage(Image game)
     {
-        game.sprite = (InformationSubscriber.Language == 0) ? mLanguange[1] : mLanguange[0];
+        game.sprite = (InformationSubscriber.Language == Language.Arabic) ? mLanguange[1] : mLanguange[0];
     }
 
     /// <summary>
