@@ -15,7 +15,7 @@ public class AdaptivityChangeLanguage : MonoBehaviour
     {
         // Subject 3 is the English subject: English text with mode 4 and a fixed size of 45; every
         // other subject uses the Arabic text with the subject id as mode.
-        if (InformationSubscriber.SUBJECT_ID == 3)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
         {
             ArabicFixer.CheckLanguage(GetComponent<Text>(), EnglishText, 4, true, true, true);
             GetComponent<Text>().fontSize = 45;

@@ -28,7 +28,7 @@ public class AdaptivityLanguageQuestion : MonoBehaviour
         foreach (AdaptivityText item in adaptivityText)
         {
 
-            if (InformationSubscriber.SUBJECT_ID == 3)
+            if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
             {
                 ArabicFixer.CheckLanguage(item.txtBox, item.EnglishText, 4, true, true, true);
                 if (item.isColor && item.txtBox != null )
@@ -41,7 +41,7 @@ public class AdaptivityLanguageQuestion : MonoBehaviour
 
                 }
             }
-            else if (InformationSubscriber.SUBJECT_ID == 2)
+            else if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
             {
                 ArabicFixer.CheckLanguage(item.txtBox, item.ArabicText, 5, true, true, true);
                 if (item.adaptitvityOBjcet != null)
@@ -56,7 +56,7 @@ public class AdaptivityLanguageQuestion : MonoBehaviour
                 }
 
             }
-            else if (InformationSubscriber.SUBJECT_ID == 1)
+            else if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI)
             {
                 ArabicFixer.CheckLanguage(item.txtBox, item.ArabicText, 5, true, true, true);
                 if (item.adaptitvityOBjcet != null)

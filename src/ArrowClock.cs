@@ -23,7 +23,7 @@ public class ArrowClock : MonoBehaviour
     {
         // Subject 3 uses the first clock face and all others use the second; the array needs two
         // entries if it is not empty.
-        GetComponent<Image>().sprite = InformationSubscriber.SUBJECT_ID == 3 ? ImageClock[0] : ImageClock[1];
+        GetComponent<Image>().sprite = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? ImageClock[0] : ImageClock[1];
         }
         timeFormate = timeFormate.Replace("PM", " ");
         timeFormate = timeFormate.Replace("AM", " ");

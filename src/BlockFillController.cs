@@ -53,7 +53,7 @@ public class BlockFillController : ISolver
 
         // For subject IDs 1 and 2 the expected text goes through ArabicFixer.Fix, so it matches
         // what the input field shows.
-        if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
         {
             answer.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = ArabicFixer.Fix(answerObject.correctAnswerText);
         }

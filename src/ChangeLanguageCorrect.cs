@@ -13,7 +13,7 @@ public class ChangeLanguageCorrect : MonoBehaviour
     void Start()
     {
 
-        if (InformationSubscriber.SUBJECT_ID == 3)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
         {
 
             GetComponent<Text>().text = englishQuestion;

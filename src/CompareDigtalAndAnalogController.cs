@@ -70,7 +70,7 @@ public class CompareDigtalAndAnalogController : ISolver
 				if (mAnswer.correctAnswerText == "0")
 				{
 					GameObject analogAnswer = UnityEngine.Object.Instantiate(analogPrefab, answerFreezeAnalogParent.transform);
-					analogAnswer.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != 3) ? clockDesign[0] : clockDesign[1]);
+					analogAnswer.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) ? clockDesign[0] : clockDesign[1]);
 					analogAnswer.name = "Aswer Button";
 					analogAnswer.GetComponent<ArrowClock>().timeFormate = mAnswer.answerText;
 					analogAnswer.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -96,7 +96,7 @@ public class CompareDigtalAndAnalogController : ISolver
 			analogObject.GetComponent<ArrowClock>().timeFormate = answerObject.answerText.Trim();
 			analogObject.GetComponent<UtilityClickClockType>().AnswerObject = answerObject;
 			analogObject.GetComponent<UtilityClickClockType>().solver = this;
-			analogObject.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != 3) ? clockDesign[0] : clockDesign[1]);
+			analogObject.GetComponent<Image>().sprite = ((InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) ? clockDesign[0] : clockDesign[1]);
 			analogObject.GetComponent<AudioSource>().clip = audioClick;
 			analogObject.GetComponent<Button>().onClick.AddListener(delegate
 			{

@@ -22,7 +22,7 @@ public class CorrectClickClockController : MonoBehaviour {
         // Subject 3 uses the first sprite of each array and other subjects the second.
         foreach(var wrong in SwitchTabAnswer.instance.WrongButton)
         {
-          if(InformationSubscriber.SUBJECT_ID == 3)
+          if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
           {
               wrong.GetComponent<Image>().sprite = wrongClock[0];
           }
@@ -38,7 +38,7 @@ public class CorrectClickClockController : MonoBehaviour {
             clock.name = "Answer Button";
             if(stateAnswer == 1)
             {
-                if(InformationSubscriber.SUBJECT_ID == 3)
+                if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     clock.GetComponent<Image>().sprite = ClockStatus[0];
                 }

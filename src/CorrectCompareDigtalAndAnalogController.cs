@@ -39,7 +39,7 @@ public class CorrectCompareDigtalAndAnalogController : MonoBehaviour {
             clock.name = "Answer Button";
             // This order is the reverse of CorrectClickClockController: subject 3 takes index 1
             // here.
-            clock.GetComponent<Image>().sprite = InformationSubscriber.SUBJECT_ID == 3 ? ClockStatus[1] : ClockStatus[0];
+            clock.GetComponent<Image>().sprite = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? ClockStatus[1] : ClockStatus[0];
             clock.transform.SetParent (parentObject.transform, false);
             // Clears the clock-face sprites so the status sprite set above stays.
             clock.GetComponent<ArrowClock> ().ImageClock = new Sprite[0];

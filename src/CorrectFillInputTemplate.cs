@@ -37,7 +37,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
                 UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
                 // RemoveEmptyEntries drops empty pieces, so "4,9," still shows 9.
                 string[] correctAnswers = answerObject.correctAnswerText.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
-                if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
                 {
                     AnswerInputField.text = ArabicFixer.Fix(correctAnswers[correctAnswers.Length - 1]);
                 }
@@ -59,7 +59,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
             {
                 //istantiate prefab inputfiled
                 UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
-                if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
                 {
                     AnswerInputField.text = ArabicFixer.Fix(answerObject.correctAnswerText);
                 }
@@ -88,7 +88,7 @@ public class CorrectFillInputTemplate : MonoBehaviour
                 {
                     //istantiate prefab inputfiled
                     UnityEngine.UI.InputField AnswerInputField = Instantiate(AnswerPrefab, Vector2.zero, Quaternion.identity) as UnityEngine.UI.InputField;
-                    if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+                    if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
                     {
                         AnswerInputField.text = ArabicFixer.Fix(correctAnswers[0].Trim());
                     }

@@ -72,7 +72,7 @@ public class CorrectMultiFillTemplate : MonoBehaviour {
                         AnswerInputField.GetComponent<Image>().color = ManagerAnswerButton.CorrectColorAnswer();
                         // For subjects 1 and 2 the value goes through ArabicFixer.Fix before it is
                         // displayed.
-                        if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+                        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
                         {
                             AnswerInputField.text = ArabicFixer.Fix(correctAnswer[count]);
                             count++;

@@ -49,7 +49,7 @@ public class CorrectOpreationVerticalTemplate : MonoBehaviour
             //set the answer value on it's container
 
             // config prefab arabic or english prefab
-            if (InformationSubscriber.SUBJECT_ID != 3)
+            if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG)
             {
                 answerFill = Instantiate(AnswerPrefabArabic, Vector2.zero, Quaternion.identity);
             }

@@ -44,7 +44,7 @@ public class CorrectSplitCharDragDropTemplate : MonoBehaviour
     {
         // Subject 3 uses the raw text, and other subjects pass it through ArabicFixer first.
         // Indexes therefore refer to the text after that step.
-        if (InformationSubscriber.SUBJECT_ID != 3)
+        if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG)
         {
  
             txt = ArabicFixer.Fix(answerObject.answerText, true, true, true);

@@ -43,7 +43,7 @@ public class CorrectSplitWordDragDropTemplate : MonoBehaviour
  
     void GenerateAnswer(EntityAnswers answerObject, int stateAnswer)
     {
-        if (InformationSubscriber.SUBJECT_ID != 3)
+        if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG)
         {
             txt = ArabicFixer.Fix(answerObject.answerText, true, true, true);
         }

@@ -40,7 +40,7 @@ public class CorrectTimeFillTemplate : MonoBehaviour
                 AnswerInputField.GetComponent<Image>().sprite = SwitchTabAnswer.instance.CorrectSprite;
                 //check on subject
                 AnswerInputField.GetComponent<Image>().color = ManagerAnswerButton.CorrectColorAnswer();
-                if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
                 {
                     AnswerInputField.text = ArabicFixer.Fix(s);
                 }

@@ -28,7 +28,7 @@ public class DDEndCorrectAnswer : MonoBehaviour
                 mAnswer.isCorrect == AnswerType.FREEZE_ANSWER.GetHashCode())
             {
                 // Subject 3 uses the standard slot prefab, every other subject the Arabic one.
-                GameObject drop = InformationSubscriber.SUBJECT_ID == 3
+                GameObject drop = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG
                     ? Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity)
                     : Instantiate(dropContainerPrefabArabic, Vector2.zero, Quaternion.identity);
                 drop.transform.SetParent(answerDropParent.transform, false);

@@ -31,7 +31,7 @@ public class DDFristCorrectAnswer : MonoBehaviour
                 GameObject drop;
                 // Subject 3 uses the standard container prefab; every other subject uses the
                 // Arabic layout prefab.
-                if (InformationSubscriber.SUBJECT_ID == 3) {
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) {
                    drop = Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity);
                 }
                 else {

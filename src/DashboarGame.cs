@@ -60,7 +60,7 @@ public class DashboarGame : MonoBehaviour, JSONInterface
             PlayerPrefs.SetFloat("HighScore", float.Parse(Score.text));
         }
 
-        if (InformationSubscriber.SUBJECT_ID == 3)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
         {
             HighScore.text = "Highest Score " + (int)PlayerPrefs.GetFloat("HighScore");
         }

@@ -89,7 +89,7 @@ public class GetDemoQuestionState : MonoBehaviour, IState, WebService.JSONInterf
     {
         demoQuestionsList = new List<Demo_Questions>();
         Services service;
-        if(InformationSubscriber.SUBJECT_ID == 3)
+        if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
              service = new Services(this, AppConstantServices.Get_Demo_Questions_Math, "Demo_Questions");
         else
              service = new Services(this, AppConstantServices.Get_Demo_Questions_Arabic_Moe, "Demo_Questions");

@@ -30,7 +30,7 @@ public class DivisuibSentencesForGroupController : ISolver {
 
 		// Subject 3 gets the first keyboard and every other subject gets the second, so KeyBoard
 		// needs at least two entries.
-		if (InformationSubscriber.SUBJECT_ID == 3) {
+		if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) {
 			KeyBoard [0].SetActive (true);		
 		} else {
 			KeyBoard [1].SetActive (true);
@@ -88,7 +88,7 @@ public class DivisuibSentencesForGroupController : ISolver {
 
                 // Answers are compared in their raw form for subject 3 and after ArabicFixer.Fix
                 // for the other subjects.
-                mInputPrefab.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = InformationSubscriber.SUBJECT_ID == 3 ? answer.correctAnswerText : ArabicFixer.Fix(answer.correctAnswerText);
+                mInputPrefab.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? answer.correctAnswerText : ArabicFixer.Fix(answer.correctAnswerText);
                 mInputPrefab.GetComponent<UtilityFillNumberType>().question_type_id = sceneObject.question.questionTypeId;
                 mInputPrefab.GetComponent<UtilityFillNumberType>().SelectSprite = spriteButton.SpriteSelect;
                 mInputPrefab.GetComponent<UtilityFillNumberType>().solver = this;

@@ -108,7 +108,7 @@ public class DragDropFreezEndController : ISolver
                 DropComparisonContainer.MULTIANSWERS++;
                 // SUBJECT_ID 3 uses dropContainerPrefab, and every other subject uses
                 // dropContainerPrefabAraibc.
-                GameObject drop = InformationSubscriber.SUBJECT_ID == 3 ? Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity) : Instantiate(dropContainerPrefabAraibc, Vector2.zero, Quaternion.identity);
+                GameObject drop = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? Instantiate(dropContainerPrefab, Vector2.zero, Quaternion.identity) : Instantiate(dropContainerPrefabAraibc, Vector2.zero, Quaternion.identity);
                 drop.transform.SetParent(answerDropParent.transform, false);
                 // A null sprite is passed, so these slots get no image.
                 Sprite sprite_=null;

@@ -20,7 +20,7 @@ public class DynamicEquationFillController : ISolver {
 
 	void Start () {
 		InformationSubscriber.practiceEntity = sceneObject;
-		if (InformationSubscriber.SUBJECT_ID == 3) {
+		if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) {
 			// Subject 3 uses the first keyboard and the other subjects use the second, so at least
 			// two must be assigned.
 			keyBoard [0].SetActive (true);		
@@ -57,7 +57,7 @@ public class DynamicEquationFillController : ISolver {
 			}else{				
 				InputField inputFieldAnswer = Instantiate (answerPrefab, Vector2.zero, Quaternion.identity) as InputField;
 				// Every blank in this answer gets the same correct text.
-				inputFieldAnswer.gameObject.AddComponent <UtilityFillNumberType> ().CorrectAnswer = InformationSubscriber.SUBJECT_ID != 3 ? ArabicFixer.Fix(answer.correctAnswerText) : answer.correctAnswerText;
+				inputFieldAnswer.gameObject.AddComponent <UtilityFillNumberType> ().CorrectAnswer = InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG ? ArabicFixer.Fix(answer.correctAnswerText) : answer.correctAnswerText;
 				inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().question_type_id = sceneObject.question.questionTypeId;
 				inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().SelectSprite = selectSprite;
                 inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().solver = this;

@@ -34,7 +34,7 @@ public class EquestionMultiFillController : ISolver {
 		readQuestion.gameObject.SetActive(!string.IsNullOrEmpty(sceneObject.question.questionAudio));
 		InformationSubscriber.practiceEntity = sceneObject;
 
-		if (InformationSubscriber.SUBJECT_ID == 3) {
+		if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) {
 			keyBoard [0].SetActive (true);		
 		} else {
 			keyBoard [1].SetActive (true);
@@ -69,7 +69,7 @@ public class EquestionMultiFillController : ISolver {
 		equationValue = answer.correctAnswerText.Split(new string [] {"+","-","x","X","*","×","/","="},StringSplitOptions.RemoveEmptyEntries);
 		
 				InputField inputFieldAnswer = Instantiate (answerPrefab, Vector2.zero, Quaternion.identity) as InputField;
-				inputFieldAnswer.gameObject.AddComponent <UtilityFillNumberType> ().CorrectAnswer = InformationSubscriber.SUBJECT_ID != 3 ? ArabicFixer.Fix(answer.correctAnswerText) : answer.correctAnswerText;
+				inputFieldAnswer.gameObject.AddComponent <UtilityFillNumberType> ().CorrectAnswer = InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG ? ArabicFixer.Fix(answer.correctAnswerText) : answer.correctAnswerText;
 				inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().question_type_id = sceneObject.question.questionTypeId;
 				inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().SelectSprite = selectSprite;
                 inputFieldAnswer.gameObject.GetComponent<UtilityFillNumberType>().solver = this;

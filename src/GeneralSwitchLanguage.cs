@@ -96,7 +96,7 @@ public class GeneralSwitchLanguage : MonoBehaviour
     /// </summary>
     private void CheckBySubject(AdaptivityText adaptivity)
     {
-        if (InformationSubscriber.SUBJECT_ID == 3)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
         {
             ArabicFixer.CheckLanguage(adaptivity.txtBox, adaptivity.EnglishText, 4, false, true, true);
         }

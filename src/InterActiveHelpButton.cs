@@ -35,7 +35,7 @@ public class InterActiveHelpButton : MonoBehaviour
             // Types 8 and 81 share one title.
             case 8:
             case 81:
-                if (InformationSubscriber.SUBJECT_ID == 3)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["ORDERTYPE_E"], 4);
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "Show me how", 4, false);
@@ -47,7 +47,7 @@ public class InterActiveHelpButton : MonoBehaviour
                 }
                 break;
             case 15:
-                if (InformationSubscriber.SUBJECT_ID == 3)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["SEQUENCE_E"], 4);
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "Show me how", 4, false);
@@ -59,7 +59,7 @@ public class InterActiveHelpButton : MonoBehaviour
                 }
                 break;
             case 10:
-                if (InformationSubscriber.SUBJECT_ID == 3)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["REPEATING_E"], 4);
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "Show me how", 4, false);
@@ -71,7 +71,7 @@ public class InterActiveHelpButton : MonoBehaviour
                 }
                 break;
             case 17:
-                if (InformationSubscriber.SUBJECT_ID == 3)
+                if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["SplitDragChar_E"], 4);
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "Show me how", 4, false);
@@ -131,7 +131,7 @@ public class InterActiveHelpButton : MonoBehaviour
 
         // Uses the same SUBJECT_ID rule as Start. Both fonts load from a Resources folder under
         // these paths.
-        TypePopUp.transform.GetChild(0).GetComponent<Text>().font = InformationSubscriber.SUBJECT_ID == 3 ? Resources.Load<Font>("Font/GothamRounded-Bold") :
+        TypePopUp.transform.GetChild(0).GetComponent<Text>().font = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? Resources.Load<Font>("Font/GothamRounded-Bold") :
                                                              Resources.Load<Font>("Font/DroidKufi-Bold");
 
     }

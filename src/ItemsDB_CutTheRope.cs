@@ -41,7 +41,7 @@ public class ItemsDB_CutTheRope : ItemsDB
 
             // Subject 3 keeps the text as is; other subjects go through ArabicFixer, and a null
             // text leaves the slot's text unset.
-            if(InformationSubscriber.SUBJECT_ID == 3)
+            if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
             {
                 DummyQuestions[i].text = ManagerCutTheRope.Instance.questions[i].mGetQuestion.question.questionText;
             }
@@ -63,7 +63,7 @@ public class ItemsDB_CutTheRope : ItemsDB
                 // the text stays unset.
                 if (ManagerCutTheRope.Instance.questions[i].mGetQuestion.answers[j].isCorrect == (int)AnswerType.CORRECT_ANSWER)
                 {
-                    if (InformationSubscriber.SUBJECT_ID == 3)
+                    if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                     {
                         if (ManagerCutTheRope.Instance.questions[i].mGetQuestion.answers[j].answerText != null)
                         {

@@ -33,7 +33,7 @@ public class ItemsDB_SpaceShipShooting : ItemsDB
         for (int i = 0; i < DummyQuestions.Length; i++)
         {
             DummyQuestions[i] = new QuestionData();
-            if (InformationSubscriber.SUBJECT_ID == 3)
+            if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
             {
                 DummyQuestions[i].text = ManagerSpaceShipShooting.Instance.questions[i].mGetQuestion.question.questionText;
             }
@@ -48,7 +48,7 @@ public class ItemsDB_SpaceShipShooting : ItemsDB
                 try
                 {
                     DummyQuestions[i].Answers[j] = new AnswerData();
-                    if (InformationSubscriber.SUBJECT_ID == 3)
+                    if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                     {
                         if (ManagerSpaceShipShooting.Instance.questions[i].mGetQuestion.answers[j].answerText != null)
                         {

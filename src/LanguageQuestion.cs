@@ -32,7 +32,7 @@ public class LanguageQuestion : MonoBehaviour
     {
         // Subject 3 shows the English text with font 3. Every other subject shows the Arabic text
         // with font 1.
-        if (InformationSubscriber.SUBJECT_ID != 3)
+        if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG)
         {
             item.text.resizeTextForBestFit = false;
             ArabicFixer.CheckLanguage(item.text, item.arabic, 1);

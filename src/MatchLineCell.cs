@@ -44,7 +44,7 @@ public class MatchLineCell : MonoBehaviour
                 ManagerFractions.FractionContoller(questionText);
             }
         }
-        if (InformationSubscriber.SUBJECT_ID == 1)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI)
         {
             // Starts 101 frames of rewrapping, from 0 to 100. This happens only when SUBJECT_ID is
             // 1.
@@ -154,7 +154,7 @@ public class MatchLineCell : MonoBehaviour
                 ManagerFractions.FractionContoller(questionText);
             }
         }
-        if (InformationSubscriber.SUBJECT_ID == 1)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI)
         {
             isWrappint = 0;
         }

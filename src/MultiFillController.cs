@@ -48,7 +48,7 @@ public class MultiFillController : ISolver {
 						InputField answerInputFieldType = Instantiate (AnswerPrefab, Vector2.zero, Quaternion.identity) as InputField;
 						// Subjects 1 and 2 compare against ArabicFixer.Fix of the answer, and the
 						// other subjects compare against the raw text.
-						if(InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2 ) {
+						if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG ) {
 							answerInputFieldType.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = ArabicFixer.Fix(a.correctAnswerText);
 						}else{
 							answerInputFieldType.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = a.correctAnswerText ;

@@ -86,7 +86,7 @@ public class MultiPictureRepeatingFillTemplate : ISolver {
             ShowFillType.Instance.AddFillGameObject(answer);
             // For subject 3 the expected text is used as is. Every other subject compares against
             // the ArabicFixer.Fix form.
-            answer.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = InformationSubscriber.SUBJECT_ID == 3 ? answerObject.correctAnswerText : ArabicFixer.Fix(answerObject.correctAnswerText);
+            answer.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG ? answerObject.correctAnswerText : ArabicFixer.Fix(answerObject.correctAnswerText);
             answer.gameObject.GetComponent<UtilityFillNumberType>().question_type_id = sceneObject.question.questionTypeId;
             answer.gameObject.GetComponent<UtilityFillNumberType>().SelectSprite = spriteButton.SpriteSelect;
             answer.gameObject.GetComponent<UtilityFillNumberType>().solver = this;

@@ -41,7 +41,7 @@ public class NextQuestions : MonoBehaviour {
 
     void CheckNext()
     {
-        if (InformationSubscriber.SUBJECT_ID == 3)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
         {
             GetComponent<RectTransform>().anchoredPosition =  (SceneLoader.DeviceDiagonalSizeInInches() > 7.5f)? new Vector2(858f, GetComponent<RectTransform>().anchoredPosition.y) : new Vector2(1100f, GetComponent<RectTransform>().anchoredPosition.y);
 

@@ -29,7 +29,7 @@ public class OneFillController : ISolver
 	private int isWrappint = 101;
 	void Start () {
 		InformationSubscriber.practiceEntity = sceneObject;
-		if (InformationSubscriber.SUBJECT_ID == 3) {
+		if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) {
 			KeyBoard [0].SetActive (true);	
 
 		} else {
@@ -70,7 +70,7 @@ public class OneFillController : ISolver
 			{
 				InputField mAnswerPrefab = Instantiate (AnswerPrefab, Vector2.zero, Quaternion.identity) as InputField;
                 ShowFillType.Instance.AddFillGameObject(mAnswerPrefab);
-				if(InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2 ) {
+				if(InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG ) {
 					mAnswerPrefab.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = ArabicFixer.Fix(mAnswerObject[i].correctAnswerText);
 				}else{
 					mAnswerPrefab.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = mAnswerObject[i].correctAnswerText ;

@@ -32,7 +32,7 @@ public class OperationVertivalController : ISolver {
 			|| answerObject.isCorrect == AnswerType.NOT_CORRECT_ANSWER.GetHashCode()
 		) {
 			// Subject 3 uses the English layout and every other subject uses the Arabic one.
-			if (InformationSubscriber.SUBJECT_ID != 3) {
+			if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) {
 				answerFill = Instantiate (AnswerPrefabArabic, Vector2.zero, Quaternion.identity) as GameObject;
 			}else{
 				answerFill = Instantiate (AnswerPrefabEnglish, Vector2.zero, Quaternion.identity) as GameObject;

@@ -122,7 +122,7 @@ public class ParagraphQuestionType : MonoBehaviour
 
         // For subjects other than 3, the fixed text in tempParagraph replaces what QuestionText
         // got above.
-        if (InformationSubscriber.SUBJECT_ID != 3)
+        if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG)
         {
             ArabicFixer.FixTextForUI(tempParagraph.text, tempParagraph);
             QuestionText.text = tempParagraph.text;

@@ -13,7 +13,7 @@ public class ShowPrefab : MonoBehaviour
         {
             prefab.SetActive(true);
 
-            if (InformationSubscriber.SUBJECT_ID == 3)
+            if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
             {
                 prefab.GetComponentInChildren<Text>().text = AppSettings.Data_Settings["CHECKMSG_E"];
                 prefab.GetComponentInChildren<Text>().font = Resources.Load<Font>("Font/DroidKufi-Bold");

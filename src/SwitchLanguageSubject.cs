@@ -18,7 +18,7 @@ public class SwitchLanguageSubject : MonoBehaviour
     {
         var text = GetComponent<Text>();
 
-        if (InformationSubscriber.SUBJECT_ID == 1 ||  InformationSubscriber.SUBJECT_ID == 2)
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI ||  InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
         {
             // Arabic text is shaped by ArabicFixer first; raw Arabic strings would not display
             // correctly in Unity UI.

@@ -73,7 +73,7 @@ public class UtilityClickClockType : MonoBehaviour
 	{
 		if (GetComponent<Image>().sprite == mOldSprite)
 		{
-			if (InformationSubscriber.SUBJECT_ID == 3)
+			if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
 			{
 				GetComponent<Image>().sprite = ClockSprite[0];
 			}

@@ -150,7 +150,7 @@ public class UtilityFillNumberType : MonoBehaviour
 				}
 				else
 				{
-					if (InformationSubscriber.SUBJECT_ID == 3)
+					if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
 					{
 						if (NumFillAnswer.ToString() == CorrectAnswer)
 						{

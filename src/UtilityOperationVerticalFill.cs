@@ -125,7 +125,7 @@ public class UtilityOperationVerticalFill : MonoBehaviour
 		// A new UtilityFillNumberType is added on every call, and the next lines fetch it back
 		// through GetComponent. If the field already has one, GetComponent may return the older
 		// component instead of the one just added.
-		answerFill.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = (InformationSubscriber.SUBJECT_ID == 3) ? AnswerObject.correctAnswerText : ArabicFixer.Fix(AnswerObject.correctAnswerText);
+		answerFill.gameObject.AddComponent<UtilityFillNumberType>().CorrectAnswer = (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) ? AnswerObject.correctAnswerText : ArabicFixer.Fix(AnswerObject.correctAnswerText);
 		answerFill.gameObject.GetComponent<UtilityFillNumberType>().question_type_id = sceneObject.question.questionTypeId;
 		answerFill.gameObject.GetComponent<UtilityFillNumberType>().SelectSprite = selectFill;
 		answerFill.gameObject.GetComponent<UtilityFillNumberType>().solver = solver;
@@ -233,7 +233,7 @@ public class UtilityOperationVerticalFill : MonoBehaviour
 			}
 		}
 
-		answerFill.text = (InformationSubscriber.SUBJECT_ID == 3) ? AnswerObject.correctAnswerText : ArabicFixer.Fix(AnswerObject.correctAnswerText);
+		answerFill.text = (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG) ? AnswerObject.correctAnswerText : ArabicFixer.Fix(AnswerObject.correctAnswerText);
 		answerFill.image.sprite = correctFill;
 	}
 }

@@ -30,7 +30,7 @@ public class UtilitySplitChar : MonoBehaviour {
         instance = this;
         // Subjects 1 and 2 go through the Arabic path, which reshapes the text and pads some
         // glyphs; every other subject splits the raw characters.
-        if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2) {
+        if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG) {
 
             splitCharString = this.AnswerObject.answerText;
             SplitCharArabic (splitCharString, this.gameObject, showCorrectAnswer);
@@ -105,7 +105,7 @@ public class UtilitySplitChar : MonoBehaviour {
         if (txt != null) {
             // Never true inside this method, since it is only called for subjects 1 and 2, so the
             // text is always reshaped here.
-            if (InformationSubscriber.SUBJECT_ID != 3) {
+            if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) {
                 txt = ArabicFixer.Fix (txt, true, true, true);
             }
             //converts string to character array

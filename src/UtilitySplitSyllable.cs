@@ -22,7 +22,7 @@ public class UtilitySplitSyllable : MonoBehaviour
     {
         // Subjects other than 3 go through ArabicFixer first, so the letters below come from the
         // shaped text and not from the raw answer.
-        if (InformationSubscriber.SUBJECT_ID != 3) txt = ArabicFixer.Fix(txt,true,true,true);
+        if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) txt = ArabicFixer.Fix(txt,true,true,true);
         if (txt != null)
         {
             char[] charobjs = txt.ToCharArray();

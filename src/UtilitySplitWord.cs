@@ -26,7 +26,7 @@ public class UtilitySplitWord : MonoBehaviour
         checkSize = SceneLoader.DeviceDiagonalSizeInInches() > 7.5f;
 
         // Subjects 1 and 2 use the Arabic path. Every other subject is split as English.
-        if (InformationSubscriber.SUBJECT_ID==1|| InformationSubscriber.SUBJECT_ID == 2)
+        if (InformationSubscriber.SUBJECT_ID==(int)LANGUAG_TYPE.ARABI|| InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
         {
             mSplitWordString = AnswerObject.answerText;
             SplitWordArabic(mSplitWordString, gameObject,showCorrectAnswer);

@@ -24,7 +24,7 @@ namespace RepeatingType
             mAnswerObject = sceneObject.answers;
             // Subjects 1 and 2 use the right-to-left fixed text with a bold Arabic font; every
             // other subject shows the raw text.
-            if (InformationSubscriber.SUBJECT_ID == 1 || InformationSubscriber.SUBJECT_ID == 2)
+            if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI || InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ARABI_ENG)
             {
                 question.text = ArabicFixer.Fix(sceneObject.question.questionText, true, true, true);
                 question.font = Resources.Load<Font>("Font/NassimArabic-Bold");

@@ -22,7 +22,7 @@ namespace SplitDragDropType
         public void SplitChar(string txt, GameObject cointaner, GameObject canvasParent, AudioClip[] DragAndDropAudio)
         {
             // Subjects other than 3 are shaped before the split, so each piece is a shaped glyph.
-            if (InformationSubscriber.SUBJECT_ID != 3) txt = ArabicFixer.Fix(txt, true, true, true);
+            if (InformationSubscriber.SUBJECT_ID != (int)LANGUAG_TYPE.ENG) txt = ArabicFixer.Fix(txt, true, true, true);
             if (txt != null)
             {
                 // Appending an empty string leaves the text unchanged.
@@ -70,7 +70,7 @@ namespace SplitDragDropType
         public void SplitWord(string txt, GameObject cointener, GameObject canvasParent, AudioClip[] DragDropAudio)
         {
              //if you find more than normal space [" "] in the answer use  [@"\s"]
-            if(InformationSubscriber.SUBJECT_ID!=3) txt = ArabicFixer.Fix(txt, true, true, true);
+            if(InformationSubscriber.SUBJECT_ID!=(int)LANGUAG_TYPE.ENG) txt = ArabicFixer.Fix(txt, true, true, true);
             // Splits on the single space character only. Two spaces in a row give an empty word,
             // and that empty word still gets its own child and id.
             string[] words = txt.Split(" "[0]);
