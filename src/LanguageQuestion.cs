@@ -70,7 +70,7 @@ public class LanguageQuestion : MonoBehaviour
     {
         // Flips and saves the language on each enable; any value other than 1 becomes 1. Two
         // isLanguage entries cancel each other out.
-        InformationSubscriber.Language = InformationSubscriber.Language == Language.English ? 0 : 1;
+        InformationSubscriber.Language = InformationSubscriber.Language == Language.English ? Language.Arabic : Language.English;
         PlayerPrefs.SetInt("language", InformationSubscriber.Language);
         InformationSubscriber.SWITCH_LANGUAGE = true;
         // Both branches show the English text; only the font differs: 5 for language 0, otherwise

@@ -13,9 +13,9 @@ public class Translater : MonoBehaviour
         Debug.Log("Is arabic : " + IsArabic);
         // Language 0 is Arabic, 1 is English; the same value is saved under "language".
         if (IsArabic)
-            InformationSubscriber.Language = 0;
+            InformationSubscriber.Language = Language.Arabic;
         else
-            InformationSubscriber.Language = 1;
+            InformationSubscriber.Language = Language.English;
         PlayerPrefs.SetInt("language", InformationSubscriber.Language);
     }
     public void OnButtonClick()
@@ -24,9 +24,9 @@ public class Translater : MonoBehaviour
         IsArabic = !IsArabic;
         PlayerPrefs.SetString("IsArabic", IsArabic.ToString());
         if (IsArabic)
-            InformationSubscriber.Language = 0;
+            InformationSubscriber.Language = Language.Arabic;
         else
-            InformationSubscriber.Language = 1;
+            InformationSubscriber.Language = Language.English;
         PlayerPrefs.SetInt("language", InformationSubscriber.Language);
         changeLanguageClickedDelegate();
     }
