@@ -31,6 +31,14 @@ public abstract partial class GameTest
         }
     }
 
+    /// <summary>Runs act while GAME_SERVER points at a closed loopback port, so every request it sends fails.</summary>
+    protected static void WhileServerUnreachable(Action act)
+    {
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+        try { act(); }
+        finally { Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url); }
+    }
+
     protected GameTest()
     {
         Server.Reset();

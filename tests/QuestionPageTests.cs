@@ -338,11 +338,8 @@ public class QuestionPageTests : GameTest
         Q.WaitForQuestion("102");
         Q.AnswerAndCheck("2");
         Assert.True(Loop.RunUntil(() => Page.currentState is PreviewQuestionState, 100));
-        // The server cannot be reached (a closed loopback port) while the wrong answer is posted.
-        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
-        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
-        try { Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick(); }
-        finally { Environment.SetEnvironmentVariable("GAME_SERVER", server); }
+        // The server cannot be reached while the wrong answer is posted.
+        WhileServerUnreachable(() => Page.GetComponent<PreviewQuestionState>().OnNextQuestionClick());
 
         Q.WaitForQuestion("102"); // the page goes on: the unlogged question is picked again
         Assert.Single(Log("PRACTICE_LOG_DETAILS"));

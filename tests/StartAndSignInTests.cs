@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using ServerStandIn;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -176,13 +174,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
     public void Job08_ServerUnreachable_ShowsTryAgainMessage()
     {
         // Nothing listens on the server's port: after a few tries the login says so instead of retrying forever.
-        var closed = new TcpListener(IPAddress.Loopback, 0);
-        closed.Start();
-        int port = ((IPEndPoint)closed.LocalEndpoint).Port;
-        closed.Stop();
-        string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
-        System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + port);
-        try
+        WhileServerUnreachable(() =>
         {
             var login = LoginPanel();
             SignIn(login, "sstudent", "student123");
@@ -190,11 +182,7 @@ public class StartAndSignInTests : GameTest, System.IDisposable
             Assert.True(Loop.RunUntil(() => login.errorMsg.activeSelf, 20));
             Assert.Equal("something went wrong, please try again", login.errorMsg.GetComponent<Text>().text);
             Assert.Empty(scenes);
-        }
-        finally
-        {
-            System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
-        }
+        });
     }
 
     [Fact]
