@@ -117,12 +117,6 @@ public class Player_Script : MonoBehaviour
             {
                 ShotPressed(true);
             }
-            if (Input.GetKeyUp("space"))
-            {
-                ShotPressed(false);
-               
-            }
-
             Vector2 movement = new Vector2(moveHorizontal, moveVertical);
             GetComponent<Rigidbody2D>().velocity = movement * speed;
 
