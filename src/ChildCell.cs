@@ -25,9 +25,9 @@ public class ChildCell : MonoBehaviour
             ArabicFixer.CheckLanguage(NameChild, Child.FIRST_NAME, 4, true);
         }
 
-        Debug.Log("Sprite name is : " + avatar.name);
         if (avatar != null)
         {
+            Debug.Log("Sprite name is : " + avatar.name);
             avatarChild.sprite = avatar;
         }
 

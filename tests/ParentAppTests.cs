@@ -354,6 +354,7 @@ public class ParentAppTests : GameTest, System.IDisposable
         SignIn(2001);
         GameObject learnerPage = Hidden("LearnerPage"), dashboard = Hidden("DashboardPage");
         LearnerPage learners = Learners(learnerPage);
+        learners.avatarsImages[3] = null; // Rana's avatar (4) has no sprite: her cell is still filled
         Scene(learnerPage, dashboard);
 
         Assert.True(ParentAppConstant.isB2C);
