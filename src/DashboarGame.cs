@@ -31,12 +31,12 @@ public class DashboarGame : MonoBehaviour, JSONInterface
 
         if (SceneManager.GetActiveScene().name.Contains("Runner"))
         {
-            Destince.text = SharedValues_Script.destince.ToString("##");
+            Destince.text = SharedValues_Script.destince.ToString("0");
         }
 
         else
         {
-            Destince.text = (float.Parse(SharedValues_Script.time) * 20).ToString("##");
+            Destince.text = (float.Parse(SharedValues_Script.time) * 20).ToString("0");
         }
 
         TimeSpan t = TimeSpan.FromSeconds(float.Parse(SharedValues_Script.time));

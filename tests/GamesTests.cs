@@ -280,6 +280,13 @@ public class GamesTests : GameTest
         Assert.Equal("OutSpaceLogoAnim", GameObject.Find("LogoutAnimation(Clone)").GetComponent<Animator>().StateName);
         BlackHoleManager.instance.GoToInterActivity(); // the animation's event
         Assert.True(Loop.RunUntil(() => ActiveScene == "ManagerTemplateMobile", 5));
+
+        // A game ended before any distance: the distance shows 0 and the coins alone are the score.
+        SharedValues_Script.destince = 0;
+        SceneManager.LoadScene("SpaaceRunnerGame");
+        Assert.True(Loop.RunUntil(() => Server.Rows("INTERACTIVITY_SCORE").Count == scores + 2, 50));
+        Assert.Equal("0", result.Destince.text);
+        Assert.Equal(30, GameServer.Int(Server.Rows("INTERACTIVITY_SCORE").Last(), "HIGHEST_SCORE"));
     }
 
     // ---- 79 the small test scenes --------------------------------------------------------------
