@@ -46,7 +46,7 @@ public class InterActiveHelpButton : MonoBehaviour
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "أرني كيف", 5, false);
                 }
                 break;
-            case 15:
+            case 10:
                 if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["SEQUENCE_E"], 4);
@@ -58,7 +58,7 @@ public class InterActiveHelpButton : MonoBehaviour
                     ArabicFixer.CheckLanguage(ShowMeButton.GetComponentInChildren<Text>(), "أرني كيف", 5, false);
                 }
                 break;
-            case 10:
+            case 15:
                 if (InformationSubscriber.SUBJECT_ID == (int)LANGUAG_TYPE.ENG)
                 {
                     ArabicFixer.CheckLanguage(TitleText.GetComponent<Text>(), AppSettings.Data_Settings["REPEATING_E"], 4);

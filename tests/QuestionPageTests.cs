@@ -452,6 +452,21 @@ public class QuestionPageTests : GameTest
         Loop.Run(1);
         Assert.False(popup.activeSelf);
         Assert.True(help.TitleText.activeSelf);
+
+        // A repeating question (15) gets the repeating title over the repeating example.
+        InformationSubscriber.practiceEntity.question.questionTypeId = 15;
+        GameObject repeating = Ui("RepeatingHelp", Ui("Frame2", canvas));
+        var repeatingHelp = repeating.AddComponent<InterActiveHelpButton>();
+        repeatingHelp.TitleText = Label(repeating).gameObject;
+        repeatingHelp.ShowMeButton = Ui("ShowMe", repeating, typeof(Button));
+        Label(repeatingHelp.ShowMeButton);
+        repeatingHelp.PanelRepeating = Asset("RepeatingExample");
+        Label(repeatingHelp.PanelRepeating);
+        Loop.Run(1);
+        repeatingHelp.OnShowMe();
+        Transform shown = repeating.transform.GetChild(repeating.transform.childCount - 1);
+        Assert.Equal("RepeatingExample(Clone)", shown.name);
+        Assert.Equal(AppSettings.Data_Settings["REPEATING_E"], shown.GetChild(0).GetComponent<Text>().text);
     }
 
     [Fact]
