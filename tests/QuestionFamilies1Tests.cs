@@ -533,6 +533,33 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.Equal(2, built.DropParent.transform.childCount);
     }
 
+    [Fact]
+    public void Q08_RepeatingGroup_CopyDroppedOnAPlacedCopy_ReportedWrong()
+    {
+        GameObject question = Asset("RepeatingGroup");
+        var controller = question.AddComponent<RepeatingGroupController>();
+        controller.question = Label(question);
+        controller.answerParent = Ui("Pictures", question);
+        controller.AnswerPrefab = Asset("Picture", typeof(Image));
+        BuildController((qtc, go) =>
+        {
+            qtc.repeatingTemplate = go.AddComponent<RepeatingTemplate>();
+            qtc.repeatingTemplate.prefabTemplate = At(2, question);
+            qtc.repeatingTemplate.correctTemplate = At(2, Asset("RepeatingGroupCorrect"));
+        });
+        JsonObject copy = CopyOfSeed("F15", "F19");
+        copy["question"]["questionTypeId"] = 19;
+        copy["answers"] = JsonNode.Parse("[{'id':1,'answerText':'a','isCorrect':1,'objectImg':'apple'},{'id':2,'answerText':'1','isCorrect':-1,'objectImg':'basket'}]".Replace('\'', '"'));
+
+        GameObject shown = Show("F19"), apple = shown.GetComponent<RepeatingGroupController>().answerParent.transform.GetChild(0).gameObject;
+        GameObject box = shown.GetComponentInChildren<DropGroupContainer>().gameObject;
+        Place(box, 500, 500, 300);
+        Assert.True(Answer(() => Pointer.Drag(apple, new Vector2(500, 500))));
+        // The next copy lands on the placed one, which takes drops too: the box shows two apples.
+        GameObject placed = box.transform.GetChild(0).gameObject;
+        Assert.False(Answer(() => Assert.Same(placed, Pointer.Drag(apple, new Vector2(500, 500)))));
+    }
+
     // ---------------------------------------------------------------- Q9 clocks
 
     [Fact]

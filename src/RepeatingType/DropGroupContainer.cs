@@ -13,6 +13,7 @@ namespace RepeatingType
             // A box accepts a drop only while it holds fewer than 2 children.
             if (transform.childCount < 2)
             {
+                DragGroupContainer.itemBeingDragged.GetComponent<DropGroupContainer>().solver = solver;
                 DragGroupContainer.itemBeingDragged.transform.SetParent(gameObject.transform);
             }
         }
