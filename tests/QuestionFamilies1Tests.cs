@@ -534,6 +534,38 @@ public class QuestionFamilies1Tests : QuestionPageTest
     }
 
     [Fact]
+    public void Q08_RepeatingOneContainer_ItemClickedOutOfTheBox_NoLongerCountsToTheTotal()
+    {
+        GameObject question = Asset("RepeatingOneContainer");
+        var controller = question.AddComponent<RepeatingOneContainerController>();
+        controller.question = Label(question);
+        controller.ParentObject = Ui("Items", question);
+        controller.ContainerPrefab = Asset("Item", typeof(Image), typeof(AudioSource));
+        controller.ContainerDrop = Ui("Box", question, typeof(Image), typeof(DropToContainer));
+        controller.DragAndDropSound = new AudioClip[2];
+        GameObject correct = Asset("RepeatingOneContainerCorrect", typeof(CorrectRepeatingOneContainer));
+        BuildController((qtc, go) =>
+        {
+            qtc.repeatingTemplate = go.AddComponent<RepeatingTemplate>();
+            qtc.repeatingTemplate.prefabTemplate = At(1, question);
+            qtc.repeatingTemplate.correctTemplate = At(1, correct);
+        });
+        JsonObject copy = CopyOfSeed("F15", "F16");
+        copy["question"]["questionTypeId"] = 16;
+        copy["answers"] = JsonNode.Parse(("[{'id':1,'answerText':'2','isCorrect':1},{'id':2,'answerText':'3','isCorrect':1}," +
+            "{'id':3,'answerText':'5','isCorrect':2}]").Replace('\'', '"'));
+
+        var shown = Show("F16").GetComponent<RepeatingOneContainerController>();
+        Place(shown.ContainerDrop, 500, 500, 300);
+        GameObject two = shown.ParentObject.transform.GetChild(0).gameObject, three = shown.ParentObject.transform.GetChild(1).gameObject;
+        Assert.False(Answer(() => Pointer.Drag(three, new Vector2(500, 500))));
+        Assert.True(Pointer.Click(shown.ContainerDrop.transform.GetChild(0).gameObject)); // the 3 is clicked away
+        Loop.Run(1);
+        Assert.False(Answer(() => Pointer.Drag(two, new Vector2(500, 500)))); // the box holds 2, not 5
+        Assert.True(Answer(() => Pointer.Drag(three, new Vector2(500, 500))));
+    }
+
+    [Fact]
     public void Q08_RepeatingGroup_CopyDroppedOnAPlacedCopy_ReportedWrong()
     {
         GameObject question = Asset("RepeatingGroup");

@@ -17,14 +17,17 @@ namespace RepeatingType
             // Takes at most 10 children; drops after that are ignored and add nothing.
             if (transform.childCount < 10)
             {
-                // The value is added on drop but never taken off when an item is clicked away, so
-                // the sum can stay above what is in the box.
+                // The value is added on drop; the sum is counted again from the items still in the
+                // box whenever the children change, so an item clicked away no longer counts.
                 TotalNumber += eventData.pointerDrag.gameObject.GetComponentInChildren<DestroyOnContainer>().value;
                 DragToContainer.itemBeingDragged.transform.SetParent(gameObject.transform);
             }
         }
         public void OnTransformChildrenChanged()
         {
+            TotalNumber = 0;
+            foreach (DestroyOnContainer item in GetComponentsInChildren<DestroyOnContainer>())
+                TotalNumber += item.value;
             // Exact float equality: values such as 0.1 added together may not match the target
             // exactly.
             if (TotalNumber == TotalContainer)
