@@ -142,7 +142,8 @@ public class AddDynamicPages : MonoBehaviour
         // The rect spans the whole texture; pivot (0,0) is the bottom-left corner.
         Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
 
-        image.sprite = s3;
+        if (s3 != null)
+            image.sprite = s3;
     }
     #endregion
 }

@@ -55,14 +55,14 @@ public class LoadStoryPagesState : MonoBehaviour, IState
         // Unity's WWW request is used; the cover is asked for with the literal page value "cover".
         WWW wwwcover = new WWW(url + "cover");
         yield return wwwcover;
-        Sprite sCover = CreateSprite(wwwcover);
+        Sprite sCover = CreateSprite(wwwcover) ?? placeHolder;
 
         bookCover.sprite = sCover;
         bookCover2.sprite = sCover;
 
         // Pages are added from the last one down to page 1. Only pages 1 to 3 are downloaded now;
-        // higher pages get the placeholder and their URL, and the false flags leave them for
-        // LoadOtherPages.
+        // higher pages, and those whose download failed, get the placeholder and their URL, and the
+        // false flags leave them for LoadOtherPages.
         int currentPage = InformationSubscriber.NumberOfPages;
 
         // With an even count the last page is added by itself on the right side, so the later
@@ -85,7 +85,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(null, s3, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(null, s3 ?? placeHolder, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, s3 != null);
                     }
                 }
                 else if (currentPage > 1)
@@ -108,7 +108,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                         yield return www2;
                         Sprite s2 = CreateSprite(www2);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(s1 ?? placeHolder, s2 ?? placeHolder, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), s1 != null, s2 != null);
                     }
                 }
                 else if (currentPage == 1)
@@ -128,7 +128,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
+                        addDynamicPages.AddPaper(s3 ?? placeHolder, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", s3 != null, true);
                     }
                 }
             }
@@ -159,7 +159,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                         yield return www2;
                         Sprite s2 = CreateSprite(www2);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(s1 ?? placeHolder, s2 ?? placeHolder, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), s1 != null, s2 != null);
                     }
                 }
                 else if (currentPage == 1)
@@ -176,7 +176,7 @@ public class LoadStoryPagesState : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
+                        addDynamicPages.AddPaper(s3 ?? placeHolder, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", s3 != null, true);
                     }
                 }
 
@@ -200,8 +200,10 @@ public class LoadStoryPagesState : MonoBehaviour, IState
             manager.ChangeState(this.GetComponent<GetStoryQuestionsState>());
     }
 
+    // A failed download gives null, so the page keeps the placeholder and LoadOtherPages loads it.
     internal static Sprite CreateSprite(WWW www)
     {
+        if (www.error != null) { www.Dispose(); return null; }
         Texture2D texture = www.texture;
         www.Dispose();
         return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0, 0));

@@ -56,13 +56,13 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
             LoadingIndicator.instance.Show();
         WWW wwwcover = new WWW(url + "cover");
         yield return wwwcover;
-        Sprite sCover = LoadStoryPagesState.CreateSprite(wwwcover);
+        Sprite sCover = LoadStoryPagesState.CreateSprite(wwwcover) ?? placeHolder;
 
         bookCover.sprite = sCover;
         bookCover2.sprite = sCover;
 
-        // Pages above 3 get placeholders and are loaded later by LoadOtherPages; pages 1 to 3 are
-        // downloaded now, from the last page backwards.
+        // Pages above 3, and those whose download failed, get placeholders and are loaded later by
+        // LoadOtherPages; pages 1 to 3 are downloaded now, from the last page backwards.
         int currentPage = InformationSubscriber.NumberOfPages;
 
         // An even count puts the last page alone first; for example 4 gives 4, then 3+2, then 1
@@ -85,7 +85,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(null, s3, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(null, s3 ?? placeHolder, 0, currentPage + 1, "", url + (currentPage + 1).ToString(), true, s3 != null);
                     }
                 }
                 else if (currentPage > 1)
@@ -108,7 +108,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                         yield return www2;
                         Sprite s2 = LoadStoryPagesState.CreateSprite(www2);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(s1 ?? placeHolder, s2 ?? placeHolder, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), s1 != null, s2 != null);
                     }
                 }
                 else if (currentPage == 1)
@@ -126,7 +126,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
+                        addDynamicPages.AddPaper(s3 ?? placeHolder, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", s3 != null, true);
                     }
                 }
             }
@@ -156,7 +156,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                         yield return www2;
                         Sprite s2 = LoadStoryPagesState.CreateSprite(www2);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s1, s2, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), true, true);
+                        addDynamicPages.AddPaper(s1 ?? placeHolder, s2 ?? placeHolder, currentPage + 2, currentPage + 1, url + (currentPage + 2).ToString(), url + (currentPage + 1).ToString(), s1 != null, s2 != null);
                     }
                 }
                 else if (currentPage == 1)
@@ -173,7 +173,7 @@ public class LoadStoryPagesState2 : MonoBehaviour, IState
                         yield return www3;
                         Sprite s3 = LoadStoryPagesState.CreateSprite(www3);
                         currentPage -= 1;
-                        addDynamicPages.AddPaper(s3, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", true, true);
+                        addDynamicPages.AddPaper(s3 ?? placeHolder, sCover, currentPage + 1, 0, url + (currentPage + 1).ToString(), "", s3 != null, true);
                     }
                 }
 

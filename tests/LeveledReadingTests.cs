@@ -214,6 +214,14 @@ public class LeveledReadingTests : GameTest
         Assert.False(BookControls.rightEarRecording.activeSelf);
         Pointer.Click(BookControls.rightEarPlayer);
         Assert.True(Loop.RunUntil(() => BookControls.rightEarPlayer.GetComponent<AudioSource>().isPlaying, 50));
+
+        // Read again when the server has lost pages 3 and 4: both keep the placeholder and stay queued.
+        Row("STORIES", "StoryId", "21")["NumberOfPages"] = 2;
+        Page.ChangeState(Page.GetComponent<LoadStoryPagesState>());
+        Assert.True(Loop.RunUntil(() => StoryCanvas.activeSelf, 100));
+        Loop.Run(5);
+        Assert.Equal(new[] { 3, 4 }, Pages.pages.Select(p => p.pageNumber));
+        Assert.All(Pages.pages, p => Assert.Same(PlaceHolder, p.image.sprite));
     }
 
     // ---------------------------------------------------------------- 51 recorded reading
