@@ -295,6 +295,25 @@ public class LeveledReadingTests : GameTest
     }
 
     [Fact]
+    public void Job50_StoryQuestions_AnAnswerWhosePostFails_MovesOnToTheNextQuestion()
+    {
+        Student(1002, 1);
+        InformationSubscriber.StoryId = 22;
+        InformationSubscriber.NumberOfPages = 5;
+        InformationSubscriber.HasAudio = false;
+        InformationSubscriber.PRACTICE_MODE = 0;
+        BuildStoryQuestionPage().SetActive(true);
+        Q.WaitForQuestion("2201");
+
+        WhileServerUnreachable(() => { Q.AnswerAndCheck("Red"); Assert.True(Loop.RunUntil(() => Page.currentState is CallStoryPracticeLogState, 5)); });
+
+        Q.WaitForQuestion("2202");
+        Assert.False(LoadingIndicator.instance.loadingPanel.activeSelf);
+        Q.AnswerAndCheck("In the park");
+        Assert.Equal("2202", GameServer.Str(Server.Rows("STORY_ANSWERS").Single(), "QuestionId"));
+    }
+
+    [Fact]
     public void Job52_ReadingPlacement_AfterTheFirstStorysQuestions_LoadsTheNextPlacementStory()
     {
         Student(1002, 0);
