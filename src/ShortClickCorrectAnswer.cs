@@ -65,9 +65,9 @@ public class ShortClickCorrectAnswer : MonoBehaviour
 			{
 				if (timeObject != null)
 					this.timeObject.GetComponent<ArrowClock>().timeFormate = this.mAnswerObject[k].correctAnswerText;
-				// objectImg must not be null here; any name without "Ruler" is taken as the object
-				// that is measured.
-				if (!this.mAnswerObject[k].objectImg.Contains("Ruler"))
+				// An empty objectImg, or any name without "Ruler", is taken as the object that is
+				// measured.
+				if (string.IsNullOrEmpty(this.mAnswerObject[k].objectImg) || !this.mAnswerObject[k].objectImg.Contains("Ruler"))
 				{
 					if (freezObject != null)
 					{

@@ -50,6 +50,30 @@ public class QuestionFamilies1Tests : QuestionPageTest
         AssertClickCorrectView("4");
     }
 
+    [Fact]
+    public void Q01_ShortClick_FreezePictureWithoutObjectImg_CorrectViewStillShowsTheRightAnswer()
+    {
+        // A frozen picture of a click question is named by objectSound; its objectImg is empty.
+        JsonObject copy = CopyOfSeed("F5", "F5F");
+        JsonNode freeze = copy["answers"][1].DeepClone();
+        freeze["id"] = 500;
+        freeze["isCorrect"] = (int)AnswerType.FREEZE_ANSWER;
+        freeze["answerMediaId"] = MediaType.IMAGE;
+        freeze["objectSound"] = "elephant";
+        copy["answers"].AsArray().Insert(0, freeze);
+        GameObject answer = ClickAnswer();
+        BuildController((qtc, go) =>
+        {
+            qtc.clickTypeManager = go.AddComponent<ClickTypeManager>();
+            qtc.clickTypeManager.prefabTemplate = At(0, ShortClick(answer, Sprites));
+            qtc.clickTypeManager.CorrectTemplate = At(0, ClickCorrect(answer, Sprites));
+        });
+
+        GameObject answers = Show("F5F").GetComponent<ShortClickObjectController>().answerParent;
+        Assert.True(Answer(() => Pointer.Click(Child(answers, "4"))));
+        AssertClickCorrectView("4");
+    }
+
     // ---------------------------------------------------------------- Q2 order
 
     /// <summary>The student drags each tile to the place given (tile → index), one move at a time.</summary>
