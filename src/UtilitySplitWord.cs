@@ -43,8 +43,8 @@ public class UtilitySplitWord : MonoBehaviour
         txt = txt.Trim();
         string[] words = txt.Split(" "[0]);
         // cnt counts down from the word count, so words[words.Length-cnt] walks the words in
-        // order, but the id checked in correctAnswerText is cnt. With 3 words, the first word is
-        // checked as "3," and the last as "1,".
+        // order, and the id checked in correctAnswerText is that word's position. With 3 words,
+        // the first word is checked as "1," and the last as "3,".
         for (int cnt = words.Length; cnt >0; cnt--)
         {
             GameObject childObj = new GameObject("Child" + cnt);
@@ -67,7 +67,7 @@ public class UtilitySplitWord : MonoBehaviour
             childObj.AddComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
             childObj.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
             // Each comma-terminated entry is compared as a whole id.
-            if (IsCorrectWord(cnt))
+            if (IsCorrectWord(words.Length - cnt + 1))
             {
                 // Counted only so that clicks can bring the total back down to 0.
                 ColorClickChar.countCorrectAnswers++;
@@ -75,12 +75,12 @@ public class UtilitySplitWord : MonoBehaviour
             }
             if (!showCorrect)
             {
-                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(cnt);
+                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(words.Length - cnt + 1);
                 childObj.GetComponent<ColorClickChar>().solver = solver;
             }
             else
             {
-                if(IsCorrectWord(cnt))
+                if(IsCorrectWord(words.Length - cnt + 1))
                 {
                     childObj.GetComponent<Text>().color = HexColorManager.HexToColor("#008b3b");
                 }
@@ -115,8 +115,8 @@ public class UtilitySplitWord : MonoBehaviour
         {
             GameObject childObj = new GameObject("Child" + cnt);
             childObj.AddComponent<RectTransform>().SetParent(cointaner.transform, false);
-            // The text has been shaped before splitting, so the words are shaped forms and the
-            // numbering follows the same countdown as in English.
+            // The text has been shaped before splitting, so the words are shaped forms in display
+            // order (last word first), and the countdown cnt is each word's position in reading.
             childObj.AddComponent<Text>().text = words[words.Length-cnt];
 
             if (checkSize)

@@ -435,6 +435,36 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.False(Answer(() => Pointer.Click(Child(letters, "d"))));
     }
 
+    [Fact]
+    public void Q06_SplitWord_StudentPicksTheFirstWord_ReportedRightThenWrong_CorrectViewColoursWords()
+    {
+        // Word ids count from 1 in reading order: "1," is "the".
+        JsonObject copy = CopyOfSeed("F18", "F12W");
+        copy["question"]["questionTypeId"] = (int)QuestionType.SPLIT_WORD;
+        copy["answers"][0]["correctAnswerText"] = "1,";
+        GameObject question = Asset("SplitWord");
+        var controller = question.AddComponent<SplitWordController>();
+        controller.question = Label(question);
+        controller.answerParent = Ui("Answers", question);
+        GameObject correct = Asset("SplitWordCorrect");
+        correct.AddComponent<CorrectAnswerSplitTemplate>().answerParent = Ui("Answers", correct);
+        BuildController((qtc, go) =>
+        {
+            qtc.splitTypeManager = go.AddComponent<SplitTypeManager>();
+            qtc.splitTypeManager.prefabTemplate = At(1, question);
+            qtc.splitTypeManager.CorrectTemplate = At(1, correct);
+        });
+
+        GameObject words = Show("F12W").GetComponent<SplitWordController>().answerParent;
+        Assert.Equal(new[] { "the", "red", "cat" }, Children(words).Select(t => t.GetComponent<Text>().text));
+        Assert.True(Answer(() => Pointer.Click(Child(words, "the"))));
+        Assert.False(Answer(() => Pointer.Click(Child(words, "cat"))));
+
+        var shown = ShowCorrect().GetComponent<CorrectAnswerSplitTemplate>().answerParent;
+        Assert.Equal(ManagerAnswerButton.CorrectColorAnswer(), Child(shown, "the").GetComponent<Text>().color);
+        Assert.Equal(ManagerAnswerButton.WrongColorAnswer(), Child(shown, "cat").GetComponent<Text>().color);
+    }
+
     // ---------------------------------------------------------------- Q7 split drag and drop
 
     /// <summary>The split-char drag-and-drop question page; its correct view shows the dropped letter.</summary>
