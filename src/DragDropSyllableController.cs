@@ -191,11 +191,11 @@ public class DragDropSyllableController : ISolver
                         GameObject obj = Instantiate(objectIMGPrefab, objectImageParent.transform);
                         obj.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
                         obj.transform.GetChild(0).GetComponent<Image>().sprite = questionTypeController.answersImages[i];
-                    objectImageParent.SetActive(false);
+                    objectImageParent.SetActive(true);
                 }
                 else
                 {
-                        objectImageParent.SetActive(true);
+                        objectImageParent.SetActive(false);
  
                 }
  

@@ -517,6 +517,48 @@ public class QuestionFamilies1Tests : QuestionPageTest
     }
 
     [Fact]
+    public void Q07_Syllable_FrozenWordWithPicture_PictureShown_WithoutOneThePanelIsHidden()
+    {
+        // The frozen word "sun" (with a picture in F3P, none in F3N) is split into letters; one box takes two.
+        foreach (string no in new[] { "F3P", "F3N" })
+        {
+            JsonObject copy = CopyOfSeed("F17", no);
+            copy["question"]["questionTypeId"] = (int)QuestionType.DRAG_DROP_SYLLABLE;
+            copy["answers"][0]["isCorrect"] = (int)AnswerType.FREEZE_ANSWER;
+            copy["answers"][0]["objectImg"] = no == "F3P" ? "sun" : null;
+            JsonNode drop = copy["answers"][0].DeepClone();
+            drop["isCorrect"] = (int)AnswerType.NOT_CORRECT_ANSWER;
+            drop["correctAnswerText"] = "1,2,";
+            drop["objectImg"] = null;
+            copy["answers"].AsArray().Add(drop);
+        }
+        GameObject picture = Asset("Picture");
+        Ui("Image", picture, typeof(Image));
+        GameObject question = Asset("Syllable");
+        var controller = question.AddComponent<DragDropSyllableController>();
+        controller.question = Label(question);
+        controller.answerDragParent = Ui("Letters", question);
+        controller.answerDropParent = Ui("Boxes", question, typeof(CheckSyllable));
+        controller.answerDropPrefab = Asset("Box", typeof(Image));
+        controller.objectImageParent = Ui("Pictures", question);
+        controller.objectIMGPrefab = picture;
+        GameObject correct = Asset("SyllableCorrect", typeof(CorrectDragDropSyllableTemplate));
+        BuildController((qtc, go) =>
+        {
+            qtc.splitDragDropTemplate = go.AddComponent<SplitDragDropTemplate>();
+            qtc.splitDragDropTemplate.prefabTemplate = At(2, question);
+            qtc.splitDragDropTemplate.CorrectTemplate = At(2, correct);
+        });
+
+        var shown = Show("F3P").GetComponent<DragDropSyllableController>();
+        Assert.True(shown.objectImageParent.activeSelf);
+        Assert.Same(Qtc.answersImages[0], shown.objectImageParent.GetComponentInChildren<Image>().sprite);
+        UnityEngine.Object.Destroy(shown.gameObject);
+        Loop.Run(1);
+        Assert.False(Show("F3N").GetComponent<DragDropSyllableController>().objectImageParent.activeSelf);
+    }
+
+    [Fact]
     public void Q07_SplitWordDragDrop_StudentDropsTheWord_ReportedRightThenWrong_CorrectViewShowsIt()
     {
         GameObject question = Asset("SplitWord", typeof(Canvas));
