@@ -112,8 +112,7 @@ public class ChecDestination : MonoBehaviour
                         else
                         {
 
-                            solver.SetCorrectStatus(false, true);
-                            return;
+                            solver.SetCorrectStatus(true, true);
                         }
 
                     }

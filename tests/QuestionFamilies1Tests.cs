@@ -375,6 +375,47 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.Equal(new[] { "cat", "dog" }, slots.Select(s => TextOf(s.dropContainer.transform.GetChild(0))));
     }
 
+    [Fact]
+    public void Q05_DragDropDestination_OneSlot_RightOnceEveryTileOfItsKeyIsIn()
+    {
+        // F106 as a destination question with one slot and two tiles for it.
+        JsonObject copy = CopyOfSeed("F106", "F102");
+        copy["question"]["questionTypeId"] = 102;
+        copy["answers"][1]["correctAnswerText"] = "a";
+        copy["answers"].AsArray().RemoveAt(3);
+        GameObject tile = Asset("Tile", typeof(Image), typeof(Button), typeof(CanvasGroup), typeof(DragableUI));
+        tile.GetComponent<DragableUI>().DragDropAudio = new AudioClip[2];
+        Label(tile);
+        GameObject slot = Asset("Destination");
+        Img(slot);
+        Label(slot);
+        var drop = Ui("Drop", slot, typeof(Image), typeof(GridLayoutGroup), typeof(SignValueDD)).AddComponent<DropDestination>();
+        drop.DragObject = new List<GameObject>();
+        GameObject question = Asset("Destination");
+        var controller = question.AddComponent<DragDropDestinationController>();
+        controller.question = Label(question);
+        controller.answerDragParent = Ui("AnswerDrag", question, typeof(GridLayoutGroup), typeof(RandomAnswer));
+        controller.answerDropParent = Ui("AnswerDrop", question);
+        var check = controller.answerDropParent.AddComponent<ChecDestination>();
+        check.DropObject = new List<GameObject>();
+        check.AnswerDrag = controller.answerDragParent.transform;
+        controller.answerPrefab = tile.GetComponent<Button>();
+        controller.dropContainerPrefab = slot;
+        controller.spriteButton = Sprites;
+        GameObject correct = Asset("DestinationCorrect", typeof(DestinationCorrectAnswer));
+        BuildController((qtc, go) =>
+        {
+            qtc.dragDropManagerTemplate = go.AddComponent<DragDropManagerTemplate>();
+            qtc.dragDropManagerTemplate.prefabTemplate = At(2, question);
+            qtc.dragDropManagerTemplate.CorrectTemplate = At(2, correct);
+        });
+
+        var shown = Show("F102").GetComponent<DragDropDestinationController>();
+        Place(shown.answerDropParent.GetComponentInChildren<DropDestination>().gameObject, 500, 500);
+        Assert.False(Answer(() => Pointer.Drag(Child(shown.answerDragParent, "cat"), new Vector2(500, 500)))); // dog still waits
+        Assert.True(Answer(() => Pointer.Drag(Child(shown.answerDragParent, "dog"), new Vector2(500, 500))));
+    }
+
     // ---------------------------------------------------------------- Q6 split
 
     /// <summary>
