@@ -39,11 +39,10 @@ public class OperationVertivalController : ISolver {
 			}
 			answerFill.transform.SetParent(AnswerPernt.transform,false);
 			answerFill.GetComponent<UtilityOperationVerticalFill>().GetAnswerData(answerObject,sceneObject,SelectSprite,this);
+			// The last child of the answerFill just built is registered, once per built answer.
+			SwitchTabAnswer.instance.WrongButton.Add (answerFill.transform.GetChild (answerFill.transform.childCount - 1).gameObject);	
+			SwitchTabAnswer.instance.CorrectSprite = CorrectSprite;
+			SwitchTabAnswer.instance.WrongSprite = WrongSprite;
 		}
-		// This registration runs for every answer and uses the last child of the most recent
-		// answerFill, so a freeze answer re-registers that child or fails if no field exists yet.
-		SwitchTabAnswer.instance.WrongButton.Add (answerFill.transform.GetChild (answerFill.transform.childCount - 1).gameObject);	
-		SwitchTabAnswer.instance.CorrectSprite = CorrectSprite;
-		SwitchTabAnswer.instance.WrongSprite = WrongSprite;
 	}
 }

@@ -218,6 +218,44 @@ public class QuestionFamilies1Tests : QuestionPageTest
         AssertFillCorrectView(ShowCorrect(), "7");
     }
 
+    [Fact]
+    public void Q03_OperationVerticalFill_FixedAnswersAround_TheSumStillGetsItsOneField()
+    {
+        // F9 as a vertical sum, with a fixed (freeze) answer before and after it.
+        JsonObject copy = CopyOfSeed("F9", "F96");
+        copy["question"]["questionTypeId"] = 96;
+        copy["answers"][0]["answerText"] = "12+7=";
+        copy["answers"][0]["correctAnswerText"] = "19";
+        JsonNode freeze = copy["answers"][0].DeepClone();
+        freeze["isCorrect"] = -1;
+        copy["answers"].AsArray().Insert(0, freeze);
+        copy["answers"].AsArray().Add(freeze.DeepClone());
+        GameObject sum = Asset("Sum");
+        var rows = sum.AddComponent<UtilityOperationVerticalFill>();
+        rows.UpperNumber = Label(sum, "Upper");
+        rows.MiddleNumber = Label(sum, "Middle");
+        rows.LowerNumber = Label(sum, "Lower");
+        rows.Operation = Label(sum, "Operation");
+        rows.answerFill = Ui("Input", sum, typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        GameObject question = Asset("OperationVertical");
+        var controller = question.AddComponent<OperationVertivalController>();
+        controller.Question = Label(question);
+        controller.AnswerPernt = Ui("Answers", question);
+        controller.AnswerPrefabEnglish = sum;
+        controller.SelectSprite = Sprites.SpriteSelect;
+        BuildController((qtc, go) =>
+        {
+            qtc.fillNumberManager = go.AddComponent<FillNumberManager>();
+            qtc.fillNumberManager.prefabTemplate = At(5, question);
+            qtc.fillNumberManager.CorrectTemplate = At(5, Asset("OperationVerticalCorrect", typeof(CorrectOpreationVerticalTemplate)));
+        });
+
+        InputField field = Show("F96").GetComponent<OperationVertivalController>().AnswerPernt.GetComponentInChildren<InputField>();
+        Assert.Equal(new[] { field.gameObject }, Tabs.WrongButton);
+        Assert.True(Answer(() => field.text = "19"));
+        Assert.False(Answer(() => field.text = "18"));
+    }
+
     // ---------------------------------------------------------------- Q4 sequence
 
     [Fact]
