@@ -71,8 +71,8 @@ public class DivisuibSentencesForGroupController : ISolver {
 	}
 
 	private void GenerateAnswer(EntityAnswers answer){
-		// A doubled "**" is collapsed to a single "*" so that every blank is one empty piece.
-		answer.answerText = answer.answerText.Trim().Replace("**", "*");
+		// A blank between two text pieces is the empty piece of a doubled "**", so "a**b" keeps it.
+		answer.answerText = answer.answerText.Trim();
 		// "12*3=*" splits into "12", "3=" and an empty piece, and only the empty piece becomes an
 		// input field.
 		string[] value = answer.answerText.Split("*" [0]);

@@ -256,6 +256,41 @@ public class QuestionFamilies1Tests : QuestionPageTest
         Assert.False(Answer(() => field.text = "18"));
     }
 
+    [Fact]
+    public void Q03_DivisionSentences_BlankBetweenTwoPieces_GetsItsField()
+    {
+        JsonObject copy = CopyOfSeed("F9", "F89");
+        copy["question"]["questionTypeId"] = 89;
+        copy["answers"][0]["answerText"] = "12 ÷ ** = 4";
+        copy["answers"][0]["correctAnswerText"] = "3";
+        GameObject input = FillInput();
+        GameObject question = Asset("DivisionSentences");
+        var controller = question.AddComponent<DivisuibSentencesForGroupController>();
+        controller.Question = Label(question);
+        controller.CountainerParent = Ui("Groups", question).transform;
+        controller.InputParent = Ui("Sentence", question).transform;
+        controller.InputPrefab = input.GetComponent<InputField>();
+        controller.AnswerTextPrefab = Asset("Piece", typeof(Text)).GetComponent<Text>();
+        controller.KeyBoard = new[] { Ui("Keyboard", question), Ui("ArabicKeyboard", question) };
+        controller.spriteButton = Sprites;
+        controller.readQuestion = Ui("ReadQuestion", question, typeof(Image), typeof(Button), typeof(AudioSource), typeof(ReadQuestionController)).GetComponent<ReadQuestionController>();
+        controller.readQuestion.AudioSprite = new[] { Sprites.SpriteIdel };
+        GameObject correct = FillCorrect(input);
+        BuildController((qtc, go) =>
+        {
+            qtc.fillNumberManager = go.AddComponent<FillNumberManager>();
+            qtc.fillNumberManager.prefabTemplate = At(9, question);
+            qtc.fillNumberManager.CorrectTemplate = At(9, correct);
+        });
+
+        Transform sentence = Show("F89").GetComponent<DivisuibSentencesForGroupController>().InputParent;
+        Assert.Equal(new[] { "12 ÷ ", "", " = 4" }, Children(sentence).Select(p => p.GetComponent<InputField>() != null ? "" : TextOf(p)));
+        InputField field = sentence.GetComponentInChildren<InputField>();
+        Assert.True(Answer(() => field.text = "3"));
+        Assert.False(Answer(() => field.text = "4"));
+        AssertFillCorrectView(ShowCorrect(), "3");
+    }
+
     // ---------------------------------------------------------------- Q4 sequence
 
     [Fact]
