@@ -47,6 +47,7 @@ public class UtilitySplitWord : MonoBehaviour
         // the first word is checked as "1," and the last as "3,".
         for (int cnt = words.Length; cnt >0; cnt--)
         {
+            int position = words.Length - cnt + 1;
             GameObject childObj = new GameObject("Child" + cnt);
             childObj.AddComponent<RectTransform>().SetParent(cointaner.transform, false);
             childObj.AddComponent<Text>().text = words[words.Length-cnt];
@@ -67,7 +68,7 @@ public class UtilitySplitWord : MonoBehaviour
             childObj.AddComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
             childObj.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
             // Each comma-terminated entry is compared as a whole id.
-            if (IsCorrectWord(words.Length - cnt + 1))
+            if (IsCorrectWord(position))
             {
                 // Counted only so that clicks can bring the total back down to 0.
                 ColorClickChar.countCorrectAnswers++;
@@ -75,12 +76,12 @@ public class UtilitySplitWord : MonoBehaviour
             }
             if (!showCorrect)
             {
-                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(words.Length - cnt + 1);
+                childObj.AddComponent<ColorClickChar>().answerText = IsCorrectWord(position);
                 childObj.GetComponent<ColorClickChar>().solver = solver;
             }
             else
             {
-                if(IsCorrectWord(words.Length - cnt + 1))
+                if(IsCorrectWord(position))
                 {
                     childObj.GetComponent<Text>().color = HexColorManager.HexToColor("#008b3b");
                 }
