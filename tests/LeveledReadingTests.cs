@@ -271,8 +271,8 @@ public class LeveledReadingTests : GameTest
         Q.AnswerAndCheck(answer);
     }
 
-    [Fact]
-    public void Job50_StoryQuestions_RightAnswersAddCoins_ThenTheProgressIsPosted()
+    /// <summary>Student 1002 opens the questions of story 22 (five pages, no audio).</summary>
+    void OpenStory22Questions()
     {
         Student(1002, 1);
         InformationSubscriber.StoryId = 22;
@@ -280,6 +280,12 @@ public class LeveledReadingTests : GameTest
         InformationSubscriber.HasAudio = false;
         InformationSubscriber.PRACTICE_MODE = 0;
         BuildStoryQuestionPage().SetActive(true);
+    }
+
+    [Fact]
+    public void Job50_StoryQuestions_RightAnswersAddCoins_ThenTheProgressIsPosted()
+    {
+        OpenStory22Questions();
 
         Answer("2201", "Red");
         Answer("2202", "In the park");
@@ -297,12 +303,7 @@ public class LeveledReadingTests : GameTest
     [Fact]
     public void Job50_StoryQuestions_AnAnswerWhosePostFails_MovesOnToTheNextQuestion()
     {
-        Student(1002, 1);
-        InformationSubscriber.StoryId = 22;
-        InformationSubscriber.NumberOfPages = 5;
-        InformationSubscriber.HasAudio = false;
-        InformationSubscriber.PRACTICE_MODE = 0;
-        BuildStoryQuestionPage().SetActive(true);
+        OpenStory22Questions();
         Q.WaitForQuestion("2201");
 
         WhileServerUnreachable(() => { Q.AnswerAndCheck("Red"); Assert.True(Loop.RunUntil(() => Page.currentState is CallStoryPracticeLogState, 5)); });

@@ -429,18 +429,28 @@ public class QuestionPageTests : GameTest
     [Fact]
     public void Job44_HelpPopup_ShowsTheWorkedExampleOfTheQuestionType()
     {
-        InformationSubscriber.practiceEntity = new PracticeEntity { question = new EntityQuestion { questionTypeId = 8 } };
         GameObject canvas = Ui("Canvas", null, typeof(Canvas));
-        GameObject popup = Ui("HelpPopup", Ui("Frame", canvas));
-        popup.SetActive(false);
-        var help = popup.AddComponent<InterActiveHelpButton>();
-        help.TitleText = Label(popup).gameObject;
-        help.ShowMeButton = Ui("ShowMe", popup, typeof(Button));
-        Label(help.ShowMeButton);
-        help.PanelVerticalOrder = Asset("VerticalOrderExample");
-        Label(help.PanelVerticalOrder);
-        popup.SetActive(true);
-        Loop.Run(1);
+        // The help popup shown on a question of the type, with the example panels the scene sets.
+        InterActiveHelpButton Popup(int type)
+        {
+            InformationSubscriber.practiceEntity = new PracticeEntity { question = new EntityQuestion { questionTypeId = type } };
+            GameObject frame = Ui("HelpPopup", Ui("Frame", canvas));
+            frame.SetActive(false);
+            var popupHelp = frame.AddComponent<InterActiveHelpButton>();
+            popupHelp.TitleText = Label(frame).gameObject;
+            popupHelp.ShowMeButton = Ui("ShowMe", frame, typeof(Button));
+            Label(popupHelp.ShowMeButton);
+            popupHelp.PanelVerticalOrder = Asset("VerticalOrderExample");
+            Label(popupHelp.PanelVerticalOrder);
+            popupHelp.PanelRepeating = Asset("RepeatingExample");
+            Label(popupHelp.PanelRepeating);
+            frame.SetActive(true);
+            Loop.Run(1);
+            return popupHelp;
+        }
+
+        InterActiveHelpButton help = Popup(8);
+        GameObject popup = help.gameObject;
         Assert.Equal(AppSettings.Data_Settings["ORDERTYPE_E"], help.TitleText.GetComponent<Text>().text);
 
         help.OnShowMe();
@@ -454,16 +464,8 @@ public class QuestionPageTests : GameTest
         Assert.True(help.TitleText.activeSelf);
 
         // A repeating question (15) gets the repeating title over the repeating example.
-        InformationSubscriber.practiceEntity.question.questionTypeId = 15;
-        GameObject repeating = Ui("RepeatingHelp", Ui("Frame2", canvas));
-        var repeatingHelp = repeating.AddComponent<InterActiveHelpButton>();
-        repeatingHelp.TitleText = Label(repeating).gameObject;
-        repeatingHelp.ShowMeButton = Ui("ShowMe", repeating, typeof(Button));
-        Label(repeatingHelp.ShowMeButton);
-        repeatingHelp.PanelRepeating = Asset("RepeatingExample");
-        Label(repeatingHelp.PanelRepeating);
-        Loop.Run(1);
-        repeatingHelp.OnShowMe();
+        InterActiveHelpButton repeating = Popup(15);
+        repeating.OnShowMe();
         Transform shown = repeating.transform.GetChild(repeating.transform.childCount - 1);
         Assert.Equal("RepeatingExample(Clone)", shown.name);
         Assert.Equal(AppSettings.Data_Settings["REPEATING_E"], shown.GetChild(0).GetComponent<Text>().text);
